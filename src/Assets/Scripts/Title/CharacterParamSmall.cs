@@ -1,0 +1,9 @@
+public class CharacterParamSmall
+{
+	public	int	m_iID;
+	public	float	m_fParam;
+
+	public	CharacterParamSmall()
+	{
+	}
+}
