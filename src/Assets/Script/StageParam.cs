@@ -852,7 +852,7 @@ public class StageParam
 				m_iFailCount_Best = 0;
 			m_iFailCount_Crash = 0;
 
-			if( MasterControl.g_MasterControl.m_raceMode == MasterControl.MODE.RACE_STORY )
+			if( MasterControl.g_MasterControl.m_raceMode == MasterControl.RaceMode.Mode_League )
 			{
 				if( fAveragedExp >= 1.2f && m_iFailCount_Best == 0 )	CalucFromBase_Ave();
 				else					CalucFromBase( 1+ Random.Range(1 ,4 ) );
@@ -878,7 +878,7 @@ public class StageParam
 				m_iFailCount_Best ++;
 
 			m_iFailCount_Crash ++;
-			if( MasterControl.g_MasterControl.m_raceMode == MasterControl.MODE.RACE_STORY )
+			if( MasterControl.g_MasterControl.m_raceMode == MasterControl.RaceMode.Mode_League )
 			{
 				CalucFromBase( 1+ Random.Range(1 ,m_arrayCheckPointData.Length-2 ) );
 			}

@@ -60,7 +60,7 @@ public class GUI_Tuning : GUI_Base
         //スターティング画像を作る
         Vector3 posScreen = new Vector3(0.02f, 0.56f, 0f);
         int stageIndex = 0;
-        if (MasterControl.g_MasterControl.m_raceMode == MasterControl.RaceMode.League)
+        if (MasterControl.g_MasterControl.m_raceMode == MasterControl.RaceMode.Mode_League)
         {
             stageIndex = MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4;
         }

@@ -42,7 +42,7 @@ public class GUI_LeagueResultTotal : GUI_Base
 
 	public override void DoStart()
 	{
-		m_totalLineRacers.Show(m_bShow: false);
+		m_totalLineRacers.Show(bShow: false);
 		for (int i = 0; i < m_arrayText_Rect.Length; i++)
 		{
 			ref Rect rect = ref m_arrayText_Rect[i];
@@ -152,7 +152,7 @@ public class GUI_LeagueResultTotal : GUI_Base
 
 	public override void FinishOpenEffect()
 	{
-		m_totalLineRacers.Show(m_bShow: true);
+		m_totalLineRacers.Show(bShow: true);
 		m_totalLineRacers.UpdateView(0);
 		NWTextData textData = new NWTextData();
 		textData.SetText(string.Empty, m_arrayText_Type[0], 0f, m_arrayText_Rect[0].width, m_arrayText_Rect[0].height, 0f, 0f, m_arrayText_Rect[0].width * 0.4f);

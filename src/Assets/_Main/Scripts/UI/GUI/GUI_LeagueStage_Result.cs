@@ -43,7 +43,7 @@ public class GUI_LeagueStage_Result : GUI_Base
 
 	public override void DoStart()
 	{
-		m_totalLineRacers.Show(m_bShow: false);
+		m_totalLineRacers.Show(bShow: false);
 		for (int i = 0; i < m_arrayText_Rect.Length; i++)
 		{
 			ref Rect rect = ref m_arrayText_Rect[i];
@@ -65,7 +65,7 @@ public class GUI_LeagueStage_Result : GUI_Base
 	public override void FinishOpenEffect()
 	{
 		fTimer = 10f;
-		m_totalLineRacers.Show(m_bShow: true);
+		m_totalLineRacers.Show(bShow: true);
 		m_totalLineRacers.UpdateView(0);
 		m_arrayGUITexture[1].texture = MasterControl.g_MasterControl.m_arrayStageTexture[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4];
 		NWTextData textData = new NWTextData();

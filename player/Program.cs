@@ -1,0 +1,19 @@
+using System;
+
+//the start: loads the scene, then runs the commands read from standard input, one a line
+public static class Program
+{
+	public static void Main()
+	{
+		Player player = new Player();
+		string strLine;
+		while ((strLine = Console.ReadLine()) != null)
+		{
+			if (strLine.Trim() == "quit")
+			{
+				break;
+			}
+			Console.Write(player.Run(strLine));
+		}
+	}
+}

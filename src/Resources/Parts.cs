@@ -1,0 +1,145 @@
+using UnityEngine;
+
+//<summary>
+//Shared helpers of the prefab makers (src/Resources): the plainest working
+//form of the game's prefabs, rebuilt in code because the engine assets are missing.
+//Rectangles are in the game's 800-px reference units, origin bottom-left.
+//</summary>
+public static class Parts
+{
+	//blank placeholder texture (missing art), named after its path
+	public static Texture Tex(string strPath)
+	{
+		return Resources.Load(strPath, typeof(Texture)) as Texture;
+	}
+
+	public static Texture[] Texs(string strPath, int iCount)
+	{
+		Texture[] arrayTexture = new Texture[iCount];
+		for (int i = 0; i < iCount; i++)
+		{
+			arrayTexture[i] = Tex(strPath + i.ToString());
+		}
+		return arrayTexture;
+	}
+
+	//a curve from 0 to 1 over one second
+	public static AnimationCurve Curve()
+	{
+		return AnimationCurve.Linear(0f, 0f, 1f, 1f);
+	}
+
+	//child GameObject
+	public static GameObject Node(GameObject goParent, string strName)
+	{
+		GameObject go = new GameObject(strName);
+		if (goParent != null)
+		{
+			go.transform.parent = goParent.transform;
+		}
+		return go;
+	}
+
+	//GameObject with a GUITexture at rect
+	public static GUITexture Picture(GameObject goParent, string strName, Rect rect)
+	{
+		GUITexture gt = Node(goParent, strName).AddComponent<GUITexture>();
+		gt.pixelInset = rect;
+		gt.texture = Tex("GUI/" + strName);
+		gt.color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		return gt;
+	}
+
+	//button: a GUITexture and a UIControl (or subclass)
+	public static T Button<T>(GameObject goParent, string strName, Rect rect) where T : UIControl
+	{
+		GUITexture gt = Picture(goParent, strName, rect);
+		T control = gt.gameObject.AddComponent<T>();
+		control.m_texNormal = gt.texture;
+		control.m_texPress = Tex("GUI/" + strName + "_Press");
+		return control;
+	}
+
+	public static UIControl Button(GameObject goParent, string strName, Rect rect)
+	{
+		return Button<UIControl>(goParent, strName, rect);
+	}
+
+	//slider knob dragged within area
+	public static UIControl Slider(GameObject goParent, string strName, Rect rect, Rect rectArea)
+	{
+		UIControl control = Button(goParent, strName, rect);
+		control.m_bEnableDrag = true;
+		control.m_rectDraggableArea = rectArea;
+		return control;
+	}
+
+	//root of a screen with its GUI_Base (sub)class; buttons are added with Control
+	public static T Gui<T>(string strName) where T : GUI_Base
+	{
+		T gui = new GameObject(strName).AddComponent<T>();
+		gui.m_fEffectTime = 0.3f;
+		gui.m_fBaseSize = 1f;
+		gui.m_colorBase = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		return gui;
+	}
+
+	//adds a button as the next control of the screen; bExit makes it end the screen
+	public static T Control<T>(GUI_Base gui, string strName, Rect rect, bool bExit) where T : UIControl
+	{
+		T control = Button<T>(gui.gameObject, strName, rect);
+		control.m_iID = gui.m_arrayControl.Length;
+		gui.m_arrayControl = Add(gui.m_arrayControl, control);
+		if (bExit)
+		{
+			gui.m_arrayExitTarget = Add(gui.m_arrayExitTarget, control.m_iID);
+		}
+		return control;
+	}
+
+	public static UIControl Control(GUI_Base gui, string strName, Rect rect, bool bExit)
+	{
+		return Control<UIControl>(gui, strName, rect, bExit);
+	}
+
+	//text drawn glyph by glyph (its data comes from the screen's code); (fX,fY) in viewport fractions
+	public static NWText Text(GameObject goParent, string strName, float fX, float fY)
+	{
+		GameObject go = Node(goParent, strName);
+		go.transform.position = new Vector3(fX, fY, 0f);
+		NWText text = go.AddComponent<NWText>();
+		text.m_bEnable = true;
+		return text;
+	}
+
+	//bar with its select mark; (fX,fY) in viewport fractions
+	public static DrawBar Bar(GameObject goParent, string strName, float fX, float fY)
+	{
+		GameObject go = Node(goParent, strName);
+		go.transform.position = new Vector3(fX, fY, 0f);
+		DrawBar bar = go.AddComponent<DrawBar>();
+		bar.m_textureBar = Tex("GUI/Bar");
+		bar.m_textureBar_R = Tex("GUI/Bar_R");
+		bar.m_textureBar_L = Tex("GUI/Bar_L");
+		bar.m_textureBack = Tex("GUI/Bar_Back");
+		bar.m_textureBackF = Tex("GUI/Bar_BackF");
+		bar.m_textureCutOff = Tex("GUI/Bar_CutOff");
+		bar.m_selectMark = Texs("GUI/Bar_Mark", 2);
+		bar.m_rectBase = new Rect(0f, 0f, 300f, 24f);
+		bar.m_rectBar = new Rect(0f, 0f, 300f, 24f);
+		bar.m_rectSelectMark = new Rect(0f, 0f, 24f, 24f);
+		bar.m_fBarSizeX = 300f;
+		bar.m_fBarSizeY = 24f;
+		bar.m_fBackFieldSizeY = 24f;
+		bar.m_bShow = true;
+		return bar;
+	}
+
+	public static T[] Add<T>(T[] array, T item)
+	{
+		T[] arrayNew = new T[array.Length + 1];
+		array.CopyTo(arrayNew, 0);
+		arrayNew[array.Length] = item;
+		return arrayNew;
+	}
+}
