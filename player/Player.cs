@@ -141,35 +141,36 @@ public class Player
 				sb.Append("text ").Append(go.name).Append(" \"").Append(text.text).Append("\"\n");
 			}
 		}
+		//glyphs next to each other on one line make a word
 		StringBuilder sbWord = new StringBuilder();
 		Rect rectWord = new Rect();
+		Rect rectLast = new Rect();
 		foreach (GUI.Draw drawing in GUI.Draws)
 		{
 			string strTexture = drawing.texture == null ? "-" : drawing.texture.name;
+			bool bGlyph = strTexture.Length == 2 && strTexture[0] == '#';
 			if (strTexture.Length == 2 && strTexture[0] == '~')
 			{
 				continue;
 			}
-			if (strTexture.Length == 2 && strTexture[0] == '#')
-			{
-				if (sbWord.Length > 0 && Mathf.Abs(drawing.rect.y - rectWord.y) > 1f)
-				{
-					sb.Append("word \"").Append(sbWord).Append("\" ").Append(Format(rectWord)).Append('\n');
-					sbWord.Length = 0;
-				}
-				if (sbWord.Length == 0)
-				{
-					rectWord = drawing.rect;
-				}
-				sbWord.Append(strTexture[1]);
-				continue;
-			}
-			if (sbWord.Length > 0)
+			bool bNext = bGlyph && Mathf.Abs(drawing.rect.y - rectLast.y) < rectLast.height * 0.5f
+				&& drawing.rect.x >= rectLast.x && drawing.rect.x < rectLast.x + rectLast.width * 2.5f;
+			if (sbWord.Length > 0 && !bNext)
 			{
 				sb.Append("word \"").Append(sbWord).Append("\" ").Append(Format(rectWord)).Append('\n');
 				sbWord.Length = 0;
 			}
-			sb.Append("draw ").Append(Format(drawing.rect)).Append(' ').Append(strTexture).Append('\n');
+			if (!bGlyph)
+			{
+				sb.Append("draw ").Append(Format(drawing.rect)).Append(' ').Append(strTexture).Append('\n');
+				continue;
+			}
+			if (sbWord.Length == 0)
+			{
+				rectWord = drawing.rect;
+			}
+			sbWord.Append(strTexture[1]);
+			rectLast = drawing.rect;
 		}
 		if (sbWord.Length > 0)
 		{

@@ -128,9 +128,9 @@ public static class Parts
 		bar.m_rectBase = new Rect(0f, 0f, 300f, 24f);
 		bar.m_rectBar = new Rect(0f, 0f, 300f, 24f);
 		bar.m_rectSelectMark = new Rect(0f, 0f, 24f, 24f);
-		bar.m_fBarSizeX = 300f;
-		bar.m_fBarSizeY = 24f;
-		bar.m_fBackFieldSizeY = 24f;
+		bar.m_fBarSizeX = 0.9f;
+		bar.m_fBarSizeY = 0.6f;
+		bar.m_fBackFieldSizeY = 0.8f;
 		bar.m_bShow = true;
 		return bar;
 	}

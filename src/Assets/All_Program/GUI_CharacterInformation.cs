@@ -488,7 +488,7 @@ public class GUI_CharacterInformation : GUI_Base
 				MasterControl.g_MasterControl.m_characterManage.SetCharacterTexture(iCharacterIndex, m_iNowSelectIndex);
 				SetCharacterID(m_iNowSelectIndex);
 			
-				MasterControl.g_MasterControl.m_arrayCharacterParam[m_iNowSelectIndex].WriteData("CharacterA"+MasterControl.g_MasterControl.m_arrayCharacterParam[m_iNowSelectIndex].m_iFaceTextureID.ToString()+"");
+				MasterControl.g_MasterControl.SaveData(m_iNowSelectIndex);
 			}
 			
 			if (m_arrayControl[Button_Input].IsClick())
@@ -597,7 +597,7 @@ public class GUI_CharacterInformation : GUI_Base
 			m_arrayGUITexture[16].color = m_colorItemsEnable;
 			m_arrayGUITexture[17].color = m_colorItemsEnable;
 			
-			MasterControl.g_MasterControl.m_arrayCharacterParam[m_iNowSelectIndex].WriteData("CharacterA"+MasterControl.g_MasterControl.m_arrayCharacterParam[m_iNowSelectIndex].m_iFaceTextureID.ToString()+"");
+			MasterControl.g_MasterControl.SaveData(m_iNowSelectIndex);
 			
 			AltControl();
 			

@@ -295,7 +295,7 @@ public class MasterControl : MonoBehaviour
 		}
 	}
 
-	private void SaveData(int iCharacterIndex)
+	public void SaveData(int iCharacterIndex)
 	{
 		if(iCharacterIndex == UserCharacterID)
 		{

@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+//issue 3: the start, the title menu, options and help
+public class StartTests
+{
+	//every save file with its contents and write time
+	static Dictionary<string, string> Snapshot()
+	{
+		return Directory.GetFiles(Game.Folder).ToDictionary(f => Path.GetFileName(f), f => File.ReadAllText(f) + File.GetLastWriteTimeUtc(f).Ticks);
+	}
+
+	//name and face of every character
+	static string[] Characters()
+	{
+		return MasterControl.g_MasterControl.m_arrayCharacterParam.Select(c => string.Concat(c.m_arrayName.Select(n => n.m_strText)) + c.m_iFaceTextureID).ToArray();
+	}
+
+	[Fact]
+	public void FirstStartWritesTheCharactersAndTheNextStartReadsThemBack()
+	{
+		Player player = Game.Start();
+		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
+		string[] arrayInfo = Game.Read("CharacterInfo.txt").Trim().TrimEnd(',').Split(',');
+		Assert.Equal(20, arrayInfo.Length);
+		Assert.Equal(16, Directory.GetFiles(Game.Folder, "CharacterA*.txt").Length);
+		foreach (string strFile in arrayInfo)
+		{
+			Assert.True(File.Exists(Path.Combine(Game.Folder, strFile.Replace(".txt", "") + ".txt")), strFile);
+		}
+		string[] arrayCharacter = Characters();
+		Dictionary<string, string> dictionaryFile = Snapshot();
+
+		player = Game.Restart();
+		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
+		Assert.Equal(arrayCharacter, Characters());
+		Assert.Equal(dictionaryFile, Snapshot());
+	}
+
+	[Fact]
+	public void EachTitleButtonOpensItsScreenAndItsBackButtonReturns()
+	{
+		Player player = Game.Start();
+		var arrayScreen = new (string, MasterControl.RunMode, string)[]
+		{
+			("Race", MasterControl.RunMode.Mode_Race_Title, "Back"),
+			("Edit", MasterControl.RunMode.Mode_Edit_Title, "Back"),
+			("Information", MasterControl.RunMode.Mode_Information_Title, "Back"),
+			("Option", MasterControl.RunMode.Mode_Option, "Back"),
+			("Help", MasterControl.RunMode.Mode_Help, "OK"),
+		};
+		foreach (var (strButton, runMode, strBack) in arrayScreen)
+		{
+			player.Tap(strButton);
+			player.Wait(15);
+			Assert.Equal(runMode, player.RunMode);
+			player.Tap(strBack);
+			player.Wait(15);
+			Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
+		}
+	}
+
+	[Fact]
+	public void OptionsAreSavedAndUsedByTheNextStart()
+	{
+		Player player = Game.Start();
+		player.Tap("Option");
+		player.Wait(15);
+		//sliders are 300 px wide, both start at 0.5
+		Vector3 vecBGM = Player.Center("Control_BGM");
+		player.Drag("Control_BGM", vecBGM.x + 90f, vecBGM.y);
+		Vector3 vecSound = Player.Center("Control_Sound");
+		player.Drag("Control_Sound", vecSound.x - 120f, vecSound.y);
+		player.Tap("Control_Tilt");
+		player.Tap("Control_HUD_OFF");
+		player.Tap("Back");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
+		float[] arrayValue = Game.Read("OptionSetting.txt").Trim().Split(',').Select(float.Parse).ToArray();
+		Assert.Equal(new float[] { 0.1f, 0.8f, 0f, 0f }, arrayValue, new Near());
+
+		Game.Restart();
+		Assert.Equal(0.1f, OptionSetting.g_Sound, 3);
+		Assert.Equal(0.8f, OptionSetting.g_BGM, 3);
+		Assert.Equal(0, OptionSetting.g_Control);
+		Assert.Equal(0, OptionSetting.g_HUD);
+	}
+
+	class Near : IEqualityComparer<float>
+	{
+		public bool Equals(float a, float b) { return Mathf.Abs(a - b) < 0.001f; }
+		public int GetHashCode(float f) { return 0; }
+	}
+
+	[Fact]
+	public void HelpTabsShowTheirPages()
+	{
+		Player player = Game.Start();
+		player.Tap("Help");
+		player.Wait(15);
+		Assert.Equal("Texture/Help/_info_Operation_E", Page());
+		player.Tap("League");
+		Assert.Equal("Texture/Help/_info_Leaguegame_E", Page());
+		player.Tap("Rival");
+		player.Wait(5);
+		Assert.Equal("Texture/Help/_info_Rival_E", Page());
+		player.Tap("Operation");
+		Assert.Equal("Texture/Help/_info_Operation_E", Page());
+		player.Tap("OK");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
+	}
+
+	static string Page()
+	{
+		return Engine.Find("Page").GetComponent<GUITexture>().texture.name;
+	}
+
+	[Fact]
+	public void TheTitleRunsWithoutErrors()
+	{
+		Player player = Game.Start();
+		player.Wait(200);
+		Assert.NotNull(MasterControl.g_MasterControl.m_checkPointManage);
+		Assert.Equal(0, UnityEngine.Debug.errorCount);
+	}
+
+	//each stage: a closed course of narrow gates in order, the boats start behind gate 0 facing along it
+	[Fact]
+	public void StagesAreClosedCoursesWithTheStartBehindGateZero()
+	{
+		Game.Start();
+		for (int iStage = 1; iStage <= 4; iStage++)
+		{
+			Object.Instantiate(Resources.Load("Stage/_Stage" + iStage, typeof(GameObject)), new Vector3(5000f, -0.4f, 5000f), Quaternion.identity);
+			Engine.Frame();
+			CheckPointManage manage = MasterControl.g_MasterControl.m_checkPointManage;
+			Assert.Equal(iStage - 1, manage.m_iStageNo);
+			CheckPoint[] arrayGate = manage.m_arrayChekPoint;
+			Assert.InRange(arrayGate.Length, 8, 40);
+			float fTurn = 0f;
+			for (int i = 0; i < arrayGate.Length; i++)
+			{
+				Assert.Equal(i, arrayGate[i].m_iCheckPointIndex);
+				Assert.InRange(arrayGate[i].m_fDistance, 1f, 599f);
+				Assert.InRange(arrayGate[i].m_iCourseCount, 1, 16);
+				Vector3 vecA = Center(arrayGate[i]), vecB = Center(arrayGate[(i + 1) % arrayGate.Length]), vecC = Center(arrayGate[(i + 2) % arrayGate.Length]);
+				float fCross = (vecB.x - vecA.x) * (vecC.z - vecB.z) - (vecB.z - vecA.z) * (vecC.x - vecB.x);
+				Assert.True(fTurn * fCross >= 0f, "gate " + i + " turns the other way");
+				fTurn = fCross;
+			}
+			Assert.Equal(5, manage.m_arrayStartPosition.Length);
+			for (int i = 0; i < 5; i++)
+			{
+				Vector3 vecPosition = new Vector3();
+				float fYaw = 0f;
+				manage.GetStartPosition(i, ref vecPosition, ref fYaw);
+				Vector3 vecForward = Quaternion.Euler(0f, fYaw, 0f) * Vector3.forward;
+				Assert.True(Vector3.Dot(vecForward, Center(arrayGate[0]) - vecPosition) > 0f);
+				Assert.True(Vector3.Dot(vecForward, Center(arrayGate[1]) - Center(arrayGate[0])) > 0f);
+				Assert.True(manage.GetTerrainHeight(vecPosition.x, vecPosition.z) < -1f);
+			}
+			Assert.Equal(8, manage.m_terrain.gameObject.layer);
+			Assert.NotNull(manage.m_terrain.collider);
+		}
+		Assert.Equal(0, UnityEngine.Debug.errorCount);
+	}
+
+	static Vector3 Center(CheckPoint gate)
+	{
+		return gate.GetPointDataPosition(0.5f);
+	}
+}
