@@ -51,7 +51,7 @@ public class InformationTests
 		string strScreen = player.Screen();
 		Assert.Contains("texture Face (100,370,80,80) Texture/__Face/" + Characters[1].m_iFaceTextureID.ToString() + "\n", strScreen);
 		Assert.Contains("StageMap (670,240,110,80) Stage/Map_Stage1", strScreen);
-		Assert.Contains("\"123.45\"", strScreen);
+		Assert.Contains("\"123.45s\"", strScreen);
 		Assert.Contains("\"25.00%(1/4)\"", strScreen);
 		Assert.Contains("\"" + Characters[1].m_iLevel.ToString() + "\"", strScreen);
 		Assert.Equal(Characters[1].m_colorUpper, gui.m_modelDisp.m_modelControl.m_arrayChildMeshRender[0].material.color);
