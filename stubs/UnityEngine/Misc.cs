@@ -568,7 +568,8 @@ namespace UnityEngine
 		static readonly Stopwatch s_clock = Stopwatch.StartNew();
 
 		// Host extra: the fixed frame step before timeScale.
-		public const float frameStep = 1f / 30f;
+		//a hair under 1/30 s: real frame times never add up exactly to a round timer limit
+		public const float frameStep = 0.0333f;
 
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return frameStep * timeScale; } }
