@@ -30,6 +30,21 @@ public static class Scene
 		master.m_arrayHUDData = new HUD_Data[4];
 		master.m_arrayDisplayTime = new DispLapTime[5];
 
+		//speed of the watched boat: 3 digits and the unit
+		SpeedMeter meter = new GameObject("SpeedMeter").AddComponent<SpeedMeter>();
+		string[] arrayDigit = { "Speed_100", "Speed_10", "Speed_1", "Speed_Unit" };
+		for (int i = 0; i < arrayDigit.Length; i++)
+		{
+			meter.m_arrayGuiTexture = Parts.Add(meter.m_arrayGuiTexture, Parts.Picture(meter.gameObject, arrayDigit[i], new Rect(0f, 0f, 32f, 32f)));
+		}
+		meter.m_arrayNum = Parts.Texs("GUI/SpeedNum", 11);
+		meter.m_fLargeSize = 48f;
+		meter.m_fSmallSize = 32f;
+		meter.m_fLargeOffset = 44f;
+		meter.m_fSmallOffset = 30f;
+		meter.transform.position = new Vector3(0.72f, 0.04f, 0f);
+		master.m_speedMeter = meter;
+
 		//object manage and its prefabs (inspector fields; makers registered under ObjectManage/<field>)
 		ObjectManage objectManage = new GameObject("ObjectManage").AddComponent<ObjectManage>();
 		objectManage.m_Hud = Prefab("m_Hud");
@@ -127,7 +142,7 @@ public static class Scene
 		info.m_curveFloat = Parts.Curve();
 		info.m_curveThrottleAngle = Parts.Curve();
 		info.m_curveThrottleToSpeedRegistAngle = Parts.Curve();
-		info.m_curveTurnFromWaterSpeed = AnimationCurve.Linear(0f, 0.3f, 1f, 1f);
+		info.m_curveTurnFromWaterSpeed = AnimationCurve.Linear(0f, 0.5f, 1f, 1f);
 		info.m_curveType_Turn = Parts.Curve();
 		info.m_curveType_Drag_A = Parts.Curve();
 		info.m_curveType_Drag_B = AnimationCurve.Linear(0f, 0f, 1f, 0.9f);
@@ -141,7 +156,7 @@ public static class Scene
 		info.m_curveBackCenterSplash_Emition = Parts.Curve();
 		info.m_arrayType_Power = new float[] { 195f, 210f, 185f, 200f, 220f };
 		info.m_arrayType_Boost = new float[] { 110f, 95f, 130f, 120f, 100f };
-		info.m_arrayType_Turn = new float[] { 80f, 70f, 90f, 75f, 65f };
+		info.m_arrayType_Turn = new float[] { 110f, 100f, 125f, 105f, 95f };
 		info.m_arrayType_Weight = new float[] { 1.0f, 1.2f, 0.9f, 1.1f, 1.3f };
 		info.m_arrayType_RegistType = new float[] { 0.40f, 0.42f, 0.38f, 0.41f, 0.44f };
 		info.m_arrayTypeRotateAxisZ = new float[] { 0.0f, 0.1f, -0.1f, 0.05f, 0.0f };

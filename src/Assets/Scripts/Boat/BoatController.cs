@@ -59,7 +59,7 @@ public class BoatController : DestroyerIt
 		m_modelControl.SetColor(m_modelControl.m_arrayChildModel.Length - 1, characterParam.m_colorLower);
 		m_modelControl.SetTexture(0, characterParam.m_iTextureID);
 
-		m_boosterPanel = ObjectManage.g_ObjectManage.CreateBoosterMeter(0.84f, 0.55f, 0f);
+		m_boosterPanel = ObjectManage.g_ObjectManage.CreateBoosterMeter(0.76f, 0.55f, 0f);
 		m_boosterPanel.Init_Data(m_iBoatID, BoostRecoverTime, m_bPlayer);
 	}
 
@@ -97,7 +97,7 @@ public class BoatController : DestroyerIt
 		if (!m_bFreeze) m_fBoostInput = fBoost;
 	}
 
-	//weight shift: x -1 left / +1 right, y -1 fore / +1 aft
+	//weight shift: x -1 left / +1 right adds to the turn; y (fore/aft trim) is kept but does not change the motion
 	public void Control_WeightPosition(float fX, float fY)
 	{
 		if (!m_bFreeze) m_vecWeight = new Vector3(fX, fY, 0f);
@@ -178,8 +178,8 @@ public class BoatController : DestroyerIt
 		float fSafeSpeed = GetSafeSpeed();
 		Vector3 vecVelocity = m_currentBody.velocity;
 
-		//boost only while the gauge lasts
-		if (m_fBoostInput > 0f && m_boosterPanel.IsBoostable())
+		//boost while the gauge lasts; a new burst needs a quarter of the gauge
+		if (m_fBoostInput > 0f && m_boosterPanel.IsBoostable() && (m_fBoost > 0f || m_boosterPanel.m_fNowRate > 0.25f))
 		{
 			m_fBoost = m_fBoostInput;
 			m_boosterPanel.Boost(info.GetBoostRemoveTime(m_iBoatType, m_characterParam.m_fTuning) * fDelta * 30f);
@@ -205,8 +205,8 @@ public class BoatController : DestroyerIt
 		//resistance grows with the slip angle; the keel takes out the sideways slide (heavier boats slide more)
 		float fRegist = info.GetEvaluateRegist(m_iBoatType, vecForward, vecVelocity);
 		m_fRegistAve += (fRegist - m_fRegistAve) * 0.1f;
-		vecVelocity -= vecVelocity * Mathf.Min(1f, info.m_arrayType_RegistType[m_iBoatType] * (1f + fRegist * 4f) * fDelta);
-		vecVelocity -= vecRight * Vector3.Dot(vecVelocity, vecRight) * Mathf.Min(1f, 3f / info.m_arrayType_Weight[m_iBoatType] * fDelta);
+		vecVelocity -= vecVelocity * Mathf.Min(1f, info.m_arrayType_RegistType[m_iBoatType] * (1f + fRegist * 2f) * fDelta);
+		vecVelocity -= vecRight * Vector3.Dot(vecVelocity, vecRight) * Mathf.Min(1f, 4f / info.m_arrayType_Weight[m_iBoatType] * fDelta);
 		vecVelocity.y = 0f;
 
 		Vector3 vecPosition = transform.position + vecVelocity * fDelta;
@@ -217,28 +217,36 @@ public class BoatController : DestroyerIt
 		m_fSpeed = vecVelocity.magnitude * SpeedToKmh;
 	}
 
-	//this frame's move crossing the next gate: report it (lap time = difference of the lap totals)
+	//this frame's move crossing the next gate (or one of the two after it: a cut corner keeps the lap)
+	//is reported; the lap time is the difference of the lap totals
 	void CheckGate(Vector3 vecFrom, Vector3 vecTo)
 	{
-		CheckPointManage checkPointManage = MasterControl.g_MasterControl.m_checkPointManage;
-		int iNext = m_iLastPassCheckPoint;
-		checkPointManage.NextIndex(ref iNext);
-		int iCourse = 0;
-		Vector3 vecCross = Vector3.zero;
-		if (!MasterControl.g_MasterControl.IsInRace() || !checkPointManage.m_arrayChekPoint[iNext].GetCrossPoint(vecFrom, vecTo, ref iCourse, ref vecCross))
+		if (!MasterControl.g_MasterControl.IsInRace())
 		{
 			return;
 		}
-		m_iLastPassCheckPoint = iNext;
-		m_iLastPassCourse = iCourse;
-		float fTotal = MasterControl.g_MasterControl.PassCheckPoint(m_iBoatID, iNext);
-		float fLapTime = 0f;
-		if (fTotal > 0f)
+		CheckPointManage checkPointManage = MasterControl.g_MasterControl.m_checkPointManage;
+		int iNext = m_iLastPassCheckPoint;
+		int iCourse = 0;
+		Vector3 vecCross = Vector3.zero;
+		for (int i = 0; i < 3; i++)
 		{
-			fLapTime = fTotal - m_fLastLapTotal;
-			m_fLastLapTotal = fTotal;
+			checkPointManage.NextIndex(ref iNext);
+			if (checkPointManage.m_arrayChekPoint[iNext].GetCrossPoint(vecFrom, vecTo, ref iCourse, ref vecCross))
+			{
+				m_iLastPassCheckPoint = iNext;
+				m_iLastPassCourse = iCourse;
+				float fTotal = MasterControl.g_MasterControl.PassCheckPoint(m_iBoatID, iNext);
+				float fLapTime = 0f;
+				if (fTotal > 0f)
+				{
+					fLapTime = fTotal - m_fLastLapTotal;
+					m_fLastLapTotal = fTotal;
+				}
+				m_aiControl.PassChekPoint(iNext, 0, fLapTime);
+				return;
+			}
 		}
-		m_aiControl.PassChekPoint(iNext, 0, fLapTime);
 	}
 
 	//======== state ========

@@ -226,6 +226,7 @@ public class EvaluateCourse {
 		float	fCheckPointDiff = MasterControl.g_MasterControl.m_checkPointManage.GetCheckPointDiff(iLastCheckPoint, Stack_CheckPoint[0]);
 		//	コース幅が狭い所は曲がれる力が必要
 		m_vecSelectPosition = Stack_Position[0];
+		m_iCheckPointNo = Stack_CheckPoint[0];
 		m_fEvaluatePoint = fCheckPointDiff * 15.0f - (1.0f - fCourseWidth / 3000.0f) * 1.0f / (0.1f + m_fForce);
 	}
 

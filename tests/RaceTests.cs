@@ -1,0 +1,289 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+//issue 7: the training race (boats, gates, laps, HUD, pause, spectating) and its result
+public class RaceTests
+{
+	static MasterControl Master
+	{
+		get { return MasterControl.g_MasterControl; }
+	}
+
+	static BoatController Boat(int i)
+	{
+		return Master.m_arrayBoatController[i];
+	}
+
+	//a save whose LeagueData.txt has every training course unlocked
+	static Player UnlockedCourses()
+	{
+		Player player = Game.Start();
+		LineUp(player);
+		player.Tap("Button_OK");
+		player.Wait(15);
+		string strFile = Path.Combine(Game.Folder, "LeagueData.txt");
+		string[] arrayLine = File.ReadAllLines(strFile);
+		string[] arrayData = arrayLine[arrayLine.Length - 1].Split(',');
+		arrayData[7] = arrayData[8] = arrayData[9] = "1";
+		arrayLine[arrayLine.Length - 1] = string.Join(",", arrayData);
+		File.WriteAllLines(strFile, arrayLine);
+		return Game.Restart();
+	}
+
+	static void LineUp(Player player)
+	{
+		player.Tap("Race");
+		player.Wait(15);
+		player.Tap("Training");
+		player.Wait(15);
+	}
+
+	//line-up on a course -> tuning -> race; then the camera flies in and the countdown's GO unfreezes the boats
+	static void Race(Player player, string strStage)
+	{
+		LineUp(player);
+		player.Tap(strStage);
+		player.Wait(5);
+		player.Tap("Button_OK");
+		player.Wait(15);
+		player.Tap("Start");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_Race_Single_Race, player.RunMode);
+		WaitStart(player);
+	}
+
+	static void WaitStart(Player player)
+	{
+		player.Wait(290);
+		Assert.True(Boat(0).IsCheckFreeze());
+		Assert.True(WaitFor(player, () => !Boat(0).IsCheckFreeze(), 150));
+	}
+
+	static bool WaitFor(Player player, Func<bool> condition, int iFrames)
+	{
+		for (int i = 0; i < iFrames && !condition(); i++)
+		{
+			player.Wait(1);
+		}
+		return condition();
+	}
+
+	//pause -> Exit -> training result
+	static void Exit(Player player)
+	{
+		player.Tap("Buttonl_Pause");
+		player.Wait(5);
+		player.Tap("Buttonl_Exit");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_TraningResult, player.RunMode);
+	}
+
+	//steers the player's boat at the middle of the next gate, boosting on the straights
+	static void Drive(Player player, Func<bool> until, int iFrames)
+	{
+		BoatController boat = InputControllerData.g_InputControl.m_boatController;
+		CheckPointManage course = Master.m_checkPointManage;
+		player.Run("input T_3 1");
+		for (int i = 0; i < iFrames && !until(); i += 3)
+		{
+			int iNext = boat.m_iLastPassCheckPoint;
+			course.NextIndex(ref iNext);
+			float fAngle = BaseControl.GetDiffAngle(boat.transform.forward, course.m_arrayChekPoint[iNext].GetPointDataPosition(0.5f) - boat.transform.position);
+			player.Run("input Horizontal " + (fAngle > 5f ? "-1" : fAngle < -5f ? "1" : "0"));
+			player.Run("input Booster " + (Mathf.Abs(fAngle) < 2f ? "1" : "0"));
+			player.Wait(3);
+		}
+	}
+
+	[Fact]
+	public void RaceRunsOnEveryCourseCpuBoatsPassTheGatesInOrderAndLapsAreTimed()
+	{
+		Player player = UnlockedCourses();
+		for (int iStage = 1; iStage <= 4; iStage++)
+		{
+			Race(player, "Button_Stage" + iStage.ToString());
+			Assert.Equal(iStage - 1, Master.m_checkPointManage.m_iStageNo);
+			if (iStage == 1)
+			{
+				string strScreen = player.Screen();
+				Assert.Contains("texture HUD_Face", strScreen);
+				Assert.StartsWith("Position ", Master.m_arrayHUDData[0].m_txtData.m_nwTextData.m_strText);
+				Assert.Contains("draw (608,168,96,48) GUI/Boost", strScreen);
+				player.Run("input T_3 1");
+				player.Wait(30);
+				Assert.Matches("texture Speed_10 .* GUI/SpeedNum[1-9]", player.Screen());
+			}
+
+			//each CPU boat's gates go forward (a cut corner may skip up to two)
+			int iGates = Master.m_checkPointManage.m_arrayChekPoint.Length;
+			int[] arrayLast = new int[5];
+			int[] arrayPassed = new int[5];
+			Func<bool> lap = () =>
+			{
+				for (int i = 1; i < 5; i++)
+				{
+					int iStep = (Master.m_arrayLastCheckPoint[i] - arrayLast[i] + iGates) % iGates;
+					Assert.InRange(iStep, 0, 3);
+					arrayPassed[i] += iStep;
+					arrayLast[i] = Master.m_arrayLastCheckPoint[i];
+				}
+				return iStage == 1 ? Master.m_arrayLastLap[1] + Master.m_arrayLastLap[2] + Master.m_arrayLastLap[3] + Master.m_arrayLastLap[4] > 0 : Math.Min(Math.Min(arrayPassed[1], arrayPassed[2]), Math.Min(arrayPassed[3], arrayPassed[4])) >= 3;
+			};
+			Assert.True(WaitFor(player, lap, 2400));
+			if (iStage == 1)
+			{
+				int iBoat = Array.FindIndex(Master.m_arrayLastLap, i => i == 1);
+				Assert.True(iBoat > 0);
+				CharacterParam param = Boat(iBoat).m_characterParam;
+				Assert.True(param.GetTotalExp() > Master.m_arrayCharacterParam[Boat(iBoat).m_iCharacterID].GetTotalExp());
+				//the lap's learned line aims at the gates ahead, not at the start gate
+				Assert.Contains(param.m_arrayStageParam[0].m_arrayCheckPointData, data => Array.Exists(data.m_arrayTargetCheckPoint, i => i > 0));
+				player.Wait(5);
+				Assert.Matches("word \"Lap1Time\".*\nword \"[0-9.]+\\[[0-9.]+\\]\"", player.Screen());
+			}
+			Exit(player);
+			player.Tap("OK");
+			player.Wait(15);
+			Assert.Equal(MasterControl.RunMode.Mode_Race_Title, player.RunMode);
+			player.Tap("Back");
+			player.Wait(15);
+		}
+	}
+
+	[Fact]
+	public void PlayersBoatDrivesTurnsLeftAndBoostsWhileTheGaugeLasts()
+	{
+		Player player = Game.Start();
+		LineUp(player);
+		player.Tap("Button_OK");
+		player.Wait(15);
+		player.Tap("Start");
+		player.Run("input T_3 1");
+		player.Wait(300);
+		BoatController boat = InputControllerData.g_InputControl.m_boatController;
+		Assert.Equal(0f, boat.m_fSpeed);
+		Assert.True(WaitFor(player, () => !boat.IsCheckFreeze(), 150));
+
+		Vector3 vecStart = boat.transform.position;
+		player.Wait(60);
+		Assert.True(Vector3.Dot(boat.transform.position - vecStart, boat.transform.forward) > 100f);
+		Assert.True(boat.m_fSpeed > 50f);
+		Vector3 vecForward = boat.transform.forward;
+		player.Run("input Horizontal -1");
+		player.Wait(15);
+		Assert.InRange(BaseControl.GetDiffAngle(vecForward, boat.transform.forward), 10f, 90f);
+
+		player.Run("input Horizontal 0");
+		float fSpeed = boat.m_fSpeed;
+		player.Run("input Booster 1");
+		player.Wait(30);
+		Assert.Equal(1f, boat.m_fBoost);
+		Assert.True(boat.m_fSpeed > fSpeed);
+		Assert.True(WaitFor(player, () => boat.m_fBoost == 0f, 600));
+		Assert.InRange(boat.m_boosterPanel.m_fNowRate, 0f, 0.01f);
+		player.Wait(30);
+		Assert.Equal(0f, boat.m_fBoost);
+		player.Run("input Booster 0");
+		player.Wait(30);
+		Assert.True(boat.m_boosterPanel.m_fNowRate > 0.1f);
+	}
+
+	[Fact]
+	public void PauseStopsTheRaceTheOptionsChangeResumeGoesOnAndExitEndsTheRace()
+	{
+		Player player = Game.Start();
+		Race(player, "Button_Stage1");
+		player.Run("input T_3 1");
+		player.Wait(30);
+		player.Tap("Buttonl_Pause");
+		player.Wait(5);
+		Vector3 vecBoat = Boat(0).transform.position;
+		player.Wait(30);
+		Assert.Equal(vecBoat, Boat(0).transform.position);
+
+		player.Drag("Index_Control_BGM", 492f, 276f);
+		player.Drag("Index_Control_Sound", 312f, 228f);
+		player.Tap("Index_Control_Tilt");
+		player.Tap("Index_Control_HUD_OFF");
+		player.Wait(5);
+		Assert.Equal(0.8f, OptionSetting.g_BGM, 2);
+		Assert.Equal(0.2f, OptionSetting.g_Sound, 2);
+		Assert.Equal(0.04f, Boat(1).m_audioClip.volume, 3);
+		Assert.Equal(0, OptionSetting.g_Control);
+		Assert.Equal(0, OptionSetting.g_HUD);
+
+		player.Tap("Buttonl_Pause");
+		player.Wait(10);
+		Assert.NotEqual(vecBoat, Boat(0).transform.position);
+		Assert.False(Master.m_arrayHUDData[0].m_bEnable);
+		Exit(player);
+		string[] arrayOption = Game.Read("OptionSetting.txt").Split(',');
+		Assert.Equal(0.2f, float.Parse(arrayOption[0]), 2);
+		Assert.Equal(0.8f, float.Parse(arrayOption[1]), 2);
+		Assert.Equal("0", arrayOption[2]);
+		Assert.Equal("0", arrayOption[3].Trim());
+	}
+
+	[Fact]
+	public void WithoutThePlayerTheFaceButtonsSwitchTheCameraBetweenBoats()
+	{
+		Player player = Game.Start();
+		LineUp(player);
+		player.Tap("Slot0");
+		player.Wait(10);
+		player.Tap("Next");
+		player.Wait(10);
+		player.Tap("Entry0");
+		player.Wait(10);
+		player.Tap("Button_OK");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_Race_Single_Race, player.RunMode);
+		Assert.Null(InputControllerData.g_InputControl.m_boatController);
+		WaitStart(player);
+		Assert.Same(Boat(0), CameraControl.g_CameraControl.m_bcTarget);
+		player.Tap("Face3");
+		player.Wait(2);
+		Assert.Same(Boat(3), CameraControl.g_CameraControl.m_bcTarget);
+		Assert.Equal(3, Master.m_arrayHUDData[0].m_iThis);
+	}
+
+	[Fact]
+	public void TrainingResultShowsTheGainsSavesTheRacersGivesTheItemAndTheInformationShowsTheExp()
+	{
+		Player player = Game.Start();
+		Race(player, "Button_Stage1");
+		Drive(player, () => Boat(0).m_characterParam.m_iLevel >= 5, 9000);
+		Assert.True(Master.m_arrayLastLap[0] >= 5);
+		Exit(player);
+
+		CharacterParam param = Boat(0).m_characterParam;
+		int iExp = param.GetTotalExp();
+		Assert.Equal(0, Master.m_arrayCharacterParam[0].GetTotalExp());
+		string strScreen = player.Screen();
+		Assert.Contains("\"Exp+" + iExp.ToString() + "Level0(+" + param.m_iLevel.ToString() + ")\"", strScreen);
+		CharacterParam cpu = Boat(1).m_characterParam;
+		Assert.True(cpu.GetTotalExp() > Master.m_arrayCharacterParam[Boat(1).m_iCharacterID].GetTotalExp());
+		player.Tap("OK");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_Item, player.RunMode);
+		CharacterParam saved = new CharacterParam();
+		saved.ReadData("PlayerData");
+		Assert.Equal(iExp, saved.GetTotalExp());
+		saved.ReadData("CharacterA" + cpu.m_iFaceTextureID.ToString());
+		Assert.Equal(cpu.GetTotalExp(), saved.GetTotalExp());
+		player.Tap("OK");
+		player.Wait(15);
+		Assert.Equal(MasterControl.RunMode.Mode_Race_Title, player.RunMode);
+		Assert.Equal(1, Master.m_raceManage.m_iAdvanceTuningLevel);
+
+		player = Game.Restart();
+		Assert.Equal(iExp, Master.m_arrayCharacterParam[0].GetTotalExp());
+		player.Tap("Information");
+		player.Wait(15);
+		player.Tap("Character");
+		player.Wait(15);
+		Assert.Contains("\"" + iExp.ToString() + "\"", player.Screen());
+	}
+}
