@@ -131,9 +131,9 @@ public class Player
 				continue;
 			}
 			GUITexture gt = go.GetComponent<GUITexture>();
-			if (gt != null && gt.enabled && gt.color.a > 0f)
+			if (gt != null && gt.enabled && gt.color.a > 0f && gt.texture != null)
 			{
-				sb.Append("texture ").Append(go.name).Append(' ').Append(Format(gt.GetScreenRect())).Append(' ').Append(gt.texture == null ? "-" : gt.texture.name).Append('\n');
+				sb.Append("texture ").Append(go.name).Append(' ').Append(Format(gt.GetScreenRect())).Append(' ').Append(gt.texture.name).Append('\n');
 			}
 			GUIText text = go.GetComponent<GUIText>();
 			if (text != null && text.enabled)

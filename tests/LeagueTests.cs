@@ -259,4 +259,24 @@ public class LeagueTests
 			}
 		}
 	}
+
+	[Fact]
+	public void PlayedRaceWonOnLap3GivesTheSecondTrainingCourse()
+	{
+		Player player = DayTitle(() => !PlayerInRace());
+		Tap(player, "Button_Play", 15);
+		Tap(player, "Start", 15);
+		//steered at the gates with throttle and boost, the player beats the CPU boats fairly
+		RaceTests.Drive(player, () => player.RunMode != MasterControl.RunMode.Mode_Race_League_Race, 12000);
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
+		Assert.Equal(3, MasterControl.g_MasterControl.m_arrayLastLap[InputControllerData.g_InputControl.m_boatController.m_iBoatID]);
+		LeagueStageResult day = Day;
+		Tap(player, "OK", 15);
+		Assert.Equal(5, day.m_arrayResultPoint[Race.GetIndexfromCharacterID(0)]);
+		Assert.Equal(MasterControl.RunMode.Mode_Item, player.RunMode);
+		Assert.Contains(" Items/traningstage2\n", player.Screen());
+		Tap(player, "OK", 15);
+		Assert.Equal(1, Race.m_iEnableTraningStage[1]);
+		Assert.Equal("1", Game.Read("LeagueData.txt").Trim().Split('\n').Last().Split(',')[7]);
+	}
 }

@@ -81,7 +81,7 @@ public class RaceTests
 	}
 
 	//steers the player's boat at the middle of the next gate, boosting on the straights
-	static void Drive(Player player, Func<bool> until, int iFrames)
+	internal static void Drive(Player player, Func<bool> until, int iFrames)
 	{
 		BoatController boat = InputControllerData.g_InputControl.m_boatController;
 		CheckPointManage course = Master.m_checkPointManage;

@@ -6,9 +6,7 @@ namespace UnityEngine
 {
 	public enum ScaleMode
 	{
-		StretchToFill,
-		ScaleAndCrop,
-		ScaleToFit
+		StretchToFill
 	}
 
 	public class Texture : Object
@@ -59,8 +57,6 @@ namespace UnityEngine
 			}
 			m_pixels[Index(x, y)] = color;
 		}
-
-		public void Apply() { }
 
 		// Clamped like Unity's default wrap.
 		int Index(int x, int y)
@@ -127,8 +123,6 @@ namespace UnityEngine
 		string m_text = "";
 
 		public Font font;
-		public Color color = Color.white;
-		public Vector2 pixelOffset;
 
 		public string text
 		{

@@ -4,27 +4,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase
-	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
-	}
-
 	public struct Touch
 	{
-		public Touch(int fingerId, Vector2 position, TouchPhase phase)
-		{
-			this.fingerId = fingerId;
-			this.position = position;
-			this.phase = phase;
-		}
-
-		public int fingerId { get; }
 		public Vector2 position { get; }
-		public TouchPhase phase { get; }
 	}
 
 	public static class Input
@@ -47,22 +29,16 @@ namespace UnityEngine
 			return s_axes.TryGetValue(axisName, out float v) ? v : 0f;
 		}
 
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 		public static bool GetButton(string buttonName) { return GetAxis(buttonName) != 0f; }
 
 		// Host extras (not Unity API).
 		public static void SetAxis(string name, float value) { s_axes[name] = value; }
-		public static void SetButton(string name, bool down) { s_axes[name] = down ? 1f : 0f; }
 
 		public static void SetMouse(Vector3 position, bool leftDown)
 		{
 			mousePosition = position;
 			s_mouseButtons[0] = leftDown;
 		}
-
-		public static void SetMouseButton(int button, bool down) { s_mouseButtons[button] = down; }
-		public static void SetTouches(params Touch[] touches) { s_touches = touches ?? new Touch[0]; }
-		public static void SetAcceleration(Vector3 value) { acceleration = value; }
 
 		// Host extra: everything released.
 		public static void Reset()

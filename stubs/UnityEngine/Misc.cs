@@ -11,28 +11,16 @@ namespace UnityEngine
 	public class UnityException : Exception
 	{
 		public UnityException() { }
-		public UnityException(string message) : base(message) { }
-		public UnityException(string message, Exception inner) : base(message, inner) { }
 	}
 
 	public enum SystemLanguage
 	{
-		Chinese,
-		English,
-		French,
-		German,
-		Italian,
-		Japanese,
-		Korean,
-		Spanish,
-		Unknown
+		English = 1
 	}
 
 	public enum FogMode
 	{
-		Linear = 1,
-		Exponential,
-		ExponentialSquared
+		ExponentialSquared = 3
 	}
 
 	// --- assets ---
@@ -61,42 +49,20 @@ namespace UnityEngine
 
 		public Material() { }
 
-		public Material(Material source)
-		{
-			name = source.name;
-			foreach (var p in source.m_colors)
-			{
-				m_colors[p.Key] = p.Value;
-			}
-			foreach (var p in source.m_textures)
-			{
-				m_textures[p.Key] = p.Value;
-			}
-		}
-
 		public Color color
 		{
 			get { return GetColor("_Color"); }
 			set { SetColor("_Color", value); }
 		}
 
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
 		public void SetColor(string propertyName, Color color) { m_colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { return m_colors.TryGetValue(propertyName, out Color c) ? c : Color.white; }
 		public void SetTexture(string propertyName, Texture texture) { m_textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { return m_textures.TryGetValue(propertyName, out Texture t) ? t : null; }
-		public bool HasProperty(string propertyName) { return m_colors.ContainsKey(propertyName) || m_textures.ContainsKey(propertyName); }
 	}
 
 	public class AsyncOperation
 	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 	}
 
 	// --- components that hold values and draw or play nothing ---
@@ -108,7 +74,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public float time;
-		public bool mute;
 		public bool playOnAwake = true;
 
 		public bool isPlaying { get; private set; }
@@ -125,7 +90,6 @@ namespace UnityEngine
 			time = 0;
 		}
 
-		public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
 	}
 
@@ -202,7 +166,6 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
 	}
 
 	public class Skybox : Behaviour
@@ -237,7 +200,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000f;
 
 		float Focal { get { return Screen.height * 0.5f / Mathf.Tan(Mathf.Clamp(fieldOfView, 1f, 179f) * 0.5f * Mathf.Deg2Rad); } }
@@ -301,27 +263,17 @@ namespace UnityEngine
 			get { return m_direction; }
 			set { m_direction = value.normalized; }
 		}
-
-		public Vector3 GetPoint(float distance) { return m_origin + m_direction * distance; }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
-		public Vector3 normal;
 	}
 
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
-		{
-			hitInfo = new RaycastHit();
-			return false;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = -5)
 		{
 			hitInfo = new RaycastHit();
 			return false;
@@ -359,18 +311,6 @@ namespace UnityEngine
 			s_makers[path] = maker;
 			s_explicit.Add(path);
 		}
-
-		// Host extra: a prefab maker; Load returns a prefab handle for it.
-		public static void Register(string path, Func<GameObject> maker)
-		{
-			s_prefabMakers[path] = maker;
-			s_prefabs.Remove(path);
-			s_explicit.Add(path);
-		}
-
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -551,7 +491,6 @@ namespace UnityEngine
 		public static string lastError;
 
 		public static void Log(object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
 
 		public static void LogError(object message)
 		{
@@ -559,8 +498,6 @@ namespace UnityEngine
 			lastError = message == null ? "null" : message.ToString();
 			Console.Error.WriteLine("Error: " + message);
 		}
-
-		public static void LogException(Exception exception) { LogError(exception); }
 	}
 
 	public static class Time

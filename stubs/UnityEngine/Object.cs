@@ -26,8 +26,6 @@ namespace UnityEngine
 			set { m_name = value ?? ""; }
 		}
 
-		public int GetInstanceID() { return m_id; }
-
 		internal static bool IsNull(Object o) { return (object)o == null || o.m_dead; }
 
 		public static bool operator ==(Object a, Object b)
@@ -41,7 +39,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return other is Object o ? this == o : (other == null && m_dead); }
 		public override int GetHashCode() { return m_id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -50,7 +47,6 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Instantiate(original, true, position, rotation); }
 		public static void Destroy(Object obj) { Engine.Destroy(obj); }
 		public static void DestroyObject(Object obj) { Engine.Destroy(obj); }
-		public static void DontDestroyOnLoad(Object target) { }
 	}
 
 	public sealed class GameObject : Object
@@ -61,7 +57,6 @@ namespace UnityEngine
 		bool m_activeSelf = true;
 
 		public int layer;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object")
 		{
@@ -73,14 +68,6 @@ namespace UnityEngine
 			m_transform = new Transform();
 			Attach(m_transform);
 			Engine.Register(this);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-			{
-				AddComponent(t);
-			}
 		}
 
 		// A prefab handle: not in the scene, never updated; Instantiate runs the maker.
@@ -112,9 +99,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public GameObject gameObject { get { return this; } }
-
-		public bool activeSelf { get { return m_activeSelf; } }
 
 		public bool activeInHierarchy
 		{
@@ -130,8 +114,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-
-		public void SetActive(bool value) { m_activeSelf = value; }
 
 		// Unity 4 flag (obsolete there).
 		public bool active
@@ -188,32 +170,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
-		public Component[] GetComponents(Type type)
-		{
-			var list = new List<Component>();
-			Collect(type, list, false, true);
-			return list.ToArray();
-		}
-
-		public T[] GetComponents<T>() where T : Component { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)c); }
-
 		// This object and its children; inactive children only when asked.
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{
 			var list = new List<Component>();
 			Collect(type, list, includeInactive, false);
 			return list.ToArray();
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component
-		{
-			return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)c);
-		}
-
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
 		}
 
 		void Collect(Type type, List<Component> list, bool includeInactive, bool selfOnly)
@@ -241,13 +203,8 @@ namespace UnityEngine
 
 		// Unity 4 shortcut properties.
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 
 	public class Component : Object
@@ -273,12 +230,6 @@ namespace UnityEngine
 			}
 		}
 
-		public string tag
-		{
-			get { return m_gameObject.tag; }
-			set { m_gameObject.tag = value; }
-		}
-
 		// Unity 4 obsolete flag: the GameObject's active flag.
 		public bool active
 		{
@@ -286,23 +237,11 @@ namespace UnityEngine
 			set { m_gameObject.active = value; }
 		}
 
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
-		public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
-		public T[] GetComponents<T>() where T : Component { return m_gameObject.GetComponents<T>(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_gameObject.GetComponentsInChildren(type, includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInChildren<T>() where T : Component { return m_gameObject.GetComponentInChildren<T>(); }
 
 		// Unity 4 shortcut properties.
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 
 	// Local values relative to the parent (position and rotation; scale is kept but not inherited).
@@ -319,12 +258,6 @@ namespace UnityEngine
 		{
 			get { return m_localPosition; }
 			set { m_localPosition = value; }
-		}
-
-		public Quaternion localRotation
-		{
-			get { return m_localRotation; }
-			set { m_localRotation = value; }
 		}
 
 		public Vector3 position
@@ -345,41 +278,17 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return m_localRotation.eulerAngles; }
-			set { m_localRotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
 			set { rotation = Quaternion.LookRotation(value); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
 		public Transform parent
 		{
 			get { return m_parent; }
 			set { SetParent(value, true); }
 		}
-
-		public Transform root
-		{
-			get
-			{
-				Transform t = this;
-				while (t.m_parent != null)
-				{
-					t = t.m_parent;
-				}
-				return t;
-			}
-		}
-
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
@@ -417,45 +326,7 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return m_children.Count; } }
-		public Transform GetChild(int index) { return m_children[index]; }
 		public IEnumerator GetEnumerator() { return new List<Transform>(m_children).GetEnumerator(); }
-
-		// Child by name; "a/b" walks down a path.
-		public Transform Find(string name)
-		{
-			Transform t = this;
-			foreach (string part in name.Split('/'))
-			{
-				Transform next = null;
-				foreach (Transform c in t.m_children)
-				{
-					if (c.gameObject.name == part && !c.m_dead)
-					{
-						next = c;
-						break;
-					}
-				}
-				if (next == null)
-				{
-					return null;
-				}
-				t = next;
-			}
-			return t;
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t.m_parent)
-			{
-				if (t == p)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
 
 		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
@@ -468,25 +339,11 @@ namespace UnityEngine
 			}
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-
 		// Around a local axis (Space.Self, Unity's default).
 		public void Rotate(Vector3 axis, float angle) { m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Rotate(Vector3 eulerAngles) { m_localRotation = m_localRotation * Quaternion.Euler(eulerAngles); }
-		public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle)); }
 
 		// Along local axes (Space.Self).
 		public void Translate(Vector3 translation) { position = position + rotation * translation; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(localScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p)
-		{
-			Vector3 v = Quaternion.Inverse(rotation) * (p - position);
-			return new Vector3(localScale.x != 0 ? v.x / localScale.x : 0, localScale.y != 0 ? v.y / localScale.y : 0, localScale.z != 0 ? v.z / localScale.z : 0);
-		}
 	}
 
 	public class Behaviour : Component
@@ -504,7 +361,5 @@ namespace UnityEngine
 	{
 		internal bool m_awoken;
 		internal bool m_started;
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }
