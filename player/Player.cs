@@ -43,7 +43,7 @@ public class Player
 				}
 				else
 				{
-					Tap(Center(arrayWord[1]));
+					Tap(arrayWord[1]);
 				}
 				return string.Empty;
 			case "drag":
@@ -157,8 +157,7 @@ public class Player
 				&& drawing.rect.x >= rectLast.x && drawing.rect.x < rectLast.x + rectLast.width * 2.5f;
 			if (sbWord.Length > 0 && !bNext)
 			{
-				sb.Append("word \"").Append(sbWord).Append("\" ").Append(Format(rectWord)).Append('\n');
-				sbWord.Length = 0;
+				AppendWord(sb, sbWord, rectWord);
 			}
 			if (!bGlyph)
 			{
@@ -174,9 +173,16 @@ public class Player
 		}
 		if (sbWord.Length > 0)
 		{
-			sb.Append("word \"").Append(sbWord).Append("\" ").Append(Format(rectWord)).Append('\n');
+			AppendWord(sb, sbWord, rectWord);
 		}
 		return sb.ToString();
+	}
+
+	//the word so far as a line of the screen; starts the next word
+	static void AppendWord(StringBuilder sb, StringBuilder sbWord, Rect rectWord)
+	{
+		sb.Append("word \"").Append(sbWord).Append("\" ").Append(Format(rectWord)).Append('\n');
+		sbWord.Length = 0;
 	}
 
 	static string Format(Rect rect)

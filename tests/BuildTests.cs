@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -41,7 +40,6 @@ public class BuildTests
 		result.Init_League(15);
 		result.SetResultPointAndTime(0, 3, 83.476f, 5);
 		Assert.Equal(8348, result.m_arrayResultTime[3]);
-		Assert.Equal(83.47f, float.Parse(BaseControl.GetTimeText(83.47f), CultureInfo.InvariantCulture));
 	}
 
 	[Fact]

@@ -6,20 +6,6 @@ using Xunit;
 //issue 4: edit the player and the rivals, through the Edit menu
 public class EditTests
 {
-	static CharacterParam[] Characters
-	{
-		get { return MasterControl.g_MasterControl.m_arrayCharacterParam; }
-	}
-
-	static void Open(Player player, params string[] arrayButton)
-	{
-		foreach (string strButton in arrayButton)
-		{
-			player.Tap(strButton);
-			player.Wait(15);
-		}
-	}
-
 	//the glyphs drawn this frame (upper layer), in drawing order
 	static string Glyphs()
 	{
@@ -41,28 +27,23 @@ public class EditTests
 		{
 			char c = strName[i];
 			player.Tap("Name_" + i.ToString());
-			player.Tap(char.IsUpper(c) ? "Alapha_L" : char.IsLower(c) ? "Alapha_S" : "Number");
-			player.Wait(1);
+			player.Tap(char.IsUpper(c) ? "Alapha_L" : char.IsLower(c) ? "Alapha_S" : "Number", 1);
 			GUI.Draw cell = GUI.Draws.Find(d => d.texture != null && d.texture.name == "#" + c && d.rect.width == 46f);
 			Assert.NotNull(cell.texture);
 			player.Tap(new Vector3(cell.rect.center.x, Screen.height - cell.rect.center.y, 0f));
 		}
-		player.Tap("OK");
-		player.Wait(15);
+		player.Open("OK");
 	}
 
 	//opens the colour select strName and picks swatch iSwatch (after iPage palette pages)
 	static void PickColor(Player player, string strName, int iPage, int iSwatch)
 	{
-		player.Tap(strName);
-		player.Wait(40);
+		player.Tap(strName, 40);
 		for (int i = 0; i < iPage; i++)
 		{
-			player.Tap(strName + "_Next");
-			player.Wait(20);
+			player.Tap(strName + "_Next", 20);
 		}
-		player.Tap(strName + "_" + iSwatch.ToString());
-		player.Wait(15);
+		player.Open(strName + "_" + iSwatch.ToString());
 	}
 
 	static string Name(CharacterParam character)
@@ -79,23 +60,23 @@ public class EditTests
 	public void EditPlayerSavesNameColoursTextureAndTuning()
 	{
 		Player player = Game.Start();
-		Open(player, "Edit", "EditPlayer", "Button_Input");
+		player.Open("Edit", "EditPlayer", "Button_Input");
 		TypeName(player, "Ab3Cd7");
 		PickColor(player, "Color_F", 0, 3);
 		PickColor(player, "Color_B", 1, 1);
-		Open(player, "Button_NextTexture", "Texture_1");
+		player.Open("Button_NextTexture", "Texture_1");
 		player.Drag("Button_Tuning", 205f, 110f);
-		Open(player, "Button_OK");
+		player.Open("Button_OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Edit_Title, player.RunMode);
 
 		player = Game.Restart();
-		CharacterParam me = Characters[0];
+		CharacterParam me = Game.Characters[0];
 		Assert.Equal("Ab3Cd7", Name(me));
 		Assert.Equal(new Color(0.05f, 1f, 1f, 1f), me.m_colorUpper);
 		Assert.Equal(new Color(0.5f, 1f, 0.05f, 1f), me.m_colorLower);
 		Assert.Equal(5, me.m_iTextureID);
 		Assert.Equal(0.55f, me.m_fTuning, 3);
-		Open(player, "Edit", "EditPlayer");
+		player.Open("Edit", "EditPlayer");
 		Assert.Contains("Ab3Cd7", Glyphs());
 	}
 
@@ -104,12 +85,12 @@ public class EditTests
 	{
 		Player player = Game.Start();
 		string strBefore = Game.Read("PlayerData.txt");
-		Open(player, "Edit", "EditPlayer", "Button_Input");
+		player.Open("Edit", "EditPlayer", "Button_Input");
 		TypeName(player, "Zz");
 		PickColor(player, "Color_F", 0, 1);
-		Open(player, "Button_NextTexture", "Texture_2");
+		player.Open("Button_NextTexture", "Texture_2");
 		player.Drag("Button_Tuning", 215f, 110f);
-		Open(player, "Button_Cancel");
+		player.Open("Button_Cancel");
 		Assert.Equal(MasterControl.RunMode.Mode_Edit_Title, player.RunMode);
 		Assert.Equal(strBefore, Game.Read("PlayerData.txt"));
 	}
@@ -118,16 +99,16 @@ public class EditTests
 	public void NextModelOnlyOnceASecondBoatIsUnlocked()
 	{
 		Player player = Game.Start();
-		Open(player, "Edit", "EditPlayer");
+		player.Open("Edit", "EditPlayer");
 		Assert.DoesNotContain("Button_NextModel", player.Screen());
-		Open(player, "Button_NextModel", "Button_OK");
-		Assert.Equal(0, Characters[0].m_iBoatType);
+		player.Open("Button_NextModel", "Button_OK");
+		Assert.Equal(0, Game.Characters[0].m_iBoatType);
 
 		MasterControl.g_MasterControl.m_raceManage.m_iEnableBoat[3] = 1;
-		Open(player, "EditPlayer");
+		player.Open("EditPlayer");
 		Assert.Contains("Button_NextModel", player.Screen());
-		Open(player, "Button_NextModel", "Button_OK");
-		Assert.Equal(3, Characters[0].m_iBoatType);
+		player.Open("Button_NextModel", "Button_OK");
+		Assert.Equal(3, Game.Characters[0].m_iBoatType);
 		Assert.Equal("3", Game.Read("PlayerData.txt").Split(',')[10]);
 	}
 
@@ -136,23 +117,23 @@ public class EditTests
 	{
 		Player player = Game.Start();
 		MasterControl.g_MasterControl.m_raceManage.m_iEnableBoat[2] = 1;
-		Open(player, "Edit", "EditRival");
+		player.Open("Edit", "EditRival");
 		Assert.Contains("Block1Block2Block3", Glyphs());
-		Open(player, "Button_Edit1", "Button_Input");
+		player.Open("Button_Edit1", "Button_Input");
 		TypeName(player, "Zx9Qw2");
-		Open(player, "Button_NextTexture_Face", "Face_2", "Button_NextModel");
+		player.Open("Button_NextTexture_Face", "Face_2", "Button_NextModel");
 		PickColor(player, "Color_F", 0, 0);
 		PickColor(player, "Color_B", 0, 4);
-		Open(player, "Button_NextTexture", "Texture_3");
+		player.Open("Button_NextTexture", "Texture_3");
 		player.Drag("Button_ForceSelect", 262f, 120f);
 		player.Drag("Button_AbilitySelect", 172f, 80f);
 		player.Drag("Button_Tuning", 175f, 40f);
-		Open(player, "Button_OK");
+		player.Open("Button_OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Edit_Rival_SelectBlock, player.RunMode);
 		Assert.Equal("Zx9Qw2Block2Block3", Glyphs());
 
 		Game.Restart();
-		CharacterParam rival = Characters[17];
+		CharacterParam rival = Game.Characters[17];
 		Assert.Equal("Zx9Qw2", Name(rival));
 		Assert.Equal(9, rival.m_iFaceTextureID);
 		Assert.Equal(2, rival.m_iBoatType);
@@ -170,11 +151,11 @@ public class EditTests
 	{
 		Player player = Game.Start();
 		string strBefore = Game.Read("RivalCharacter_1.txt");
-		Open(player, "Edit", "EditRival", "Button_Edit2", "Button_Input");
+		player.Open("Edit", "EditRival", "Button_Edit2", "Button_Input");
 		TypeName(player, "Qq");
-		Open(player, "Button_NextTexture_Face", "Face_0");
+		player.Open("Button_NextTexture_Face", "Face_0");
 		player.Drag("Button_ForceSelect", 262f, 120f);
-		Open(player, "Button_Cancel");
+		player.Open("Button_Cancel");
 		Assert.Equal(MasterControl.RunMode.Mode_Edit_Rival_SelectBlock, player.RunMode);
 		Assert.Equal("Block1Block2Block3", Glyphs());
 		Assert.Equal(strBefore, Game.Read("RivalCharacter_1.txt"));

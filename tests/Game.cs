@@ -28,6 +28,27 @@ public static class Game
 		return player;
 	}
 
+	public static CharacterParam[] Characters
+	{
+		get { return MasterControl.g_MasterControl.m_arrayCharacterParam; }
+	}
+
+	//taps strName, then lets iFrames frames run
+	public static void Tap(this Player player, string strName, int iFrames)
+	{
+		player.Tap(strName);
+		player.Wait(iFrames);
+	}
+
+	//taps each button in turn, each followed by the 15 frames a screen change takes
+	public static void Open(this Player player, params string[] arrayButton)
+	{
+		foreach (string strButton in arrayButton)
+		{
+			player.Tap(strButton, 15);
+		}
+	}
+
 	public static string Read(string strFile)
 	{
 		return File.ReadAllText(Path.Combine(Folder, strFile));

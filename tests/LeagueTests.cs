@@ -10,27 +10,15 @@ public class LeagueTests
 		get { return MasterControl.g_MasterControl.m_raceManage; }
 	}
 
-	static CharacterParam[] Characters
-	{
-		get { return MasterControl.g_MasterControl.m_arrayCharacterParam; }
-	}
-
 	static LeagueStageResult Day
 	{
 		get { return Race.m_arrayStageResult[Race.m_iCurrentLeagueStage]; }
 	}
 
-	static void Tap(Player player, string strName, int iWait)
-	{
-		player.Tap(strName);
-		player.Wait(iWait);
-	}
-
 	//title -> race-mode select -> league menu
 	static Player League(Player player)
 	{
-		Tap(player, "Race", 15);
-		Tap(player, "League", 15);
+		player.Open("Race", "League");
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_NewGame, player.RunMode);
 		return player;
 	}
@@ -43,11 +31,11 @@ public class LeagueTests
 	//from the league title: the day's three races skipped
 	static void SkipDay(Player player)
 	{
-		Tap(player, "Next", 15);
+		player.Open("Next");
 		for (int i = 0; i < 3; i++)
 		{
 			Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceADayTitle, player.RunMode);
-			Tap(player, "Button_Next", 15);
+			player.Open("Button_Next");
 		}
 	}
 
@@ -60,11 +48,11 @@ public class LeagueTests
 	static Player DayTitle(System.Func<bool> bSkip)
 	{
 		Player player = League(Game.Start());
-		Tap(player, "ButtonNewGame", 75);
-		Tap(player, "Next", 15);
+		player.Tap("ButtonNewGame", 75);
+		player.Open("Next");
 		while (bSkip())
 		{
-			Tap(player, "Button_Next", 15);
+			player.Open("Button_Next");
 		}
 		return player;
 	}
@@ -77,7 +65,7 @@ public class LeagueTests
 	//face textures of league racers, and of the day title's five lines
 	static string[] Faces(int[] arrayIndex)
 	{
-		return arrayIndex.Select(i => ObjectManage.g_ObjectManage.LoadFace(Characters[Race.m_arrayLeagueCharacterID[i]].m_iFaceTextureID).name).ToArray();
+		return arrayIndex.Select(i => ObjectManage.g_ObjectManage.LoadFace(Game.Characters[Race.m_arrayLeagueCharacterID[i]].m_iFaceTextureID).name).ToArray();
 	}
 
 	static string[] Shown()
@@ -89,15 +77,10 @@ public class LeagueTests
 	public void NewLeagueHoldsTheEditedRivalAndContinueResumesItAfterARestart()
 	{
 		Player player = Game.Start();
-		Tap(player, "Edit", 15);
-		Tap(player, "EditRival", 15);
-		Tap(player, "Button_Edit1", 15);
-		Tap(player, "Button_OK", 15);
-		Tap(player, "Button_Back", 15);
-		Tap(player, "Back", 15);
+		player.Open("Edit", "EditRival", "Button_Edit1", "Button_OK", "Button_Back", "Back");
 		League(player);
 		Assert.False(Visible(player, "ButtonContinue"));
-		Tap(player, "ButtonNewGame", 75);
+		player.Tap("ButtonNewGame", 75);
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceTitle, player.RunMode);
 		int[] arrayID = Race.m_arrayLeagueCharacterID.ToArray();
 		Assert.Equal(15, arrayID.Distinct().Count());
@@ -109,9 +92,9 @@ public class LeagueTests
 		GUI_LeagueTitle title = Engine.Find("__GUI_LeagueTitle(Clone)").GetComponent<GUI_LeagueTitle>();
 		Assert.Equal("Lake", title.m_arrayNwText[0].m_nwTextData.m_strText);
 		Assert.Equal("1", title.m_arrayNwText[6].m_nwTextData.m_strText);
-		Tap(player, "Button_Stage", 5);
+		player.Tap("Button_Stage", 5);
 		Assert.False(title.m_totalLineRacers.m_bLastModeTotal);
-		Tap(player, "Button_Total", 5);
+		player.Tap("Button_Total", 5);
 		Assert.True(title.m_totalLineRacers.m_bLastModeTotal);
 
 		SkipDay(player);
@@ -120,7 +103,7 @@ public class LeagueTests
 		int[] arrayPoint = Race.m_arrayStageResult[0].m_arrayResultPoint.ToArray();
 
 		player = League(Game.Restart());
-		Tap(player, "ButtonContinue", 75);
+		player.Tap("ButtonContinue", 75);
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceTitle, player.RunMode);
 		Assert.Equal(1, Race.m_iCurrentLeagueStage);
 		Assert.Equal(arrayID, Race.m_arrayLeagueCharacterID);
@@ -137,7 +120,7 @@ public class LeagueTests
 		Assert.NotEqual(Visible(player, "Button_Play"), Visible(player, "Button_Watch"));
 		Assert.Equal(arrayGroup.Contains(Race.GetIndexfromCharacterID(0)), Visible(player, "Button_Play"));
 
-		Tap(player, "Button_Next", 15);
+		player.Open("Button_Next");
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceADayTitle, player.RunMode);
 		Assert.Equal(1, Day.m_iCurrentRace);
 		//the faster time takes the more points, 5 down to 1; nobody else scored;
@@ -153,7 +136,7 @@ public class LeagueTests
 	public void WholeLeagueBySkipsEndsWithStageResultsTotalsNewcomersAndIsSaved()
 	{
 		Player player = League(Game.Start());
-		Tap(player, "ButtonNewGame", 75);
+		player.Tap("ButtonNewGame", 75);
 		for (int iStage = 0; iStage < 4; iStage++)
 		{
 			for (int iDay = 0; iDay < 4; iDay++)
@@ -168,7 +151,7 @@ public class LeagueTests
 			player.Wait(20);
 			int iBest = Enumerable.Range(iStage * 4, 4).SelectMany(i => Race.m_arrayStageResult[i].m_arrayResultTime).Where(t => t > 0).Min();
 			Assert.Equal((iBest / 100f).ToString("0.00") + "s", Engine.Find("__GUI_League_StageResult(Clone)").GetComponent<GUI_LeagueStage_Result>().m_arrayNwText[4].m_nwTextData.m_strText);
-			Tap(player, "OK", 75);
+			player.Tap("OK", 75);
 			if (iStage < 3)
 			{
 				Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceTitle, player.RunMode);
@@ -179,24 +162,24 @@ public class LeagueTests
 		int[] arrayTotal = Race.m_arrayLeagueCharacterID.Select(Race.GetTotalPoint).ToArray();
 		int iPlayerTotal = Race.GetTotalPoint(0);
 		player.Wait(15);
-		Tap(player, "OK", 20);
+		player.Tap("OK", 20);
 
 		//the two lowest CPU racers drop out for characters 15 and 16
 		Assert.Equal(MasterControl.RunMode.Mode_NewComer, player.RunMode);
 		int[] arrayDrop = Engine.Find("Pre_Newcommer(Clone)").GetComponent<GUI_NewComer>().m_arrayDrop_CharacterID.ToArray();
 		int[] arrayCPU = Race.m_arrayLeagueCharacterID.Where(i => i != 0 && i < 17).ToArray();
 		Assert.Equal(arrayCPU.Select(Race.GetTotalPoint).OrderBy(p => p).Take(2), arrayDrop.Select(Race.GetTotalPoint).OrderBy(p => p));
-		int[] arrayNewFace = { Characters[15].m_iFaceTextureID, Characters[16].m_iFaceTextureID };
-		Tap(player, "OK", 20);
+		int[] arrayNewFace = { Game.Characters[15].m_iFaceTextureID, Game.Characters[16].m_iFaceTextureID };
+		player.Tap("OK", 20);
 		for (int i = 0; i < 5 && player.RunMode == MasterControl.RunMode.Mode_Item; i++)
 		{
-			Tap(player, "OK", 20);
+			player.Tap("OK", 20);
 		}
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_NewGame, player.RunMode);
-		Assert.Equal(arrayNewFace, new int[] { Characters[arrayDrop[0]].m_iFaceTextureID, Characters[arrayDrop[1]].m_iFaceTextureID });
-		int[] arrayFace = Characters.Select(c => c.m_iFaceTextureID).Where(f => f >= 0).ToArray();
+		Assert.Equal(arrayNewFace, new int[] { Game.Characters[arrayDrop[0]].m_iFaceTextureID, Game.Characters[arrayDrop[1]].m_iFaceTextureID });
+		int[] arrayFace = Game.Characters.Select(c => c.m_iFaceTextureID).Where(f => f >= 0).ToArray();
 		Assert.Equal(arrayFace.Length, arrayFace.Distinct().Count());
-		Assert.Equal(iPlayerTotal, Characters[0].m_iLeague_PointTotal);
+		Assert.Equal(iPlayerTotal, Game.Characters[0].m_iLeague_PointTotal);
 		Assert.Equal(iPlayerTotal >= 60 ? 2 : 1, Race.GetEnableBoatCount());
 		Assert.False(Visible(player, "ButtonContinue"));
 
@@ -204,23 +187,9 @@ public class LeagueTests
 		player = League(Game.Restart());
 		Assert.True(Race.m_bFinishRace);
 		Assert.Equal(arrayTotal, Race.m_arrayLeagueCharacterID.Select(Race.GetTotalPoint));
-		Assert.Equal(iPlayerTotal, Characters[0].m_iLeague_PointTotal);
-		Assert.Equal(arrayNewFace, new int[] { Characters[arrayDrop[0]].m_iFaceTextureID, Characters[arrayDrop[1]].m_iFaceTextureID });
+		Assert.Equal(iPlayerTotal, Game.Characters[0].m_iLeague_PointTotal);
+		Assert.Equal(arrayNewFace, new int[] { Game.Characters[arrayDrop[0]].m_iFaceTextureID, Game.Characters[arrayDrop[1]].m_iFaceTextureID });
 		Assert.False(Visible(player, "ButtonContinue"));
-	}
-
-	[Fact]
-	public void PlayGoesThroughTuningIntoARaceWithThePlayersBoat()
-	{
-		Player player = DayTitle(() => !PlayerInRace());
-		Tap(player, "Button_Play", 15);
-		Assert.Equal(MasterControl.RunMode.Mode_Race_League_SelectTuning, player.RunMode);
-		Tap(player, "Start", 15);
-		Assert.Equal(MasterControl.RunMode.Mode_Race_League_Race, player.RunMode);
-		BoatController[] arrayBoat = MasterControl.g_MasterControl.m_arrayBoatController;
-		Assert.Equal(Group(Day, Day.m_iCurrentRace).Select(i => Race.m_arrayLeagueCharacterID[i]).OrderBy(i => i), arrayBoat.Select(b => b.m_iCharacterID).OrderBy(i => i));
-		Assert.True(CameraControl.g_CameraControl.m_bcTarget.m_bPlayer);
-		Assert.Equal(0, CameraControl.g_CameraControl.m_bcTarget.m_iCharacterID);
 	}
 
 	[Fact]
@@ -228,7 +197,7 @@ public class LeagueTests
 	{
 		Player player = DayTitle(PlayerInRace);
 		int iRace = Day.m_iCurrentRace;
-		Tap(player, "Button_Watch", 15);
+		player.Open("Button_Watch");
 		MasterControl master = MasterControl.g_MasterControl;
 		int iTarget = -1;
 		for (int i = 0; i < 12000 && player.RunMode == MasterControl.RunMode.Mode_Race_League_Race; i++)
@@ -245,7 +214,7 @@ public class LeagueTests
 		float[] arrayTime = master.m_arrayFinishTime.ToArray();
 		int[] arrayIndex = master.m_arrayBoatController.Select(b => Race.GetIndexfromCharacterID(b.m_iCharacterID)).ToArray();
 		LeagueStageResult day = Day;
-		Tap(player, "OK", 15);
+		player.Open("OK");
 
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceADayTitle, player.RunMode);
 		Assert.Equal(iRace + 1, day.m_iCurrentRace);
@@ -261,21 +230,27 @@ public class LeagueTests
 	}
 
 	[Fact]
-	public void PlayedRaceWonOnLap3GivesTheSecondTrainingCourse()
+	public void PlayGoesThroughTuningIntoARaceWithThePlayersBoatAndWinningItOnLap3GivesTheSecondTrainingCourse()
 	{
 		Player player = DayTitle(() => !PlayerInRace());
-		Tap(player, "Button_Play", 15);
-		Tap(player, "Start", 15);
+		player.Open("Button_Play");
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_SelectTuning, player.RunMode);
+		player.Open("Start");
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_Race, player.RunMode);
+		BoatController[] arrayBoat = MasterControl.g_MasterControl.m_arrayBoatController;
+		Assert.Equal(Group(Day, Day.m_iCurrentRace).Select(i => Race.m_arrayLeagueCharacterID[i]).OrderBy(i => i), arrayBoat.Select(b => b.m_iCharacterID).OrderBy(i => i));
+		Assert.True(CameraControl.g_CameraControl.m_bcTarget.m_bPlayer);
+		Assert.Equal(0, CameraControl.g_CameraControl.m_bcTarget.m_iCharacterID);
 		//steered at the gates with throttle and boost, the player beats the CPU boats fairly
 		RaceTests.Drive(player, () => player.RunMode != MasterControl.RunMode.Mode_Race_League_Race, 12000);
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
 		Assert.Equal(3, MasterControl.g_MasterControl.m_arrayLastLap[InputControllerData.g_InputControl.m_boatController.m_iBoatID]);
 		LeagueStageResult day = Day;
-		Tap(player, "OK", 15);
+		player.Open("OK");
 		Assert.Equal(5, day.m_arrayResultPoint[Race.GetIndexfromCharacterID(0)]);
 		Assert.Equal(MasterControl.RunMode.Mode_Item, player.RunMode);
 		Assert.Contains(" Items/traningstage2\n", player.Screen());
-		Tap(player, "OK", 15);
+		player.Open("OK");
 		Assert.Equal(1, Race.m_iEnableTraningStage[1]);
 		Assert.Equal("1", Game.Read("LeagueData.txt").Trim().Split('\n').Last().Split(',')[7]);
 	}

@@ -20,9 +20,8 @@ public class RaceTests
 	static Player UnlockedCourses()
 	{
 		Player player = Game.Start();
-		LineUp(player);
-		player.Tap("Button_OK");
-		player.Wait(15);
+		TrainingTests.LineUp(player);
+		player.Open("Button_OK");
 		string strFile = Path.Combine(Game.Folder, "LeagueData.txt");
 		string[] arrayLine = File.ReadAllLines(strFile);
 		string[] arrayData = arrayLine[arrayLine.Length - 1].Split(',');
@@ -32,24 +31,12 @@ public class RaceTests
 		return Game.Restart();
 	}
 
-	static void LineUp(Player player)
-	{
-		player.Tap("Race");
-		player.Wait(15);
-		player.Tap("Training");
-		player.Wait(15);
-	}
-
 	//line-up on a course -> tuning -> race; then the camera flies in and the countdown's GO unfreezes the boats
 	static void Race(Player player, string strStage)
 	{
-		LineUp(player);
-		player.Tap(strStage);
-		player.Wait(5);
-		player.Tap("Button_OK");
-		player.Wait(15);
-		player.Tap("Start");
-		player.Wait(15);
+		TrainingTests.LineUp(player);
+		player.Tap(strStage, 5);
+		player.Open("Button_OK", "Start");
 		Assert.Equal(MasterControl.RunMode.Mode_Race_Single_Race, player.RunMode);
 		WaitStart(player);
 	}
@@ -73,10 +60,8 @@ public class RaceTests
 	//pause -> Exit -> training result
 	static void Exit(Player player)
 	{
-		player.Tap("Buttonl_Pause");
-		player.Wait(5);
-		player.Tap("Buttonl_Exit");
-		player.Wait(15);
+		player.Tap("Buttonl_Pause", 5);
+		player.Open("Buttonl_Exit");
 		Assert.Equal(MasterControl.RunMode.Mode_TraningResult, player.RunMode);
 	}
 
@@ -137,18 +122,16 @@ public class RaceTests
 				int iBoat = Array.FindIndex(Master.m_arrayLastLap, i => i == 1);
 				Assert.True(iBoat > 0);
 				CharacterParam param = Boat(iBoat).m_characterParam;
-				Assert.True(param.GetTotalExp() > Master.m_arrayCharacterParam[Boat(iBoat).m_iCharacterID].GetTotalExp());
+				Assert.True(param.GetTotalExp() > Game.Characters[Boat(iBoat).m_iCharacterID].GetTotalExp());
 				//the lap's learned line aims at the gates ahead, not at the start gate
 				Assert.Contains(param.m_arrayStageParam[0].m_arrayCheckPointData, data => Array.Exists(data.m_arrayTargetCheckPoint, i => i > 0));
 				player.Wait(5);
 				Assert.Matches("word \"Lap1Time\".*\nword \"[0-9.]+\\[[0-9.]+\\]\"", player.Screen());
 			}
 			Exit(player);
-			player.Tap("OK");
-			player.Wait(15);
+			player.Open("OK");
 			Assert.Equal(MasterControl.RunMode.Mode_Race_Title, player.RunMode);
-			player.Tap("Back");
-			player.Wait(15);
+			player.Open("Back");
 		}
 	}
 
@@ -156,9 +139,8 @@ public class RaceTests
 	public void PlayersBoatDrivesTurnsLeftAndBoostsWhileTheGaugeLasts()
 	{
 		Player player = Game.Start();
-		LineUp(player);
-		player.Tap("Button_OK");
-		player.Wait(15);
+		TrainingTests.LineUp(player);
+		player.Open("Button_OK");
 		player.Tap("Start");
 		player.Run("input T_3 1");
 		player.Wait(300);
@@ -197,8 +179,7 @@ public class RaceTests
 		Race(player, "Button_Stage1");
 		player.Run("input T_3 1");
 		player.Wait(30);
-		player.Tap("Buttonl_Pause");
-		player.Wait(5);
+		player.Tap("Buttonl_Pause", 5);
 		Vector3 vecBoat = Boat(0).transform.position;
 		player.Wait(30);
 		Assert.Equal(vecBoat, Boat(0).transform.position);
@@ -206,16 +187,14 @@ public class RaceTests
 		player.Drag("Index_Control_BGM", 492f, 276f);
 		player.Drag("Index_Control_Sound", 312f, 228f);
 		player.Tap("Index_Control_Tilt");
-		player.Tap("Index_Control_HUD_OFF");
-		player.Wait(5);
+		player.Tap("Index_Control_HUD_OFF", 5);
 		Assert.Equal(0.8f, OptionSetting.g_BGM, 2);
 		Assert.Equal(0.2f, OptionSetting.g_Sound, 2);
 		Assert.Equal(0.04f, Boat(1).m_audioClip.volume, 3);
 		Assert.Equal(0, OptionSetting.g_Control);
 		Assert.Equal(0, OptionSetting.g_HUD);
 
-		player.Tap("Buttonl_Pause");
-		player.Wait(10);
+		player.Tap("Buttonl_Pause", 10);
 		Assert.NotEqual(vecBoat, Boat(0).transform.position);
 		Assert.False(Master.m_arrayHUDData[0].m_bEnable);
 		Exit(player);
@@ -230,21 +209,16 @@ public class RaceTests
 	public void WithoutThePlayerTheFaceButtonsSwitchTheCameraBetweenBoats()
 	{
 		Player player = Game.Start();
-		LineUp(player);
-		player.Tap("Slot0");
-		player.Wait(10);
-		player.Tap("Next");
-		player.Wait(10);
-		player.Tap("Entry0");
-		player.Wait(10);
-		player.Tap("Button_OK");
-		player.Wait(15);
+		TrainingTests.LineUp(player);
+		player.Tap("Slot0", 10);
+		player.Tap("Next", 10);
+		player.Tap("Entry0", 10);
+		player.Open("Button_OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Race_Single_Race, player.RunMode);
 		Assert.Null(InputControllerData.g_InputControl.m_boatController);
 		WaitStart(player);
 		Assert.Same(Boat(0), CameraControl.g_CameraControl.m_bcTarget);
-		player.Tap("Face3");
-		player.Wait(2);
+		player.Tap("Face3", 2);
 		Assert.Same(Boat(3), CameraControl.g_CameraControl.m_bcTarget);
 		Assert.Equal(3, Master.m_arrayHUDData[0].m_iThis);
 	}
@@ -260,30 +234,25 @@ public class RaceTests
 
 		CharacterParam param = Boat(0).m_characterParam;
 		int iExp = param.GetTotalExp();
-		Assert.Equal(0, Master.m_arrayCharacterParam[0].GetTotalExp());
+		Assert.Equal(0, Game.Characters[0].GetTotalExp());
 		string strScreen = player.Screen();
 		Assert.Contains("\"Exp+" + iExp.ToString() + "Level0(+" + param.m_iLevel.ToString() + ")\"", strScreen);
 		CharacterParam cpu = Boat(1).m_characterParam;
-		Assert.True(cpu.GetTotalExp() > Master.m_arrayCharacterParam[Boat(1).m_iCharacterID].GetTotalExp());
-		player.Tap("OK");
-		player.Wait(15);
+		Assert.True(cpu.GetTotalExp() > Game.Characters[Boat(1).m_iCharacterID].GetTotalExp());
+		player.Open("OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Item, player.RunMode);
 		CharacterParam saved = new CharacterParam();
 		saved.ReadData("PlayerData");
 		Assert.Equal(iExp, saved.GetTotalExp());
 		saved.ReadData("CharacterA" + cpu.m_iFaceTextureID.ToString());
 		Assert.Equal(cpu.GetTotalExp(), saved.GetTotalExp());
-		player.Tap("OK");
-		player.Wait(15);
+		player.Open("OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Race_Title, player.RunMode);
 		Assert.Equal(1, Master.m_raceManage.m_iAdvanceTuningLevel);
 
 		player = Game.Restart();
-		Assert.Equal(iExp, Master.m_arrayCharacterParam[0].GetTotalExp());
-		player.Tap("Information");
-		player.Wait(15);
-		player.Tap("Character");
-		player.Wait(15);
+		Assert.Equal(iExp, Game.Characters[0].GetTotalExp());
+		player.Open("Information", "Character");
 		Assert.Contains("\"" + iExp.ToString() + "\"", player.Screen());
 	}
 }

@@ -54,11 +54,9 @@ public class StartTests
 		};
 		foreach (var (strButton, runMode, strBack) in arrayScreen)
 		{
-			player.Tap(strButton);
-			player.Wait(15);
+			player.Open(strButton);
 			Assert.Equal(runMode, player.RunMode);
-			player.Tap(strBack);
-			player.Wait(15);
+			player.Open(strBack);
 			Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
 		}
 	}
@@ -67,8 +65,7 @@ public class StartTests
 	public void OptionsAreSavedAndUsedByTheNextStart()
 	{
 		Player player = Game.Start();
-		player.Tap("Option");
-		player.Wait(15);
+		player.Open("Option");
 		//sliders are 300 px wide, both start at 0.5
 		Vector3 vecBGM = Player.Center("Control_BGM");
 		player.Drag("Control_BGM", vecBGM.x + 90f, vecBGM.y);
@@ -76,8 +73,7 @@ public class StartTests
 		player.Drag("Control_Sound", vecSound.x - 120f, vecSound.y);
 		player.Tap("Control_Tilt");
 		player.Tap("Control_HUD_OFF");
-		player.Tap("Back");
-		player.Wait(15);
+		player.Open("Back");
 		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
 		float[] arrayValue = Game.Read("OptionSetting.txt").Trim().Split(',').Select(float.Parse).ToArray();
 		Assert.Equal(new float[] { 0.1f, 0.8f, 0f, 0f }, arrayValue, new Near());
@@ -99,18 +95,15 @@ public class StartTests
 	public void HelpTabsShowTheirPages()
 	{
 		Player player = Game.Start();
-		player.Tap("Help");
-		player.Wait(15);
+		player.Open("Help");
 		Assert.Equal("Texture/Help/_info_Operation_E", Page());
 		player.Tap("League");
 		Assert.Equal("Texture/Help/_info_Leaguegame_E", Page());
-		player.Tap("Rival");
-		player.Wait(5);
+		player.Tap("Rival", 5);
 		Assert.Equal("Texture/Help/_info_Rival_E", Page());
 		player.Tap("Operation");
 		Assert.Equal("Texture/Help/_info_Operation_E", Page());
-		player.Tap("OK");
-		player.Wait(15);
+		player.Open("OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
 	}
 

@@ -15,7 +15,8 @@ public static class EditPrefabs
 		Parts.Control(gui, "Button_NextModel", new Rect(680f, 415f, 100f, 45f), false);
 		Parts.Control(gui, "Button_NextTexture", new Rect(270f, 200f, 80f, 40f), false);
 		Parts.Control(gui, "Button_Input", new Rect(180f, 415f, 100f, 45f), false);
-		Knob(gui, "Button_Tuning", 0f, 0.2875f, -48f, new Rect(0f, -60f, 800f, 24f));
+		//the tuning knobs are placed by the code in pixels at y -48
+		Parts.Knob(gui, "Button_Tuning", new Rect(0f, -48f, 24f, 40f), 0f, 0.2875f, new Rect(0f, -60f, 800f, 24f));
 		gui.m_arrayGUITexture = new GUITexture[] {
 			Parts.Picture(gui.gameObject, "Panel", new Rect(0f, 0f, 800f, 480f)),
 			Parts.Picture(gui.gameObject, "Graph", new Rect(450f, 60f, 200f, 120f)),
@@ -23,8 +24,8 @@ public static class EditPrefabs
 			Parts.Picture(gui.gameObject, "Label_Duration", new Rect(40f, 60f, 80f, 24f)),
 			Parts.Picture(gui.gameObject, "Label_Power", new Rect(260f, 60f, 80f, 24f))
 		};
-		gui.m_arrayNWText = Texts(gui.gameObject, "NameText_", 0.05f, 0.05f);
-		gui.m_modelDisp = Model(gui.gameObject);
+		gui.m_arrayNWText = Parts.Texts(gui.gameObject, "NameText_", 6, 0.05f, 0.05f);
+		gui.m_modelDisp = Parts.ModelDisp(gui.gameObject, "Model", new Vector3(0.75f, 0.6f, 10f), 30f);
 		gui.m_colorSelect_F = ColorSelect(gui.gameObject, "Color_F", 330f);
 		gui.m_colorSelect_B = ColorSelect(gui.gameObject, "Color_B", 270f);
 		gui.m_arrayTextureSelect = Tiles(gui.gameObject, "Texture_", 4, 190f);
@@ -41,9 +42,10 @@ public static class EditPrefabs
 		Parts.Control(gui, "Button_Edit1", new Rect(200f, 330f, 400f, 70f), true);
 		Parts.Control(gui, "Button_Edit2", new Rect(200f, 230f, 400f, 70f), true);
 		Parts.Control(gui, "Button_Edit3", new Rect(200f, 130f, 400f, 70f), true);
-		gui.m_arrayBlock1 = Texts(gui.gameObject, "Block1_", 0.3f, 0.8125f);
-		gui.m_arrayBlock2 = Texts(gui.gameObject, "Block2_", 0.3f, 0.6042f);
-		gui.m_arrayBlock3 = Texts(gui.gameObject, "Block3_", 0.3f, 0.3958f);
+		//6 NWTexts at one place each (the letters carry their own offsets)
+		gui.m_arrayBlock1 = Parts.Texts(gui.gameObject, "Block1_", 6, 0.3f, 0.8125f);
+		gui.m_arrayBlock2 = Parts.Texts(gui.gameObject, "Block2_", 6, 0.3f, 0.6042f);
+		gui.m_arrayBlock3 = Parts.Texts(gui.gameObject, "Block3_", 6, 0.3f, 0.3958f);
 		return gui.gameObject;
 	}
 
@@ -57,9 +59,9 @@ public static class EditPrefabs
 		Parts.Control(gui, "Button_NextModel", new Rect(680f, 415f, 100f, 45f), false);
 		Parts.Control(gui, "Button_NextTexture", new Rect(270f, 160f, 80f, 40f), false);
 		Parts.Control(gui, "Button_NextTexture_Face", new Rect(450f, 340f, 80f, 40f), false);
-		Knob(gui, "Button_ForceSelect", 0.05f, 0.2083f, 0f, new Rect(0f, -10f, 300f, 20f));
-		Knob(gui, "Button_AbilitySelect", 0.05f, 0.125f, 0f, new Rect(0f, -10f, 300f, 20f));
-		Knob(gui, "Button_Tuning", 0f, 0.1417f, -48f, new Rect(0f, -60f, 800f, 24f));
+		Parts.Knob(gui, "Button_ForceSelect", new Rect(0f, 0f, 24f, 40f), 0.05f, 0.2083f, new Rect(0f, -10f, 300f, 20f));
+		Parts.Knob(gui, "Button_AbilitySelect", new Rect(0f, 0f, 24f, 40f), 0.05f, 0.125f, new Rect(0f, -10f, 300f, 20f));
+		Parts.Knob(gui, "Button_Tuning", new Rect(0f, -48f, 24f, 40f), 0f, 0.1417f, new Rect(0f, -60f, 800f, 24f));
 		gui.m_arrayGUITexture = new GUITexture[] {
 			Parts.Picture(gui.gameObject, "Panel", new Rect(0f, 0f, 800f, 480f)),
 			Parts.Picture(gui.gameObject, "Face", new Rect(300f, 400f, 64f, 64f)),
@@ -72,8 +74,8 @@ public static class EditPrefabs
 			Parts.Picture(gui.gameObject, "Label_Power", new Rect(440f, 20f, 40f, 24f)),
 			Parts.Picture(gui.gameObject, "Graph", new Rect(560f, 100f, 200f, 120f))
 		};
-		gui.m_arrayNWText = Texts(gui.gameObject, "NameText_", 0.05f, 0.05f);
-		gui.m_modelDisp = Model(gui.gameObject);
+		gui.m_arrayNWText = Parts.Texts(gui.gameObject, "NameText_", 6, 0.05f, 0.05f);
+		gui.m_modelDisp = Parts.ModelDisp(gui.gameObject, "Model", new Vector3(0.75f, 0.6f, 10f), 30f);
 		gui.m_colorSelect_F = ColorSelect(gui.gameObject, "Color_F", 270f);
 		gui.m_colorSelect_B = ColorSelect(gui.gameObject, "Color_B", 220f);
 		gui.m_arrayTextureSelect = Tiles(gui.gameObject, "Texture_", 4, 150f);
@@ -131,35 +133,6 @@ public static class EditPrefabs
 		input.m_textureSelect = Parts.Tex("GUI/TextSelect");
 		input.m_iCurrentType = 3;
 		return go;
-	}
-
-	//6 NWTexts at one place (the letters carry their own offsets)
-	static NWText[] Texts(GameObject goParent, string strName, float fX, float fY)
-	{
-		NWText[] arrayText = new NWText[6];
-		for (int i = 0; i < arrayText.Length; i++)
-		{
-			arrayText[i] = Parts.Text(goParent, strName + i.ToString(), fX, fY);
-		}
-		return arrayText;
-	}
-
-	//draggable control of the screen at (fX,fY); the tuning knobs are placed by the code in pixels at y -48
-	static void Knob(GUI_Base gui, string strName, float fX, float fY, float fInsetY, Rect rectArea)
-	{
-		UIControl knob = Parts.Control(gui, strName, new Rect(0f, fInsetY, 24f, 40f), false);
-		knob.m_bEnableDrag = true;
-		knob.m_rectDraggableArea = rectArea;
-		knob.transform.position = new Vector3(fX, fY, 0f);
-	}
-
-	static DispModels Model(GameObject goParent)
-	{
-		DispModels disp = Parts.Node(goParent, "Model").AddComponent<DispModels>();
-		disp.m_fScale = 1f;
-		disp.m_vecPosition = new Vector3(0.75f, 0.6f, 10f);
-		disp.m_fRotateSpeed_AxisY = 30f;
-		return disp;
 	}
 
 	//colour select: the toggle strName opens 6 swatches strName_0..5 and the palette pager strName_Next to its right

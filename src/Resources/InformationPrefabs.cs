@@ -6,6 +6,8 @@ using UnityEngine;
 //</summary>
 public static class InformationPrefabs
 {
+	const int RankCount = 5;
+
 	[Prefab("GUI/__GUI_Information_Character")]
 	static GameObject Character()
 	{
@@ -40,10 +42,7 @@ public static class InformationPrefabs
 		gui.m_colorItemsDisable = new Color(0.5f, 0.5f, 0.5f, 0.15f);
 
 		gui.m_nwTextName = Name(go, "CharacterName", 190f, 430f);
-		gui.m_modelDisp = Parts.Node(go, "ModelDisp").AddComponent<DispModels>();
-		gui.m_modelDisp.m_fScale = 1f;
-		gui.m_modelDisp.m_vecPosition = new Vector3(0.27f, 0.58f, 10f);
-		gui.m_modelDisp.m_fRotateSpeed_AxisY = 30f;
+		gui.m_modelDisp = Parts.ModelDisp(go, "ModelDisp", new Vector3(0.27f, 0.58f, 10f), 30f);
 		gui.m_barForce = Parts.Bar(go, "Bar_Force", 130f / 800f, 200f / 480f);
 		gui.m_barTuning = Parts.Bar(go, "Bar_Tuning", 130f / 800f, 170f / 480f);
 		gui.m_barControl = Parts.Bar(go, "Bar_Control", 130f / 800f, 140f / 480f);
@@ -97,30 +96,32 @@ public static class InformationPrefabs
 		gui.m_nwTextCourseName = Parts.Text(go, "CourseName", 300f / 800f, 460f / 480f);
 
 		//5 rows of three-lap totals (left) and single laps (right)
-		gui.m_arrayDispRank_Lap3 = new DispRank[5];
-		gui.m_arrayDispRank_Lap1 = new DispRank[5];
-		for (int i = 0; i < 5; i++)
+		gui.m_arrayDispRank_Lap3 = new DispRank[RankCount];
+		gui.m_arrayDispRank_Lap1 = new DispRank[RankCount];
+		gui.m_arrayText_Text_Rank = new string[RankCount];
+		for (int i = 0; i < RankCount; i++)
 		{
 			gui.m_arrayDispRank_Lap3[i] = Rank(go, "Lap3_" + (i + 1).ToString(), 80f, 340f - i * 65f);
 			gui.m_arrayDispRank_Lap1[i] = Rank(go, "Lap1_" + (i + 1).ToString(), 480f, 340f - i * 65f);
-			gui.m_arrayNamaSize = Parts.Add(gui.m_arrayNamaSize, 0.5f);
-			gui.m_arrayText_Text_Rank = Parts.Add(gui.m_arrayText_Text_Rank, (i + 1).ToString());
-			gui.m_arrayText_X_Rank = Parts.Add(gui.m_arrayText_X_Rank, -60f);
-			gui.m_arrayText_Y_Rank = Parts.Add(gui.m_arrayText_Y_Rank, -8f);
-			gui.m_arrayText_Width_Rank = Parts.Add(gui.m_arrayText_Width_Rank, 16f);
-			gui.m_arrayText_Height_Rank = Parts.Add(gui.m_arrayText_Height_Rank, 20f);
-			gui.m_arrayText_Offset_Rank = Parts.Add(gui.m_arrayText_Offset_Rank, 16f);
-			gui.m_arrayTextColorF_Rank = Parts.Add(gui.m_arrayTextColorF_Rank, Color.white);
-			gui.m_arrayTextColorB_Rank = Parts.Add(gui.m_arrayTextColorB_Rank, Color.black);
-			gui.m_arrayText_Text_Time = Parts.Add(gui.m_arrayText_Text_Time, "");
-			gui.m_arrayText_X_Time = Parts.Add(gui.m_arrayText_X_Time, 180f);
-			gui.m_arrayText_Y_Time = Parts.Add(gui.m_arrayText_Y_Time, -8f);
-			gui.m_arrayText_Width_Time = Parts.Add(gui.m_arrayText_Width_Time, 12f);
-			gui.m_arrayText_Height_Time = Parts.Add(gui.m_arrayText_Height_Time, 16f);
-			gui.m_arrayText_Offset_Time = Parts.Add(gui.m_arrayText_Offset_Time, 12f);
-			gui.m_arrayTextColorF_Time = Parts.Add(gui.m_arrayTextColorF_Time, Color.white);
-			gui.m_arrayTextColorB_Time = Parts.Add(gui.m_arrayTextColorB_Time, Color.black);
+			gui.m_arrayText_Text_Rank[i] = (i + 1).ToString();
 		}
+		//the same style on every row
+		gui.m_arrayNamaSize = Parts.Fill(RankCount, 0.5f);
+		gui.m_arrayText_X_Rank = Parts.Fill(RankCount, -60f);
+		gui.m_arrayText_Y_Rank = Parts.Fill(RankCount, -8f);
+		gui.m_arrayText_Width_Rank = Parts.Fill(RankCount, 16f);
+		gui.m_arrayText_Height_Rank = Parts.Fill(RankCount, 20f);
+		gui.m_arrayText_Offset_Rank = Parts.Fill(RankCount, 16f);
+		gui.m_arrayTextColorF_Rank = Parts.Fill(RankCount, Color.white);
+		gui.m_arrayTextColorB_Rank = Parts.Fill(RankCount, Color.black);
+		gui.m_arrayText_Text_Time = Parts.Fill(RankCount, "");
+		gui.m_arrayText_X_Time = Parts.Fill(RankCount, 180f);
+		gui.m_arrayText_Y_Time = Parts.Fill(RankCount, -8f);
+		gui.m_arrayText_Width_Time = Parts.Fill(RankCount, 12f);
+		gui.m_arrayText_Height_Time = Parts.Fill(RankCount, 16f);
+		gui.m_arrayText_Offset_Time = Parts.Fill(RankCount, 12f);
+		gui.m_arrayTextColorF_Time = Parts.Fill(RankCount, Color.white);
+		gui.m_arrayTextColorB_Time = Parts.Fill(RankCount, Color.black);
 		return go;
 	}
 
@@ -150,10 +151,7 @@ public static class InformationPrefabs
 		GameObject go = Parts.Node(goParent, strName);
 		go.transform.position = new Vector3(fX / 800f, fY / 480f, 0f);
 		NWTextName name = go.AddComponent<NWTextName>();
-		for (int i = 0; i < 6; i++)
-		{
-			name.m_arrayNWText = Parts.Add(name.m_arrayNWText, Parts.Text(go, strName + i.ToString(), 0f, 0f));
-		}
+		name.m_arrayNWText = Parts.Texts(go, strName, 6);
 		return name;
 	}
 

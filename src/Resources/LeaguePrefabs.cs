@@ -48,11 +48,11 @@ public static class LeaguePrefabs
 		gui.m_arrayGUITexture = Maps(gui.gameObject, 20f, 120f, 90f, 0f);
 		gui.m_colorMapCurrent = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		gui.m_colorMapOther = new Color(0.25f, 0.25f, 0.25f, 0.5f);
-		gui.m_arrayNwText = Texts(gui.gameObject, "Text", 11);
+		gui.m_arrayNwText = Parts.Texts(gui.gameObject, "Text", 11);
 		gui.m_arrayText_Rect = TitleRows();
 		gui.m_arrayText_Type = new int[6];
-		gui.m_arrayText_ColorF = Fill(6, g_colorFront);
-		gui.m_arrayText_ColorB = Fill(6, g_colorBack);
+		gui.m_arrayText_ColorF = Parts.Fill(6, g_colorFront);
+		gui.m_arrayText_ColorB = Parts.Fill(6, g_colorBack);
 		gui.m_totalLineRacers = Racers(gui.gameObject);
 		return gui.gameObject;
 	}
@@ -70,14 +70,14 @@ public static class LeaguePrefabs
 		for (int i = 0; i < 5; i++)
 		{
 			gui.m_arrayTotalLineData[i] = Line(gui.gameObject, "Racer" + i.ToString(), 0.45f, 0.72f - i * 0.12f);
-			gui.m_arrayTypeAnimationTexture[i] = Anim(gui.gameObject, "Racer" + i.ToString() + "_Type", 0.45f, 0.72f - i * 0.12f, new Rect(-60f, 10f, 50f, 40f));
+			gui.m_arrayTypeAnimationTexture[i] = Parts.Anim(gui.gameObject, "Racer" + i.ToString() + "_Type", 0.45f, 0.72f - i * 0.12f, new Rect(-60f, 10f, 50f, 40f));
 		}
 		gui.m_arrayTypeTexture = new Texture[] { Parts.Tex("GUI/Type_Player"), Parts.Tex("GUI/Type_Rival"), Parts.Tex("GUI/Type_CPU") };
-		gui.m_arrayNwText = Texts(gui.gameObject, "Text", 11);
+		gui.m_arrayNwText = Parts.Texts(gui.gameObject, "Text", 11);
 		gui.m_arrayText_Rect = TitleRows();
 		gui.m_arrayText_Type = new int[6];
-		gui.m_arrayText_ColorF = Fill(6, g_colorFront);
-		gui.m_arrayText_ColorB = Fill(6, g_colorBack);
+		gui.m_arrayText_ColorF = Parts.Fill(6, g_colorFront);
+		gui.m_arrayText_ColorB = Parts.Fill(6, g_colorBack);
 		return gui.gameObject;
 	}
 
@@ -101,16 +101,16 @@ public static class LeaguePrefabs
 		GUI_LeagueStage_Result gui = Parts.Gui<GUI_LeagueStage_Result>("__GUI_League_StageResult");
 		Parts.Control(gui, "OK", new Rect(620f, 20f, 160f, 60f), true);
 		gui.m_arrayGUITexture = new GUITexture[] { Parts.Picture(gui.gameObject, "Panel", new Rect(0f, 0f, 380f, 480f)), Parts.Picture(gui.gameObject, "Map", new Rect(20f, 330f, 120f, 120f)) };
-		gui.m_arrayNwText = Texts(gui.gameObject, "Text", 7);
+		gui.m_arrayNwText = Parts.Texts(gui.gameObject, "Text", 7);
 		gui.m_arrayNwName = new NWTextName[3];
 		for (int i = 0; i < 3; i++)
 		{
-			gui.m_arrayNwName[i] = Name(gui.gameObject, "BestLap" + i.ToString() + "_Name");
+			gui.m_arrayNwName[i] = Parts.Name(gui.gameObject, "BestLap" + i.ToString() + "_Name");
 		}
 		gui.m_arrayText_Rect = new Rect[] { new Rect(160f, 40f, 50f, 40f), new Rect(20f, 190f, 40f, 36f), new Rect(20f, 190f, 40f, 36f), new Rect(20f, 250f, 60f, 36f), new Rect(20f, 310f, 40f, 30f), new Rect(20f, 360f, 40f, 30f), new Rect(20f, 410f, 40f, 30f) };
 		gui.m_arrayText_Type = new int[7];
-		gui.m_arrayText_ColorF = Fill(7, g_colorFront);
-		gui.m_arrayText_ColorB = Fill(7, g_colorBack);
+		gui.m_arrayText_ColorF = Parts.Fill(7, g_colorFront);
+		gui.m_arrayText_ColorB = Parts.Fill(7, g_colorBack);
 		totalLineData[] arrayLine;
 		UIControl slider;
 		GUITexture area;
@@ -129,16 +129,16 @@ public static class LeaguePrefabs
 		GUI_LeagueResultTotal gui = Parts.Gui<GUI_LeagueResultTotal>("__GUI_LeagueResult_Total");
 		Parts.Control(gui, "OK", new Rect(620f, 20f, 160f, 60f), true);
 		gui.m_arrayGUITexture = Maps(gui.gameObject, 20f, 300f, 0f, -90f);
-		gui.m_arrayNwText = Texts(gui.gameObject, "Text", 14);
+		gui.m_arrayNwText = Parts.Texts(gui.gameObject, "Text", 14);
 		gui.m_arrayNwName = new NWTextName[12];
 		for (int i = 0; i < 12; i++)
 		{
-			gui.m_arrayNwName[i] = Name(gui.gameObject, "BestLap" + i.ToString() + "_Name");
+			gui.m_arrayNwName[i] = Parts.Name(gui.gameObject, "BestLap" + i.ToString() + "_Name");
 		}
 		gui.m_arrayText_Rect = new Rect[] { new Rect(20f, 20f, 40f, 36f), new Rect(20f, 20f, 40f, 36f), new Rect(110f, 80f, 30f, 24f), new Rect(110f, 105f, 30f, 24f), new Rect(110f, 130f, 30f, 24f) };
 		gui.m_arrayText_Type = new int[3];
-		gui.m_arrayText_ColorF = Fill(3, g_colorFront);
-		gui.m_arrayText_ColorB = Fill(3, g_colorBack);
+		gui.m_arrayText_ColorF = Parts.Fill(3, g_colorFront);
+		gui.m_arrayText_ColorB = Parts.Fill(3, g_colorBack);
 		gui.m_totalLineRacers = Racers(gui.gameObject);
 		return gui.gameObject;
 	}
@@ -149,9 +149,9 @@ public static class LeaguePrefabs
 	{
 		GUI_NewComer gui = Parts.Gui<GUI_NewComer>("Pre_Newcommer");
 		Parts.Control(gui, "OK", new Rect(-80f, -230f, 160f, 60f), true);
-		gui.m_Drop = Anim(gui.gameObject, "Drop", -0.25f, 0.3f, new Rect(-100f, -20f, 200f, 40f));
-		gui.m_NewComer = Anim(gui.gameObject, "NewComer", 0.25f, 0.3f, new Rect(-100f, -20f, 200f, 40f));
-		gui.m_Arrow = Anim(gui.gameObject, "Arrow", 0f, 0f, new Rect(-30f, -30f, 60f, 60f));
+		gui.m_Drop = Parts.Anim(gui.gameObject, "Drop", -0.25f, 0.3f, new Rect(-100f, -20f, 200f, 40f));
+		gui.m_NewComer = Parts.Anim(gui.gameObject, "NewComer", 0.25f, 0.3f, new Rect(-100f, -20f, 200f, 40f));
+		gui.m_Arrow = Parts.Anim(gui.gameObject, "Arrow", 0f, 0f, new Rect(-30f, -30f, 60f, 60f));
 		gui.m_arrayDrop = new GUITexture[2];
 		gui.m_arrayNewComer = new GUITexture[2];
 		gui.m_arrayDrop_Name = new NWTextName[2];
@@ -160,8 +160,8 @@ public static class LeaguePrefabs
 		{
 			gui.m_arrayDrop[i] = Face(gui.gameObject, "Drop" + i.ToString(), -0.45f, 0.1f - i * 0.25f);
 			gui.m_arrayNewComer[i] = Face(gui.gameObject, "NewComer" + i.ToString(), 0.05f, 0.1f - i * 0.25f);
-			gui.m_arrayDrop_Name[i] = Name(gui.gameObject, "Drop" + i.ToString() + "_Name");
-			gui.m_arrayNewComer_Name[i] = Name(gui.gameObject, "NewComer" + i.ToString() + "_Name");
+			gui.m_arrayDrop_Name[i] = Parts.Name(gui.gameObject, "Drop" + i.ToString() + "_Name");
+			gui.m_arrayNewComer_Name[i] = Parts.Name(gui.gameObject, "NewComer" + i.ToString() + "_Name");
 		}
 		return gui.gameObject;
 	}
@@ -169,39 +169,10 @@ public static class LeaguePrefabs
 	//----------------------------------------------------------------------------
 	//	parts
 	//----------------------------------------------------------------------------
-	static T[] Fill<T>(int iCount, T value)
-	{
-		T[] array = new T[iCount];
-		for (int i = 0; i < iCount; i++)
-		{
-			array[i] = value;
-		}
-		return array;
-	}
-
 	//stage name, day, point, ranking, total point, total ranking (the data follow on their rows)
 	static Rect[] TitleRows()
 	{
 		return new Rect[] { new Rect(20f, 20f, 50f, 40f), new Rect(20f, 70f, 40f, 36f), new Rect(20f, 120f, 40f, 36f), new Rect(20f, 165f, 40f, 36f), new Rect(20f, 220f, 40f, 36f), new Rect(20f, 265f, 40f, 36f) };
-	}
-
-	//NWTexts named strName0..; the screens place and fill them
-	static NWText[] Texts(GameObject goParent, string strName, int iCount)
-	{
-		NWText[] arrayText = new NWText[iCount];
-		for (int i = 0; i < iCount; i++)
-		{
-			arrayText[i] = Parts.Text(goParent, strName + i.ToString(), 0f, 0f);
-		}
-		return arrayText;
-	}
-
-	//a racer's name: one NWText per name part
-	static NWTextName Name(GameObject goParent, string strName)
-	{
-		NWTextName name = Parts.Node(goParent, strName).AddComponent<NWTextName>();
-		name.m_arrayNWText = Texts(name.gameObject, strName, 6);
-		return name;
 	}
 
 	//face picture at (fX, fY)
@@ -210,19 +181,6 @@ public static class LeaguePrefabs
 		GUITexture gt = Parts.Picture(goParent, strName, new Rect(0f, 0f, 64f, 64f));
 		gt.transform.position = new Vector3(fX, fY, 0f);
 		return gt;
-	}
-
-	static AnimatedGUITexture Anim(GameObject goParent, string strName, float fX, float fY, Rect rect)
-	{
-		GUITexture gt = Parts.Picture(goParent, strName, rect);
-		gt.transform.position = new Vector3(fX, fY, 0f);
-		AnimatedGUITexture anim = gt.gameObject.AddComponent<AnimatedGUITexture>();
-		anim.m_curveAnimation_Timing = Parts.Curve();
-		anim.m_curveAnimation_Size = Parts.Curve();
-		anim.m_curveAnimation_Color = Parts.Curve();
-		anim.m_arrayTexture = new Texture[] { gt.texture };
-		anim.m_fLoopTime = 1f;
-		return anim;
 	}
 
 	//[0] panel, [1..4] the stage maps, each (fStepX, fStepY) from the last
@@ -246,7 +204,7 @@ public static class LeaguePrefabs
 		totalLineData line = go.AddComponent<totalLineData>();
 		line.m_nwText_Line = Parts.Text(go, strName + "_Rank", fX, fY);
 		line.m_nwText_Data = Parts.Text(go, strName + "_Data", fX, fY);
-		line.m_nwName = Name(go, strName + "_Name");
+		line.m_nwName = Parts.Name(go, strName + "_Name");
 		line.m_guiTextrue_Face = Face(go, strName + "_Face", fX, fY);
 		line.m_guiTextrue_Face.pixelInset = new Rect(0f, 5f, 48f, 48f);
 		line.m_txtColor_F = g_colorFront;

@@ -8,13 +8,7 @@ public static class ModelPrefabs
 {
 	static GameObject Boat(string strName)
 	{
-		GameObject go = new GameObject(strName);
-		ModelControl model = go.AddComponent<ModelControl>();
-		GameObject goUpper = Parts.Node(go, "Hull_Upper");
-		GameObject goLower = Parts.Node(go, "Hull_Lower");
-		model.m_arrayChildModel = new GameObject[] { goUpper, goLower };
-		model.m_arrayChildMeshRender = new MeshRenderer[] { goUpper.AddComponent<MeshRenderer>(), goLower.AddComponent<MeshRenderer>() };
-		return go;
+		return Parts.Hull(new GameObject(strName), "Hull_Upper", "Hull_Lower").gameObject;
 	}
 
 	[Prefab("Model/Core/Type_Base_A00_C")]

@@ -102,6 +102,16 @@ public static class Parts
 		return Control<UIControl>(gui, strName, rect, bExit);
 	}
 
+	//draggable control of the screen at (fX,fY) in viewport fractions, dragged within rectArea
+	public static UIControl Knob(GUI_Base gui, string strName, Rect rect, float fX, float fY, Rect rectArea)
+	{
+		UIControl knob = Control(gui, strName, rect, false);
+		knob.m_bEnableDrag = true;
+		knob.m_rectDraggableArea = rectArea;
+		knob.transform.position = new Vector3(fX, fY, 0f);
+		return knob;
+	}
+
 	//text drawn glyph by glyph (its data comes from the screen's code); (fX,fY) in viewport fractions
 	public static NWText Text(GameObject goParent, string strName, float fX, float fY)
 	{
@@ -110,6 +120,68 @@ public static class Parts
 		NWText text = go.AddComponent<NWText>();
 		text.m_bEnable = true;
 		return text;
+	}
+
+	//NWTexts strName0.. at (fX,fY) in viewport fractions; the screens place and fill them
+	public static NWText[] Texts(GameObject goParent, string strName, int iCount, float fX, float fY)
+	{
+		NWText[] arrayText = new NWText[iCount];
+		for (int i = 0; i < iCount; i++)
+		{
+			arrayText[i] = Text(goParent, strName + i.ToString(), fX, fY);
+		}
+		return arrayText;
+	}
+
+	public static NWText[] Texts(GameObject goParent, string strName, int iCount)
+	{
+		return Texts(goParent, strName, iCount, 0f, 0f);
+	}
+
+	//a racer's name: one NWText per name part, strName0..5 (the screens place it)
+	public static NWTextName Name(GameObject goParent, string strName)
+	{
+		NWTextName name = Node(goParent, strName).AddComponent<NWTextName>();
+		name.m_arrayNWText = Texts(name.gameObject, strName, 6);
+		return name;
+	}
+
+	//GUITexture at (fX,fY) in viewport fractions, animated by curves from 0 to 1 over a one-second loop
+	public static AnimatedGUITexture Anim(GameObject goParent, string strName, float fX, float fY, Rect rect)
+	{
+		GUITexture gt = Picture(goParent, strName, rect);
+		gt.transform.position = new Vector3(fX, fY, 0f);
+		AnimatedGUITexture anim = gt.gameObject.AddComponent<AnimatedGUITexture>();
+		anim.m_curveAnimation_Timing = Curve();
+		anim.m_curveAnimation_Size = Curve();
+		anim.m_curveAnimation_Color = Curve();
+		anim.m_arrayTexture = new Texture[] { gt.texture };
+		anim.m_fLoopTime = 1f;
+		return anim;
+	}
+
+	//boat model shown on a screen at vecPosition (viewport fractions, depth), turning about y
+	public static DispModels ModelDisp(GameObject goParent, string strName, Vector3 vecPosition, float fRotateSpeed)
+	{
+		DispModels disp = Node(goParent, strName).AddComponent<DispModels>();
+		disp.m_fScale = 1f;
+		disp.m_vecPosition = vecPosition;
+		disp.m_fRotateSpeed_AxisY = fRotateSpeed;
+		return disp;
+	}
+
+	//a ModelControl on go with its hull parts as children, each with a renderer
+	public static ModelControl Hull(GameObject go, params string[] arrayPart)
+	{
+		ModelControl model = go.AddComponent<ModelControl>();
+		model.m_arrayChildModel = new GameObject[arrayPart.Length];
+		model.m_arrayChildMeshRender = new MeshRenderer[arrayPart.Length];
+		for (int i = 0; i < arrayPart.Length; i++)
+		{
+			model.m_arrayChildModel[i] = Node(go, arrayPart[i]);
+			model.m_arrayChildMeshRender[i] = model.m_arrayChildModel[i].AddComponent<MeshRenderer>();
+		}
+		return model;
 	}
 
 	//bar with its select mark; (fX,fY) in viewport fractions
@@ -133,6 +205,16 @@ public static class Parts
 		bar.m_fBackFieldSizeY = 0.8f;
 		bar.m_bShow = true;
 		return bar;
+	}
+
+	public static T[] Fill<T>(int iCount, T value)
+	{
+		T[] array = new T[iCount];
+		for (int i = 0; i < iCount; i++)
+		{
+			array[i] = value;
+		}
+		return array;
 	}
 
 	public static T[] Add<T>(T[] array, T item)

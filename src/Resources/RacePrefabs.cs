@@ -31,14 +31,7 @@ public static class RacePrefabs
 		boat.m_audioClip.playOnAwake = false;
 
 		//hull parts: upper, lower, deck
-		boat.m_modelControl = Parts.Node(go, "Model").AddComponent<ModelControl>();
-		string[] arrayPart = { "Hull_Upper", "Hull_Lower", "Hull_Deck" };
-		for (int i = 0; i < arrayPart.Length; i++)
-		{
-			GameObject goPart = Parts.Node(boat.m_modelControl.gameObject, arrayPart[i]);
-			boat.m_modelControl.m_arrayChildModel = Parts.Add(boat.m_modelControl.m_arrayChildModel, goPart);
-			boat.m_modelControl.m_arrayChildMeshRender = Parts.Add(boat.m_modelControl.m_arrayChildMeshRender, goPart.AddComponent<MeshRenderer>());
-		}
+		boat.m_modelControl = Parts.Hull(Parts.Node(go, "Model"), "Hull_Upper", "Hull_Lower", "Hull_Deck");
 
 		//splashes: waterline points either side (front, rear) and the emitters
 		Splash_LR splash = Parts.Node(go, "Splash").AddComponent<Splash_LR>();
@@ -89,7 +82,7 @@ public static class RacePrefabs
 		hud.m_guiFace = Parts.Picture(gt.gameObject, "HUD_Face", new Rect(0f, 0f, 40f, 40f));
 		hud.m_HUD_Bar = Parts.Picture(gt.gameObject, "HUD_Bar", new Rect(0f, 0f, 64f, 8f));
 		hud.m_textureBar = Parts.Texs("GUI/HUD_Bar", 2);
-		hud.m_nwTextName = Name(gt.gameObject, "HUD_Name");
+		hud.m_nwTextName = Parts.Name(gt.gameObject, "HUD_Name");
 		hud.m_txtData = Parts.Text(gt.gameObject, "HUD_Data", 0f, 0f);
 		hud.m_fFaceSize = 1f;
 		hud.m_fTextSize = 0.6f;
@@ -102,11 +95,7 @@ public static class RacePrefabs
 	{
 		GameObject go = new GameObject("LapTime");
 		DispLapTime lapTime = go.AddComponent<DispLapTime>();
-		lapTime.m_arrayName = new NWText[6];
-		for (int i = 0; i < 6; i++)
-		{
-			lapTime.m_arrayName[i] = Parts.Text(go, "LapTime_Name" + i.ToString(), 0f, 0f);
-		}
+		lapTime.m_arrayName = Parts.Texts(go, "LapTime_Name", 6);
 		lapTime.m_Label_Laps = Parts.Text(go, "LapTime_LabelLaps", 0f, 0f);
 		lapTime.m_Data_LapCount = Parts.Text(go, "LapTime_Laps", 0f, 0f);
 		lapTime.m_Label_Time = Parts.Text(go, "LapTime_LabelTime", 0f, 0f);
@@ -219,8 +208,9 @@ public static class RacePrefabs
 		Parts.Control(gui, "Buttonl_Exit", new Rect(300f, 60f, 200f, 50f), true);
 		Parts.Control(gui, "Index_Control_Pad", new Rect(250f, 330f, 140f, 50f), false).m_bDoubleState = true;
 		Parts.Control(gui, "Index_Control_Tilt", new Rect(410f, 330f, 140f, 50f), false).m_bDoubleState = true;
-		Knob(gui, "Index_Control_BGM", 0.55f);
-		Knob(gui, "Index_Control_Sound", 0.45f);
+		//slider knobs dragged along a 300-px bar from x 0.3
+		Parts.Knob(gui, "Index_Control_BGM", new Rect(0f, 0f, 24f, 24f), 0.3f, 0.55f, new Rect(0f, 0f, 300f, 1f));
+		Parts.Knob(gui, "Index_Control_Sound", new Rect(0f, 0f, 24f, 24f), 0.3f, 0.45f, new Rect(0f, 0f, 300f, 1f));
 		Parts.Control(gui, "Index_Control_HUD_OFF", new Rect(250f, 130f, 140f, 50f), false).m_bDoubleState = true;
 		Parts.Control(gui, "Index_Control_HUD_ON", new Rect(410f, 130f, 140f, 50f), false).m_bDoubleState = true;
 		//panels behind the exit, pad/tilt, sliders and HUD rows (shown while paused)
@@ -237,15 +227,6 @@ public static class RacePrefabs
 		return go;
 	}
 
-	//slider knob at viewport height fY, dragged along a 300-px bar from x 0.3
-	static void Knob(GUI_Base gui, string strName, float fY)
-	{
-		UIControl knob = Parts.Control(gui, strName, new Rect(0f, 0f, 24f, 24f), false);
-		knob.transform.position = new Vector3(0.3f, fY, 0f);
-		knob.m_bEnableDrag = true;
-		knob.m_rectDraggableArea = new Rect(0f, 0f, 300f, 1f);
-	}
-
 	//the five racers with the exp and levels they gained; OK
 	[Prefab("GUI/__GUI_Result_Traning")]
 	static GameObject ResultTraning()
@@ -258,7 +239,7 @@ public static class RacePrefabs
 			GUITexture gt = Parts.Picture(gui.gameObject, "Racer" + i.ToString(), new Rect(0f, 0f, 64f, 64f));
 			gt.transform.position = new Vector3(0.1f, 0.84f - i * 0.15f, 0f);
 			TraningDataResultGroup group = gt.gameObject.AddComponent<TraningDataResultGroup>();
-			group.m_nwTxtName = Name(gt.gameObject, "Racer" + i.ToString() + "_Name");
+			group.m_nwTxtName = Parts.Name(gt.gameObject, "Racer" + i.ToString() + "_Name");
 			group.m_nwData = Parts.Text(gt.gameObject, "Racer" + i.ToString() + "_Data", 0f, 0f);
 			gui.m_arrayTraningData[i] = group;
 		}
@@ -277,16 +258,5 @@ public static class RacePrefabs
 		gui.m_animationTextureItem.m_fLoopTime = 1f;
 		gui.m_animationCurve = Parts.Curve();
 		return gui.gameObject;
-	}
-
-	//a name of 6 NWTexts (the screens place it)
-	static NWTextName Name(GameObject goParent, string strName)
-	{
-		NWTextName name = Parts.Node(goParent, strName).AddComponent<NWTextName>();
-		for (int i = 0; i < 6; i++)
-		{
-			name.m_arrayNWText = Parts.Add(name.m_arrayNWText, Parts.Text(name.gameObject, strName + i.ToString(), 0f, 0f));
-		}
-		return name;
 	}
 }

@@ -79,15 +79,11 @@ public static class SelectMemberPrefabs
 		return panel;
 	}
 
-	//a character's name: 6 NWTexts
+	//a character's name: 6 NWTexts strName_0..5
 	static NWTextName Name(GameObject goParent, string strName)
 	{
 		NWTextName name = Parts.Node(goParent, strName).AddComponent<NWTextName>();
-		name.m_arrayNWText = new NWText[6];
-		for (int i = 0; i < name.m_arrayNWText.Length; i++)
-		{
-			name.m_arrayNWText[i] = Parts.Text(name.gameObject, strName + "_" + i.ToString(), 0f, 0f);
-		}
+		name.m_arrayNWText = Parts.Texts(name.gameObject, strName + "_", 6);
 		return name;
 	}
 
@@ -98,10 +94,7 @@ public static class SelectMemberPrefabs
 		Parts.Control(gui, "Back", new Rect(40f, 30f, 160f, 56f), true);
 		Parts.Control(gui, "Start", new Rect(600f, 30f, 160f, 56f), true);
 		//slider knob (its area's x and width are set from the bar when the screen has opened)
-		UIControl slider = Parts.Control(gui, "Button_Slider", new Rect(206f, -48f, 48f, 48f), false);
-		slider.transform.position = new Vector3(0f, 0.4f, 0f);
-		slider.m_bEnableDrag = true;
-		slider.m_rectDraggableArea = new Rect(0f, -60f, 800f, 24f);
+		Parts.Knob(gui, "Button_Slider", new Rect(206f, -48f, 48f, 48f), 0f, 0.4f, new Rect(0f, -60f, 800f, 24f));
 		gui.m_arrayGUITexture = new GUITexture[]
 		{
 			Parts.Picture(gui.gameObject, "Label_Stage", new Rect(10f, 260f, 190f, 130f)),
@@ -111,10 +104,7 @@ public static class SelectMemberPrefabs
 		};
 		gui.m_arrayGraphTexture = Parts.Texs("GUI/Graph", 5);
 		gui.m_drawBar = Parts.Bar(gui.gameObject, "TuningBar", 0.1f, 0.4f);
-		gui.m_modelDisp = Parts.Node(gui.gameObject, "BoatModel").AddComponent<DispModels>();
-		gui.m_modelDisp.m_fScale = 1f;
-		gui.m_modelDisp.m_vecPosition = new Vector3(0.76f, 0.55f, 10f);
-		gui.m_modelDisp.m_fRotateSpeed_AxisY = 45f;
+		gui.m_modelDisp = Parts.ModelDisp(gui.gameObject, "BoatModel", new Vector3(0.76f, 0.55f, 10f), 45f);
 		gui.m_nwTextStageName = Parts.Text(gui.gameObject, "StageName", 0.02f, 0.5f);
 		return gui.gameObject;
 	}
@@ -122,13 +112,9 @@ public static class SelectMemberPrefabs
 	//picture of stage iStage, animated through its frames
 	static GameObject StageAnimation(int iStage)
 	{
-		AnimatedGUITexture animation = Parts.Picture(null, "StageAnimation" + iStage.ToString(), new Rect(0f, 0f, 256f, 160f)).gameObject.AddComponent<AnimatedGUITexture>();
+		AnimatedGUITexture animation = Parts.Anim(null, "StageAnimation" + iStage.ToString(), 0f, 0f, new Rect(0f, 0f, 256f, 160f));
 		animation.m_arrayTexture = Parts.Texs("Stage/Animation_Stage" + (iStage + 1).ToString() + "_", 2);
 		animation.guiTexture.texture = animation.m_arrayTexture[0];
-		animation.m_curveAnimation_Timing = Parts.Curve();
-		animation.m_curveAnimation_Size = Parts.Curve();
-		animation.m_curveAnimation_Color = Parts.Curve();
-		animation.m_fLoopTime = 1f;
 		return animation.gameObject;
 	}
 

@@ -48,8 +48,10 @@ public static class TitlePrefabs
 		Parts.Control(gui, "Back", new Rect(20f, 400f, 160f, 60f), true);
 		Toggle(gui, "Control_Pad", 250f, 330f);
 		Toggle(gui, "Control_Tilt", 410f, 330f);
-		Knob(gui, "Control_BGM", 0.3125f, 0.52f);
-		Knob(gui, "Control_Sound", 0.3125f, 0.37f);
+		//slider knobs (24 px): GUI_Option places them at value * 300 - 12 in pixelInset
+		//and reads them back from the drag area's x, so the area starts at -12
+		Parts.Knob(gui, "Control_BGM", new Rect(-12f, -12f, 24f, 24f), 0.3125f, 0.52f, new Rect(-12f, -12f, 300f, 0f));
+		Parts.Knob(gui, "Control_Sound", new Rect(-12f, -12f, 24f, 24f), 0.3125f, 0.37f, new Rect(-12f, -12f, 300f, 0f));
 		Toggle(gui, "Control_HUD_OFF", 250f, 80f);
 		Toggle(gui, "Control_HUD_ON", 410f, 80f);
 		gui.m_drawBar_BGM = Parts.Bar(gui.gameObject, "Bar_BGM", 0.3125f, 0.52f + 12f / 480f);
@@ -60,16 +62,6 @@ public static class TitlePrefabs
 	static void Toggle(GUI_Base gui, string strName, float fX, float fY)
 	{
 		Parts.Control(gui, strName, new Rect(fX, fY, 140f, 60f), false).m_bDoubleState = true;
-	}
-
-	//slider knob (24 px) at (fX,fY) in viewport fractions: GUI_Option places it at value * 300 - 12
-	//in pixelInset and reads it back from the drag area's x, so the area starts at -12
-	static void Knob(GUI_Base gui, string strName, float fX, float fY)
-	{
-		UIControl control = Parts.Control(gui, strName, new Rect(-12f, -12f, 24f, 24f), false);
-		control.transform.position = new Vector3(fX, fY, 0f);
-		control.m_bEnableDrag = true;
-		control.m_rectDraggableArea = new Rect(-12f, -12f, 300f, 0f);
 	}
 
 	//help: OK exits, the tabs switch the page

@@ -15,7 +15,7 @@ public static class BaseControl
 
 	public static bool bPause;
 	public static bool IsAndroid;
-	public static bool IsEndGame = false;
+	public static bool IsEndGame;		//nothing in the game ends it
 
 	public static readonly Vector3 Axis_X = new Vector3(1f, 0f, 0f);
 	public static readonly Vector3 Axis_Y = new Vector3(0f, 1f, 0f);
@@ -23,7 +23,6 @@ public static class BaseControl
 
 	public static void InitData()
 	{
-		IsEndGame = false;
 		Pause(false);
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//A boat model: its parts (child models) with their renderers.
+//A boat model: its parts (child models), m_arrayChildMeshRender[i] being part i's renderer.
 //Part 0 is the upper hull, 1 the lower hull; the callers paint the last part like the lower one.
 //</summary>
 public class ModelControl : DestroyerIt
@@ -11,45 +11,20 @@ public class ModelControl : DestroyerIt
 
 	public void SetColor(int iPart, Color color)
 	{
-		Material material = GetPartMaterial(iPart);
-		if (material != null)
-		{
-			material.color = color;
-		}
+		m_arrayChildMeshRender[iPart].materials[0].color = color;
 	}
 
 	//hull texture iTextureID (the one the texture-select tiles show)
 	public void SetTexture(int iPart, int iTextureID)
 	{
-		Material material = GetPartMaterial(iPart);
-		if (material != null)
-		{
-			material.SetTexture("_MainTex", ObjectManage.g_ObjectManage.LoadBoatTexture(iTextureID));
-		}
+		m_arrayChildMeshRender[iPart].materials[0].SetTexture("_MainTex", ObjectManage.g_ObjectManage.LoadBoatTexture(iTextureID));
 	}
 
 	public void Show(bool bShow)
 	{
-		for (int i = 0; i < m_arrayChildMeshRender.Length; i++)
+		foreach (MeshRenderer renderer in m_arrayChildMeshRender)
 		{
-			if (m_arrayChildMeshRender[i] != null) m_arrayChildMeshRender[i].enabled = bShow;
+			renderer.enabled = bShow;
 		}
-		for (int i = 0; i < m_arrayChildModel.Length; i++)
-		{
-			if (m_arrayChildModel[i] != null && m_arrayChildModel[i].renderer != null) m_arrayChildModel[i].renderer.enabled = bShow;
-		}
-	}
-
-	//the part's first material: its renderer in m_arrayChildMeshRender, else the child model's
-	Material GetPartMaterial(int iPart)
-	{
-		Renderer renderer = null;
-		if (iPart >= 0 && iPart < m_arrayChildMeshRender.Length) renderer = m_arrayChildMeshRender[iPart];
-		if (renderer == null && iPart >= 0 && iPart < m_arrayChildModel.Length && m_arrayChildModel[iPart] != null) renderer = m_arrayChildModel[iPart].renderer;
-		if (renderer == null || renderer.materials == null || renderer.materials.Length == 0)
-		{
-			return null;
-		}
-		return renderer.materials[0];
 	}
 }

@@ -13,8 +13,6 @@ public class BoatController : DestroyerIt
 	const float SpeedToKmh = 0.5f;			//velocity -> the speed shown (km/h)
 	const float BoostRecoverTime = 8f;		//seconds to refill an empty booster gauge
 
-	public int m_iBoatID;
-	public int m_iBoatType;
 	public int m_iCharacterID;
 	public bool m_bPlayer;
 	public CharacterParam m_characterParam;
@@ -37,21 +35,22 @@ public class BoatController : DestroyerIt
 	public int m_iLastPassCheckPoint;
 	public int m_iLastPassCourse;
 
+	//the boat's slot in the race and its type, as its copy of the character holds them
+	public int m_iBoatID { get { return m_characterParam.m_iBoatID; } }
+	public int m_iBoatType { get { return m_characterParam.m_iBoatType; } }
+
 	protected bool m_bFreeze = true;
 	protected float m_fTurn;
 	protected float m_fBoostInput;
-	protected Vector3 m_vecWeight;
+	protected float m_fWeightX;
 	protected float m_fRegistAve;
 	protected float m_fBaseY;
-	protected float m_fLastLapTotal;
 
 	public void InitCharacterParam(ref CharacterParam characterParam, int iCharacterID)
 	{
 		m_iCharacterID = iCharacterID;
 		m_characterParam = new CharacterParam();
 		m_characterParam.CopyData(ref characterParam);
-		m_iBoatID = characterParam.m_iBoatID;
-		m_iBoatType = characterParam.m_iBoatType;
 		gameObject.layer = Layer_Type.Layer_Boat1 + m_iBoatID;
 
 		m_modelControl.SetColor(0, characterParam.m_colorUpper);
@@ -97,10 +96,10 @@ public class BoatController : DestroyerIt
 		if (!m_bFreeze) m_fBoostInput = fBoost;
 	}
 
-	//weight shift: x -1 left / +1 right adds to the turn; y (fore/aft trim) is kept but does not change the motion
+	//weight shift: x -1 left / +1 right adds to the turn; y (fore/aft trim) does not change the motion
 	public void Control_WeightPosition(float fX, float fY)
 	{
-		if (!m_bFreeze) m_vecWeight = new Vector3(fX, fY, 0f);
+		if (!m_bFreeze) m_fWeightX = fX;
 	}
 
 	//======== freeze ========
@@ -191,10 +190,11 @@ public class BoatController : DestroyerIt
 		}
 
 		//the rudder bites with the water speed; a weight shift adds to the turn
-		m_vecAngle.y += (m_fTurn + m_vecWeight.x * info.m_arrayType_TurnLimit[m_iBoatType]) * info.m_arrayType_Turn[m_iBoatType] * info.GetTurnSpeed(fSafeSpeed) * fDelta;
+		m_vecAngle.y += (m_fTurn + m_fWeightX * info.m_arrayType_TurnLimit[m_iBoatType]) * info.m_arrayType_Turn[m_iBoatType] * info.GetTurnSpeed(fSafeSpeed) * fDelta;
 		m_vecAngle.z = -m_fTurn * 8f * fSafeSpeed;
-		Vector3 vecForward = Quaternion.Euler(0f, m_vecAngle.y, 0f) * Vector3.forward;
-		Vector3 vecRight = Quaternion.Euler(0f, m_vecAngle.y, 0f) * Vector3.right;
+		Quaternion rotationHeading = Quaternion.Euler(0f, m_vecAngle.y, 0f);
+		Vector3 vecForward = rotationHeading * Vector3.forward;
+		Vector3 vecRight = rotationHeading * Vector3.right;
 
 		float fMotor = m_fThrottle * info.GetPropPower(m_iBoatType, 1f, 1f, 1f, fSafeSpeed, m_fRegistAve);
 		float fBoost = m_fBoost * info.GetBoostPower(m_iBoatType, m_characterParam.m_fTuning);
@@ -218,14 +218,15 @@ public class BoatController : DestroyerIt
 	}
 
 	//this frame's move crossing the next gate (or one of the two after it: a cut corner keeps the lap)
-	//is reported; the lap time is the difference of the lap totals
+	//is reported; a finished lap's time is the step of MasterControl's lap clock for this boat
 	void CheckGate(Vector3 vecFrom, Vector3 vecTo)
 	{
-		if (!MasterControl.g_MasterControl.IsInRace())
+		MasterControl master = MasterControl.g_MasterControl;
+		if (!master.IsInRace())
 		{
 			return;
 		}
-		CheckPointManage checkPointManage = MasterControl.g_MasterControl.m_checkPointManage;
+		CheckPointManage checkPointManage = master.m_checkPointManage;
 		int iNext = m_iLastPassCheckPoint;
 		int iCourse = 0;
 		Vector3 vecCross = Vector3.zero;
@@ -236,13 +237,8 @@ public class BoatController : DestroyerIt
 			{
 				m_iLastPassCheckPoint = iNext;
 				m_iLastPassCourse = iCourse;
-				float fTotal = MasterControl.g_MasterControl.PassCheckPoint(m_iBoatID, iNext);
-				float fLapTime = 0f;
-				if (fTotal > 0f)
-				{
-					fLapTime = fTotal - m_fLastLapTotal;
-					m_fLastLapTotal = fTotal;
-				}
+				float fLapStart = master.m_arrayLastLapTime[m_iBoatID];
+				float fLapTime = master.PassCheckPoint(m_iBoatID, iNext) > 0f ? master.m_arrayLastLapTime[m_iBoatID] - fLapStart : 0f;
 				m_aiControl.PassChekPoint(iNext, 0, fLapTime);
 				return;
 			}
