@@ -13,7 +13,15 @@ public static class Program
 			{
 				break;
 			}
-			Console.Write(player.Run(strLine));
+			try
+			{
+				Console.Write(player.Run(strLine));
+			}
+			catch (ArgumentException exception)
+			{
+				//a name that isn't on screen: one line, as for an unknown command, and go on
+				Console.WriteLine(exception.Message);
+			}
 		}
 	}
 }

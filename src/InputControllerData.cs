@@ -146,7 +146,7 @@ public class InputControllerData : DestroyerIt
 	{
 		fTempX = 0.0f; fTempY = 0.0f;
 		
-		if( OptionSetting.g_Control == 1 )
+		if( OptionSetting.g_Control == 0 )
 		{
 			DoControl_Tilt_Androidl_Turn();
 		}

@@ -198,6 +198,11 @@ public class LeagueTests
 		Player player = DayTitle(PlayerInRace);
 		int iRace = Day.m_iCurrentRace;
 		player.Open("Button_Watch");
+		//settings changed in the league pause are saved
+		player.Tap("Buttonl_Pause", 5);
+		player.Tap("Index_Control_Tilt");
+		player.Tap("Buttonl_Pause", 5);
+		Assert.Equal("0", Game.Read("OptionSetting.txt").Split(',')[2]);
 		MasterControl master = MasterControl.g_MasterControl;
 		int iTarget = -1;
 		for (int i = 0; i < 12000 && player.RunMode == MasterControl.RunMode.Mode_Race_League_Race; i++)

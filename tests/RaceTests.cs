@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -131,6 +134,7 @@ public class RaceTests
 			Exit(player);
 			player.Open("OK");
 			Assert.Equal(MasterControl.RunMode.Mode_Race_Title, player.RunMode);
+			Assert.DoesNotContain("texture Position ", player.Screen());
 			player.Open("Back");
 		}
 	}
@@ -177,15 +181,18 @@ public class RaceTests
 	{
 		Player player = Game.Start();
 		Race(player, "Button_Stage1");
+		Assert.Contains("texture Control_Left ", player.Screen());	//Pad, the default, shows the touch pads
 		player.Run("input T_3 1");
 		player.Wait(30);
 		player.Tap("Buttonl_Pause", 5);
 		Vector3 vecBoat = Boat(0).transform.position;
 		player.Wait(30);
 		Assert.Equal(vecBoat, Boat(0).transform.position);
+		Assert.Equal(0.5f, OptionSetting.g_BGM, 3);
+		Assert.Equal(0.5f, OptionSetting.g_Sound, 3);
 
-		player.Drag("Index_Control_BGM", 492f, 276f);
-		player.Drag("Index_Control_Sound", 312f, 228f);
+		player.Drag("Index_Control_BGM", 480f, 264f);
+		player.Drag("Index_Control_Sound", 300f, 216f);
 		player.Tap("Index_Control_Tilt");
 		player.Tap("Index_Control_HUD_OFF", 5);
 		Assert.Equal(0.8f, OptionSetting.g_BGM, 2);
@@ -197,6 +204,7 @@ public class RaceTests
 		player.Tap("Buttonl_Pause", 10);
 		Assert.NotEqual(vecBoat, Boat(0).transform.position);
 		Assert.False(Master.m_arrayHUDData[0].m_bEnable);
+		Assert.DoesNotContain("texture Control_Left ", player.Screen());
 		Exit(player);
 		string[] arrayOption = Game.Read("OptionSetting.txt").Split(',');
 		Assert.Equal(0.2f, float.Parse(arrayOption[0]), 2);
@@ -216,11 +224,52 @@ public class RaceTests
 		player.Open("Button_OK");
 		Assert.Equal(MasterControl.RunMode.Mode_Race_Single_Race, player.RunMode);
 		Assert.Null(InputControllerData.g_InputControl.m_boatController);
-		WaitStart(player);
+		player.Wait(290);
 		Assert.Same(Boat(0), CameraControl.g_CameraControl.m_bcTarget);
 		player.Tap("Face3", 2);
 		Assert.Same(Boat(3), CameraControl.g_CameraControl.m_bcTarget);
 		Assert.Equal(3, Master.m_arrayHUDData[0].m_iThis);
+
+		//the position picture follows the watched boat: on the fixed grid of the countdown, five boats in five places
+		string[] arrayPlace = new string[5];
+		for (int i = 0; i < 5; i++)
+		{
+			player.Tap("Face" + i.ToString(), 4);
+			arrayPlace[i] = Regex.Match(player.Screen(), "texture Position .* (GUI/Position[0-4])\n").Groups[1].Value;
+		}
+		Assert.True(Boat(0).IsCheckFreeze());
+		Assert.Equal(5, arrayPlace.Where(s => s != "").Distinct().Count());
+	}
+
+	//issue 12: a level-up at a lap's end re-inits the AI; its fallback target stays the last point it selected
+	[Fact]
+	public void CpuBoatWhoseLevelRisesMidRaceKeepsItsLastTargetAndPassesTheGatesInOrder()
+	{
+		Player player = Game.Start();
+		Race(player, "Button_Stage1");
+		FieldInfo fieldCourse = typeof(AI_Control).GetField("m_evaluateCourse", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo fieldTarget = typeof(AI_Control).GetField("m_vecNextTargetPosition", BindingFlags.NonPublic | BindingFlags.Instance);
+		int[] arrayLevel = Master.m_arrayBoatController.Select(b => b.m_characterParam.m_iLevel).ToArray();
+		int iBoat = 0;
+		Assert.True(WaitFor(player, () => (iBoat = Enumerable.Range(1, 4).FirstOrDefault(i => Boat(i).m_characterParam.m_iLevel > arrayLevel[i])) > 0, 6000));
+		foreach (EvaluateCourse course in (EvaluateCourse[])fieldCourse.GetValue(Boat(iBoat).m_aiControl))
+		{
+			Assert.DoesNotContain(Vector3.zero, course.Stack_Position);
+		}
+
+		//after that lap: the gates in order, never the world origin as the target
+		int iGates = Master.m_checkPointManage.m_arrayChekPoint.Length;
+		int iLast = Master.m_arrayLastCheckPoint[iBoat];
+		int iPassed = 0;
+		Assert.True(WaitFor(player, () =>
+		{
+			Assert.NotEqual(Vector3.zero, (Vector3)fieldTarget.GetValue(Boat(iBoat).m_aiControl));
+			int iStep = (Master.m_arrayLastCheckPoint[iBoat] - iLast + iGates) % iGates;
+			Assert.InRange(iStep, 0, 3);
+			iPassed += iStep;
+			iLast = Master.m_arrayLastCheckPoint[iBoat];
+			return iPassed >= iGates;
+		}, 2400));
 	}
 
 	[Fact]

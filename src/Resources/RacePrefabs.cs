@@ -208,9 +208,10 @@ public static class RacePrefabs
 		Parts.Control(gui, "Buttonl_Exit", new Rect(300f, 60f, 200f, 50f), true);
 		Parts.Control(gui, "Index_Control_Pad", new Rect(250f, 330f, 140f, 50f), false).m_bDoubleState = true;
 		Parts.Control(gui, "Index_Control_Tilt", new Rect(410f, 330f, 140f, 50f), false).m_bDoubleState = true;
-		//slider knobs dragged along a 300-px bar from x 0.3
-		Parts.Knob(gui, "Index_Control_BGM", new Rect(0f, 0f, 24f, 24f), 0.3f, 0.55f, new Rect(0f, 0f, 300f, 1f));
-		Parts.Knob(gui, "Index_Control_Sound", new Rect(0f, 0f, 24f, 24f), 0.3f, 0.45f, new Rect(0f, 0f, 300f, 1f));
+		//slider knobs dragged along a 300-px bar from x 0.3, laid out as the Options screen's:
+		//placed at value * 300 - 12 and read back from the drag area's x, so the area starts at -12
+		Parts.Knob(gui, "Index_Control_BGM", new Rect(-12f, -12f, 24f, 24f), 0.3f, 0.55f, new Rect(-12f, -12f, 300f, 0f));
+		Parts.Knob(gui, "Index_Control_Sound", new Rect(-12f, -12f, 24f, 24f), 0.3f, 0.45f, new Rect(-12f, -12f, 300f, 0f));
 		Parts.Control(gui, "Index_Control_HUD_OFF", new Rect(250f, 130f, 140f, 50f), false).m_bDoubleState = true;
 		Parts.Control(gui, "Index_Control_HUD_ON", new Rect(410f, 130f, 140f, 50f), false).m_bDoubleState = true;
 		//panels behind the exit, pad/tilt, sliders and HUD rows (shown while paused)
@@ -221,8 +222,8 @@ public static class RacePrefabs
 			Parts.Picture(go, "Panel_Sound", new Rect(220f, 206f, 360f, 92f)),
 			Parts.Picture(go, "Panel_HUD", new Rect(220f, 120f, 360f, 70f)),
 		};
-		gui.m_drawBar_BGM = Parts.Bar(go, "Bar_BGM", 0.3f, 0.55f);
-		gui.m_drawBar_Sound = Parts.Bar(go, "Bar_Sound", 0.3f, 0.45f);
+		gui.m_drawBar_BGM = Parts.Bar(go, "Bar_BGM", 0.3f, 0.55f + 12f / 480f);
+		gui.m_drawBar_Sound = Parts.Bar(go, "Bar_Sound", 0.3f, 0.45f + 12f / 480f);
 
 		return go;
 	}

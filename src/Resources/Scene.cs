@@ -45,6 +45,11 @@ public static class Scene
 		meter.transform.position = new Vector3(0.72f, 0.04f, 0f);
 		master.m_speedMeter = meter;
 
+		//place of the watched boat (PositionSet shows it in races, hides it on menus)
+		PositionSet position = Parts.Picture(null, "Position", new Rect(-48f, -24f, 96f, 48f)).gameObject.AddComponent<PositionSet>();
+		position.m_arrayPosition = Parts.Texs("GUI/Position", 5);
+		position.transform.position = new Vector3(0.5f, 0.92f, 0f);
+
 		//object manage and its prefabs (inspector fields; makers registered under ObjectManage/<field>)
 		ObjectManage objectManage = new GameObject("ObjectManage").AddComponent<ObjectManage>();
 		objectManage.m_Hud = Prefab("m_Hud");

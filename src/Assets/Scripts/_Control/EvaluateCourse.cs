@@ -65,6 +65,9 @@ public class EvaluateCourse {
 		vecWorkB = new Vector3();
 		vecWorkDirection = new Vector3();
 
+		//	a re-init mid-race (level-up) keeps the last selected point as the fallback
+		if(Stack_Position != null)	return;
+
 		Stack_CheckPoint	= new int[3];
 		Stack_Course		= new int[3];
 		Stack_Position		= new Vector3[3];

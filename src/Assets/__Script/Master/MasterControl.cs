@@ -1349,7 +1349,7 @@ public class MasterControl : MonoBehaviour
         {
             if (IsRaceInPlayer())
             {
-                if (OptionSetting.g_Control == 0)
+                if (OptionSetting.g_Control == 1)
                 {
                     InputControllerData.g_InputControl.m_ucLeft.Show(true);
                     InputControllerData.g_InputControl.m_ucRight.Show(true);
@@ -2248,6 +2248,8 @@ public class MasterControl : MonoBehaviour
 	private void ResultModeCheck_PauseInRace_League()
 	{
 		if(!m_gui_OptionInRace.IsExit())		{return;}
+
+		OptionSetting.WriteData();
 
 		if(m_gui_OptionInRace.m_iResult == 0)
 		{
