@@ -245,8 +245,16 @@ public class RaceTests
 	[Fact]
 	public void CpuBoatWhoseLevelRisesMidRaceKeepsItsLastTargetAndPassesTheGatesInOrder()
 	{
+		//a rival made in the editor starts at level 0 and rises at its first lap's end
 		Player player = Game.Start();
-		Race(player, "Button_Stage1");
+		player.Open("Edit", "EditRival", "Button_Edit1", "Button_OK", "Button_Back", "Back");
+		TrainingTests.LineUp(player);
+		player.Tap("Slot1", 10);
+		player.Open("Next", "Next", "Next");
+		player.Tap("Entry0", 10);
+		Assert.Equal(17, MasterControl.g_MasterControl.m_raceManage.m_arrayTraingCharacterID[1]);
+		player.Open("Button_OK", "Start");
+		WaitStart(player);
 		FieldInfo fieldCourse = typeof(AI_Control).GetField("m_evaluateCourse", BindingFlags.NonPublic | BindingFlags.Instance);
 		FieldInfo fieldTarget = typeof(AI_Control).GetField("m_vecNextTargetPosition", BindingFlags.NonPublic | BindingFlags.Instance);
 		int[] arrayLevel = Master.m_arrayBoatController.Select(b => b.m_characterParam.m_iLevel).ToArray();
