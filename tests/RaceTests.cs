@@ -252,7 +252,7 @@ public class RaceTests
 		player.Tap("Slot1", 10);
 		player.Open("Next", "Next", "Next");
 		player.Tap("Entry0", 10);
-		Assert.Equal(17, MasterControl.g_MasterControl.m_raceManage.m_arrayTraingCharacterID[1]);
+		Assert.Equal(17, Master.m_raceManage.m_arrayTraingCharacterID[1]);
 		player.Open("Button_OK", "Start");
 		WaitStart(player);
 		FieldInfo fieldCourse = typeof(AI_Control).GetField("m_evaluateCourse", BindingFlags.NonPublic | BindingFlags.Instance);
