@@ -60,6 +60,16 @@ public class RaceTests
 		return condition();
 	}
 
+	//gates boat iBoat passed since gate iLast: forward only, a cut corner may skip up to two
+	static int GatesPassed(int iBoat, ref int iLast)
+	{
+		int iGates = Master.m_checkPointManage.m_arrayChekPoint.Length;
+		int iStep = (Master.m_arrayLastCheckPoint[iBoat] - iLast + iGates) % iGates;
+		Assert.InRange(iStep, 0, 3);
+		iLast = Master.m_arrayLastCheckPoint[iBoat];
+		return iStep;
+	}
+
 	//pause -> Exit -> training result
 	static void Exit(Player player)
 	{
@@ -105,17 +115,13 @@ public class RaceTests
 			}
 
 			//each CPU boat's gates go forward (a cut corner may skip up to two)
-			int iGates = Master.m_checkPointManage.m_arrayChekPoint.Length;
 			int[] arrayLast = new int[5];
 			int[] arrayPassed = new int[5];
 			Func<bool> lap = () =>
 			{
 				for (int i = 1; i < 5; i++)
 				{
-					int iStep = (Master.m_arrayLastCheckPoint[i] - arrayLast[i] + iGates) % iGates;
-					Assert.InRange(iStep, 0, 3);
-					arrayPassed[i] += iStep;
-					arrayLast[i] = Master.m_arrayLastCheckPoint[i];
+					arrayPassed[i] += GatesPassed(i, ref arrayLast[i]);
 				}
 				return iStage == 1 ? Master.m_arrayLastLap[1] + Master.m_arrayLastLap[2] + Master.m_arrayLastLap[3] + Master.m_arrayLastLap[4] > 0 : Math.Min(Math.Min(arrayPassed[1], arrayPassed[2]), Math.Min(arrayPassed[3], arrayPassed[4])) >= 3;
 			};
@@ -272,10 +278,7 @@ public class RaceTests
 		Assert.True(WaitFor(player, () =>
 		{
 			Assert.NotEqual(Vector3.zero, (Vector3)fieldTarget.GetValue(Boat(iBoat).m_aiControl));
-			int iStep = (Master.m_arrayLastCheckPoint[iBoat] - iLast + iGates) % iGates;
-			Assert.InRange(iStep, 0, 3);
-			iPassed += iStep;
-			iLast = Master.m_arrayLastCheckPoint[iBoat];
+			iPassed += GatesPassed(iBoat, ref iLast);
 			return iPassed >= iGates;
 		}, 2400));
 	}
