@@ -101,8 +101,10 @@ public class RaceTests
 		Player player = UnlockedCourses();
 		for (int iStage = 1; iStage <= 4; iStage++)
 		{
+			CheckPointManage last = Master.m_checkPointManage;
 			Race(player, "Button_Stage" + iStage.ToString());
 			Assert.Equal(iStage - 1, Master.m_checkPointManage.m_iStageNo);
+			Assert.True(last == null);	//the stage before, with its lake bed, is gone
 			if (iStage == 1)
 			{
 				string strScreen = player.Screen();

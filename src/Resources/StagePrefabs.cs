@@ -46,8 +46,9 @@ public static class StagePrefabs
 		goTerrain.layer = 8;
 		goTerrain.transform.position = new Vector3(-LakeSize / 2f, -50f, -LakeSize / 2f);
 		manage.m_terrain = goTerrain.AddComponent<Terrain>();
+		manage.m_terrain.terrainData = new TerrainData();
 		manage.m_terrain.terrainData.size = new Vector3(LakeSize, 100f, LakeSize);
-		goTerrain.AddComponent<Collider>();
+		goTerrain.AddComponent<TerrainCollider>();
 		manage.m_arrayRemoveTarget = new GameObject[] { goTerrain };
 
 		manage.m_currentLight = Parts.Node(go, "Light").AddComponent<Light>();

@@ -93,9 +93,13 @@ namespace UnityEngine
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
 	}
 
-	public class Collider : Component
+	public abstract class Collider : Component
 	{
 		public bool enabled = true;
+	}
+
+	public class TerrainCollider : Collider
+	{
 	}
 
 	public class Rigidbody : Component
@@ -237,7 +241,7 @@ namespace UnityEngine
 
 	public class Terrain : MonoBehaviour
 	{
-		public TerrainData terrainData = new TerrainData();
+		public TerrainData terrainData;
 		public float heightmapPixelError = 5f;
 	}
 
