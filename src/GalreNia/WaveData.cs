@@ -36,7 +36,7 @@ public class WaveControl
 		{
 			for(iCountY = 0; iCountY < iMaxX; iCountY ++)		// y
 			{
-				m_arrayWave[iCountX * iLimit + iCountY] = GetAverage(iCountX, iCountY, 2);
+				m_arrayWave[iCountY * iLimit + iCountX] = GetAverage(iCountX, iCountY, 2);
 			}
 		}
 		
@@ -45,7 +45,7 @@ public class WaveControl
 		{
 			for(iCountY = 0; iCountY < iMaxX; iCountY ++)		// y
 			{
-				m_arrayWave[iCountX * iLimit + iCountY] = GetAverage(iCountX, iCountY, 4);
+				m_arrayWave[iCountY * iLimit + iCountX] = GetAverage(iCountX, iCountY, 4);
 			}
 		}
 	}
@@ -92,7 +92,7 @@ public class WaveControl
 		int iIndex = GetIndex(iX, iY);
 		if(iIndex >= 0)
 		{
-			fTotal += m_arrayWave[iIndex];
+			fTotal += m_arrayWave[iIndex] * fWeight;
 			fCount += fWeight;
 		}
 	}
@@ -148,9 +148,9 @@ public class WaveControl
 			iBottom = iLimit - 1;
 		}
 		
-		for(iWorkY = iTop; iWorkY < iBottom; iWorkY ++)
+		for(iWorkY = iTop; iWorkY <= iBottom; iWorkY ++)
 		{
-			for(iWorkX = iLeft; iWorkX < iRight; iWorkX ++)
+			for(iWorkX = iLeft; iWorkX <= iRight; iWorkX ++)
 			{
 				iWork = iWorkY * iLimit + iWorkX;
 				fHeight += m_arrayWave[iWork];
