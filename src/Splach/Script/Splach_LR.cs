@@ -111,10 +111,12 @@ public  class  Splash_LR : DestroyerIt
 	// 色の合成
 	void ColorMarge( ref ParticleAnimator animator )
 	{
-		for( int i = 0; i < animator.colorAnimation.Length; i ++ )
+		Color[]	arrayColor	=	animator.colorAnimation;		// 取得はコピー
+		for( int i = 0; i < arrayColor.Length; i ++ )
 		{
-			animator.colorAnimation[i]	=	( animator.colorAnimation[i] + MasterControl.g_MasterControl.m_checkPointManage.m_currentLight.color ) /2f;
+			arrayColor[i]	=	( arrayColor[i] + MasterControl.g_MasterControl.m_checkPointManage.m_currentLight.color ) /2f;
 		}
+		animator.colorAnimation	=	arrayColor;
 	}
 
 	
