@@ -58,6 +58,9 @@ namespace UnityEngine
 			m_pixels[Index(x, y)] = color;
 		}
 
+		// Uploads the pixels to the GPU: nothing to draw here.
+		public void Apply() { }
+
 		// Clamped like Unity's default wrap.
 		int Index(int x, int y)
 		{

@@ -36,6 +36,7 @@ public class extendeffect : MonoBehaviour
         }
         m_arrayVectorPoints[m_iPointIndex].m_fTime = 2f;
         m_arrayVectorPoints[m_iPointIndex].m_vector = vecPosition;
+        m_iPointIndex = (m_iPointIndex + 1) % m_iPointsLimit;
     }
     
     public void AttachEffectedTexture()
@@ -66,6 +67,7 @@ public class extendeffect : MonoBehaviour
                     m_currentTexture.SetPixel(iX, iY, col);
                 }
             }
+            m_currentTexture.Apply();
         }
     }
 }
