@@ -60,24 +60,27 @@ public class EditTests
 	public void EditPlayerSavesNameColoursTextureAndTuning()
 	{
 		Player player = Game.Start();
-		player.Open("Edit", "EditPlayer", "Button_Input");
-		TypeName(player, "Ab3Cd7");
-		PickColor(player, "Color_F", 0, 3);
-		PickColor(player, "Color_B", 1, 1);
-		player.Open("Button_NextTexture", "Texture_1");
-		player.Drag("Button_Tuning", 205f, 110f);
-		player.Open("Button_OK");
-		Assert.Equal(MasterControl.RunMode.Mode_Edit_Title, player.RunMode);
+		Game.InCommaCulture(() =>
+		{
+			player.Open("Edit", "EditPlayer", "Button_Input");
+			TypeName(player, "Ab3Cd7");
+			PickColor(player, "Color_F", 0, 3);
+			PickColor(player, "Color_B", 1, 1);
+			player.Open("Button_NextTexture", "Texture_1");
+			player.Drag("Button_Tuning", 205f, 110f);
+			player.Open("Button_OK");
+			Assert.Equal(MasterControl.RunMode.Mode_Edit_Title, player.RunMode);
 
-		player = Game.Restart();
-		CharacterParam me = Game.Characters[0];
-		Assert.Equal("Ab3Cd7", Name(me));
-		Assert.Equal(new Color(0.05f, 1f, 1f, 1f), me.m_colorUpper);
-		Assert.Equal(new Color(0.5f, 1f, 0.05f, 1f), me.m_colorLower);
-		Assert.Equal(5, me.m_iTextureID);
-		Assert.Equal(0.55f, me.m_fTuning, 3);
-		player.Open("Edit", "EditPlayer");
-		Assert.Contains("Ab3Cd7", Glyphs());
+			player = Game.Restart();
+			CharacterParam me = Game.Characters[0];
+			Assert.Equal("Ab3Cd7", Name(me));
+			Assert.Equal(new Color(0.05f, 1f, 1f, 1f), me.m_colorUpper);
+			Assert.Equal(new Color(0.5f, 1f, 0.05f, 1f), me.m_colorLower);
+			Assert.Equal(5, me.m_iTextureID);
+			Assert.Equal(0.55f, me.m_fTuning, 3);
+			player.Open("Edit", "EditPlayer");
+			Assert.Contains("Ab3Cd7", Glyphs());
+		});
 	}
 
 	[Fact]

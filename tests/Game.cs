@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -46,6 +47,20 @@ public static class Game
 		foreach (string strButton in arrayButton)
 		{
 			player.Tap(strButton, 15);
+		}
+	}
+
+	//runs a job on a device whose decimal separator is a comma (the start sets the invariant culture)
+	public static void InCommaCulture(Action action)
+	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			action();
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		}
 	}
 

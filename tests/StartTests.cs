@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -65,24 +66,27 @@ public class StartTests
 	public void OptionsAreSavedAndUsedByTheNextStart()
 	{
 		Player player = Game.Start();
-		player.Open("Option");
-		//sliders are 300 px wide, both start at 0.5
-		Vector3 vecBGM = Player.Center("Control_BGM");
-		player.Drag("Control_BGM", vecBGM.x + 90f, vecBGM.y);
-		Vector3 vecSound = Player.Center("Control_Sound");
-		player.Drag("Control_Sound", vecSound.x - 120f, vecSound.y);
-		player.Tap("Control_Tilt");
-		player.Tap("Control_HUD_OFF");
-		player.Open("Back");
-		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
-		float[] arrayValue = Game.Read("OptionSetting.txt").Trim().Split(',').Select(float.Parse).ToArray();
-		Assert.Equal(new float[] { 0.1f, 0.8f, 0f, 0f }, arrayValue, new Near());
+		Game.InCommaCulture(() =>
+		{
+			player.Open("Option");
+			//sliders are 300 px wide, both start at 0.5
+			Vector3 vecBGM = Player.Center("Control_BGM");
+			player.Drag("Control_BGM", vecBGM.x + 90f, vecBGM.y);
+			Vector3 vecSound = Player.Center("Control_Sound");
+			player.Drag("Control_Sound", vecSound.x - 120f, vecSound.y);
+			player.Tap("Control_Tilt");
+			player.Tap("Control_HUD_OFF");
+			player.Open("Back");
+			Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
+			float[] arrayValue = Game.Read("OptionSetting.txt").Trim().Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+			Assert.Equal(new float[] { 0.1f, 0.8f, 0f, 0f }, arrayValue, new Near());
 
-		Game.Restart();
-		Assert.Equal(0.1f, OptionSetting.g_Sound, 3);
-		Assert.Equal(0.8f, OptionSetting.g_BGM, 3);
-		Assert.Equal(0, OptionSetting.g_Control);
-		Assert.Equal(0, OptionSetting.g_HUD);
+			Game.Restart();
+			Assert.Equal(0.1f, OptionSetting.g_Sound, 3);
+			Assert.Equal(0.8f, OptionSetting.g_BGM, 3);
+			Assert.Equal(0, OptionSetting.g_Control);
+			Assert.Equal(0, OptionSetting.g_HUD);
+		});
 	}
 
 	class Near : IEqualityComparer<float>

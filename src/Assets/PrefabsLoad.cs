@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class CharacterParam
 {
     public NWTextData[] m_arrayName;
@@ -177,15 +179,15 @@ public class CharacterParam
         string strText = string.Empty;
 
         //こすちゅーむの配色
-        strText += m_colorUpper.a.ToString() + ",";
-        strText += m_colorUpper.r.ToString() + ",";
-        strText += m_colorUpper.g.ToString() + ",";
-        strText += m_colorUpper.b.ToString() + ",";
+        strText += m_colorUpper.a.ToString(CultureInfo.InvariantCulture) + ",";
+        strText += m_colorUpper.r.ToString(CultureInfo.InvariantCulture) + ",";
+        strText += m_colorUpper.g.ToString(CultureInfo.InvariantCulture) + ",";
+        strText += m_colorUpper.b.ToString(CultureInfo.InvariantCulture) + ",";
 
-        strText += m_colorLower.a.ToString() + ",";
-        strText += m_colorLower.r.ToString() + ",";
-        strText += m_colorLower.g.ToString() + ",";
-        strText += m_colorLower.b.ToString() + ",";
+        strText += m_colorLower.a.ToString(CultureInfo.InvariantCulture) + ",";
+        strText += m_colorLower.r.ToString(CultureInfo.InvariantCulture) + ",";
+        strText += m_colorLower.g.ToString(CultureInfo.InvariantCulture) + ",";
+        strText += m_colorLower.b.ToString(CultureInfo.InvariantCulture) + ",";
 
         //どの衣装がきているか
         strText += m_iTextureID.ToString() + ",";
@@ -199,16 +201,16 @@ public class CharacterParam
 
 
         //操縦性
-        strText += m_fControl.ToString() + ",";
+        strText += m_fControl.ToString(CultureInfo.InvariantCulture) + ",";
 
         //コース分析
-        strText += m_fCourseAnalysis.ToString() + ",";
+        strText += m_fCourseAnalysis.ToString(CultureInfo.InvariantCulture) + ",";
 
         //カッ飛ばし度合い
-        strText += m_fType_Force.ToString() + ",";
+        strText += m_fType_Force.ToString(CultureInfo.InvariantCulture) + ",";
 
         //チューニング
-        strText += m_fTuning.ToString() + ",";
+        strText += m_fTuning.ToString(CultureInfo.InvariantCulture) + ",";
 
         //１位になったレースの数
         strText += m_iWin.ToString() + ",";
@@ -272,15 +274,15 @@ public class CharacterParam
         string[] aSplit = fileIO.ReadLine().Split(',');
         int iSplitID = 0;
         //こすちゅーむの配色
-        m_colorUpper.a = float.Parse(aSplit[iSplitID]); iSplitID++;
-        m_colorUpper.r = float.Parse(aSplit[iSplitID]); iSplitID++;
-        m_colorUpper.g = float.Parse(aSplit[iSplitID]); iSplitID++;
-        m_colorUpper.b = float.Parse(aSplit[iSplitID]); iSplitID++;
+        m_colorUpper.a = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
+        m_colorUpper.r = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
+        m_colorUpper.g = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
+        m_colorUpper.b = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
 
-        m_colorLower.a = float.Parse(aSplit[iSplitID]); iSplitID++;
-        m_colorLower.r = float.Parse(aSplit[iSplitID]); iSplitID++;
-        m_colorLower.g = float.Parse(aSplit[iSplitID]); iSplitID++;
-        m_colorLower.b = float.Parse(aSplit[iSplitID]); iSplitID++;
+        m_colorLower.a = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
+        m_colorLower.r = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
+        m_colorLower.g = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
+        m_colorLower.b = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
 
         //どの衣装がきているか
         m_iTextureID = int.Parse(aSplit[iSplitID]); iSplitID++;
@@ -292,17 +294,17 @@ public class CharacterParam
         m_iLevel = int.Parse(aSplit[iSplitID]); iSplitID++;
 
         //操縦性
-        m_fControl = float.Parse(aSplit[iSplitID]); iSplitID++;
+        m_fControl = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
 
         //コース分析
-        m_fCourseAnalysis = float.Parse(aSplit[iSplitID]); iSplitID++;
+        m_fCourseAnalysis = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
 
 
         //カッ飛ばし度合い
-        m_fType_Force = float.Parse(aSplit[iSplitID]); iSplitID++;
+        m_fType_Force = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
 
         //チューニング
-        m_fTuning = float.Parse(aSplit[iSplitID]); iSplitID++;
+        m_fTuning = float.Parse(aSplit[iSplitID], CultureInfo.InvariantCulture); iSplitID++;
 
         //１位になったレースの数
         m_iWin = int.Parse(aSplit[iSplitID]); iSplitID++;

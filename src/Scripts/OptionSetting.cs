@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class OptionSetting
 {
@@ -40,8 +41,8 @@ public class OptionSetting
         else
         {
             strTemp = "";
-            g_Sound = float.Parse(strSplit[0]);
-            g_BGM = float.Parse(strSplit[1]);
+            g_Sound = float.Parse(strSplit[0], CultureInfo.InvariantCulture);
+            g_BGM = float.Parse(strSplit[1], CultureInfo.InvariantCulture);
             g_Control = int.Parse(strSplit[2]);
             if (strSplit.Length > 3)
             {
@@ -59,8 +60,8 @@ public class OptionSetting
         FileIO fileIO = new FileIO();
         fileIO.Open("OptionSetting.txt");
         fileIO.WriteOpen();
-        string strResult = g_Sound.ToString() + ",";
-        strResult += (g_BGM.ToString() + ",");
+        string strResult = g_Sound.ToString(CultureInfo.InvariantCulture) + ",";
+        strResult += (g_BGM.ToString(CultureInfo.InvariantCulture) + ",");
         strResult += (g_Control.ToString() + ",");
         strResult += g_HUD.ToString();
        fileIO.WriteLine(strResult);
