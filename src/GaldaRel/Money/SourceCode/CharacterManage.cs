@@ -255,21 +255,21 @@ public class CharacterManage
 			}
 
 			iRandTop2	=	Random.Range(0,8);
-			if(IsInArray(arrayTop3[iRandTop2],ref	arrayCharacter)==false)
+			if(IsInArray(arrayTop3[iRandTop2],ref	arrayCharacter)==false	&&	iCounter<9)
 			{
 				arrayCharacter[iCounter]	=	arrayTop3[iRandTop2];
 				iCounter++;
 			}
 
 			iRandTop3	=	Random.Range(0,8);
-			if(IsInArray(arrayTop2[iRandTop3],ref	arrayCharacter)==false)
+			if(IsInArray(arrayTop2[iRandTop3],ref	arrayCharacter)==false	&&	iCounter<9)
 			{
 				arrayCharacter[iCounter]	=	arrayTop2[iRandTop3];
 				iCounter++;
 			}
 
 			iRandTop4	=	Random.Range(0,8);
-			if(IsInArray(arrayTop1[iRandTop4],ref	arrayCharacter)==false)
+			if(IsInArray(arrayTop1[iRandTop4],ref	arrayCharacter)==false	&&	iCounter<9)
 			{
 				arrayCharacter[iCounter]	=	arrayTop1[iRandTop4];
 				iCounter++;
@@ -302,21 +302,21 @@ public class CharacterManage
 			}
 
 			iRandTop2	=	Random.Range(0,8);
-			if(IsInArray(arrayTop3[iRandTop2],ref	arrayCharacter)==false)
+			if(IsInArray(arrayTop3[iRandTop2],ref	arrayCharacter)==false	&&	iCounter<12)
 			{
 				arrayCharacter[iCounter]	=	arrayTop3[iRandTop2];
 				iCounter++;
 			}
 
 			iRandTop3	=	Random.Range(0,8);
-			if(IsInArray(arrayTop2[iRandTop3],ref	arrayCharacter)==false)
+			if(IsInArray(arrayTop2[iRandTop3],ref	arrayCharacter)==false	&&	iCounter<12)
 			{
 				arrayCharacter[iCounter]	=	arrayTop2[iRandTop3];
 				iCounter++;
 			}
 
 			iRandTop4	=	Random.Range(0,8);
-			if(IsInArray(arrayTop1[iRandTop4],ref	arrayCharacter)==false)
+			if(IsInArray(arrayTop1[iRandTop4],ref	arrayCharacter)==false	&&	iCounter<12)
 			{
 				arrayCharacter[iCounter]	=	arrayTop1[iRandTop4];
 				iCounter++;
