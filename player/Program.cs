@@ -22,6 +22,11 @@ public static class Program
 				//a name that isn't on screen: one line, as for an unknown command, and go on
 				Console.WriteLine(exception.Message);
 			}
+			catch (Exception exception) when (exception is IndexOutOfRangeException || exception is FormatException)
+			{
+				//a missing argument or a number that isn't one: one line, and go on
+				Console.WriteLine("bad command: " + strLine.Trim());
+			}
 		}
 	}
 }
