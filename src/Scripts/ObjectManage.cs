@@ -111,7 +111,7 @@ public class ObjectManage : MonoBehaviour
         {
             if (Application.systemLanguage.ToString() == "Japanese")
             {
-                strResourcePath += "_J";
+                strResourcePath += "_E";
             }
             else
             {

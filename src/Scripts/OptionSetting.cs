@@ -34,7 +34,7 @@ public class OptionSetting
         fileIO.OpenRead();
         string strTemp = fileIO.ReadLine();
         string[] strSplit = strTemp.Split(',');
-        if (strSplit.Length < 2)
+        if (strSplit.Length < 3)
         {
             Init_Data();
         }

@@ -491,6 +491,7 @@ public class MasterControl : MonoBehaviour
 				strHead = m_arrayCharacterParam[iTargetCharacterIndex].m_iFaceTextureID.ToString();
 			}
 			m_arrayCharacterParam[iTargetCharacterIndex].SetNameText("CPU_" + strHead);
+			m_arrayCharacterParam[iTargetCharacterIndex].WriteData("CharacterA" + iFaceID.ToString());
 		}
 		else
 		{

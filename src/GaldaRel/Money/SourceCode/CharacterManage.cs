@@ -829,7 +829,7 @@ public class CharacterManage
 	int		GetSameColor(int	iColor)
 	{
 		int	iGroup1	=	iColor/6;
-		int	iGroup2	=	Counter_Color(iColor+Random.Range(0,6));
+		int	iGroup2	=	iColor+Random.Range(0,6);
 		int	iGroup3	=	iGroup2/6;
 
 		if(iGroup1<iGroup3)
@@ -878,8 +878,8 @@ public class CharacterManage
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
 		}
 	}
 	void	SetColor_C_LightToDark_Clow_Light(int	iFaceID,int	iCharacterID	)
@@ -891,8 +891,8 @@ public class CharacterManage
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
 		}
 	}
 	void	SetColor_C_LightToDark_Clow_Dark(int	iFaceID,int	iCharacterID	)
@@ -904,8 +904,8 @@ public class CharacterManage
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
 		}
 	}
 	void	SetColor_C_PaleToDeep_Middle(int	iFaceID,int	iCharacterID	)
@@ -917,8 +917,8 @@ public class CharacterManage
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
 		}
 	}
 	void	SetColor_C_PaleToDeep_Dark(int	iFaceID,int	iCharacterID	)
@@ -930,8 +930,8 @@ public class CharacterManage
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
 		}
 	}
 
