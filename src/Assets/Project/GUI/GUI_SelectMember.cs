@@ -236,6 +236,9 @@ public class GUI_SelectMember : GUI_Base
             MasterControl.g_MasterControl.m_raceManage.m_arrayTraingCharacterID[m_iTargetCharacter] = m_selectPanel.m_iResult;
             UpdateFromSelectedMember();
 
+            m_guiTextureStage.guiTexture.enabled = true;
+            m_nwTextStageName.m_bEnable = true;
+
         }
 
         if (m_arraySelectButton[m_iTargetCharacter].IsClick()) 
