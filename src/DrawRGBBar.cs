@@ -25,7 +25,7 @@ public class DrawRGBBar : DestroyerIt
 	private void DrawData()
 	{
 		m_rectArea.x	= BaseControl.ScreenX(this.gameObject.transform.position.x);
-		m_rectArea.y	= Screen.height - BaseControl.ScreenX(this.gameObject.transform.position.y);
+		m_rectArea.y	= Screen.height - BaseControl.ScreenY(this.gameObject.transform.position.y);
 		GUI.DrawTexture(m_rectArea, m_texture_Back);
 
 		rectWork		= m_rectArea;

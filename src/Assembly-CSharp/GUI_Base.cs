@@ -147,7 +147,7 @@ public class GUI_Base : DestroyerIt
                 {
                     this.m_arrayGUITexture_Vector[i] = this.m_arrayGUITexture[i].transform.position;
                     this.m_arrayGUITexture_Rect[i] = BaseControl.ScreenSize(this.m_arrayGUITexture[i].pixelInset);
-                    this.m_arrayGUITexture_Rect_Base[i] = this.m_arrayGUITexture[i].pixelInset;
+                    this.m_arrayGUITexture_Rect_Base[i] = BaseControl.ScreenSize(this.m_arrayGUITexture[i].pixelInset);
                     this.m_arrayGUITexture_Rect_Base[i].x = this.m_arrayGUITexture_Rect_Base[i].x * this.m_fBaseSize;
                     this.m_arrayGUITexture_Rect_Base[i].y = this.m_arrayGUITexture_Rect_Base[i].y * this.m_fBaseSize;
                     this.m_arrayGUITexture_Rect_Base[i].width = this.m_arrayGUITexture_Rect_Base[i].width * this.m_fBaseSize;
@@ -236,7 +236,7 @@ public class GUI_Base : DestroyerIt
 
     private void Start()
     {
-        if (OptionSetting.g_Sound != 1f && base.gameObject.audio != null)
+        if (OptionSetting.g_Sound == 0f && base.gameObject.audio != null)
         {
             base.gameObject.audio.active = false;
         }

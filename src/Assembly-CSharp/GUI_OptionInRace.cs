@@ -46,7 +46,7 @@ public class GUI_OptionInRace : GUI_Base
 
 	private void SetOptionData()
 	{
-		this.m_arrayControl[4].SetPosition(OptionSetting.g_BGM * this.m_arrayControl[4].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[5].m_rectDraggableArea.y);
+		this.m_arrayControl[4].SetPosition(OptionSetting.g_BGM * this.m_arrayControl[4].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[4].m_rectDraggableArea.y);
 		this.m_drawBar_BGM.m_fPercent = OptionSetting.g_BGM;
 		this.m_arrayControl[5].SetPosition(OptionSetting.g_Sound * this.m_arrayControl[5].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[5].m_rectDraggableArea.y);
 		this.m_drawBar_Sound.m_fPercent = OptionSetting.g_Sound;

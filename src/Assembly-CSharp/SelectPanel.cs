@@ -304,22 +304,22 @@ public class SelectPanel : DestroyerIt
 		{
 			num = this.m_fTimer / this.m_fMoveTimer;
 		}
-		num2 = this.m_curveMove.Evaluate(num);
+		num2 = this.m_curveSize.Evaluate(num);
 		float t = this.m_curveMove.Evaluate(num);
 		base.gameObject.transform.position = this.m_vecTargetPosition * t + this.m_vecBasetPosition * (1f - t);
-		base.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectFullSize, t);
-		this.m_NextButton.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNextButton, t);
-		this.m_SortNormal.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNormalButton, t);
-		this.m_SortLevel.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectLevelButton, t);
-		this.m_SortTime.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectTimeButton, t);
+		base.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectFullSize, num2);
+		this.m_NextButton.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNextButton, num2);
+		this.m_SortNormal.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNormalButton, num2);
+		this.m_SortLevel.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectLevelButton, num2);
+		this.m_SortTime.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectTimeButton, num2);
 		int i = 0;
 		while (i < this.m_arrayChildButton.Length)
 		{
-			this.m_arrayChildButton[i].guiTexture.pixelInset = BaseControl.GetMulRect(this.m_arrayChildButton_Rect[i], t);
-			this.m_arrayFace[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildFace_Rect[i], t);
-			this.m_arrayType[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildType_Rect[i], t);
+			this.m_arrayChildButton[i].guiTexture.pixelInset = BaseControl.GetMulRect(this.m_arrayChildButton_Rect[i], num2);
+			this.m_arrayFace[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildFace_Rect[i], num2);
+			this.m_arrayType[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildType_Rect[i], num2);
 			this.m_arrayName[i].SetRealOffsetXY(this.m_arrayChildButton[i].guiTexture.pixelInset.x + BaseControl.ScreenX(this.m_arrayChildButton[i].transform.position.x) + this.m_fOffsetName_X * t, BaseControl.ScreenHeight - BaseControl.ScreenY(base.gameObject.transform.position.y) - this.m_arrayChildButton[i].guiTexture.pixelInset.y + this.m_fOffsetName_Y * t);
-			this.m_arrayName[i].SetSize(t * 0.7f);
+			this.m_arrayName[i].SetSize(num2 * 0.7f);
 			i += 1;
 		}
 		return;

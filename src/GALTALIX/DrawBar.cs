@@ -136,7 +136,7 @@ public class DrawBar : DestroyerIt {
 
 		if(m_selectMark != null) {
 			if(m_iSelectMark >= 0 && m_selectMark.Length > m_iSelectMark && m_selectMark[m_iSelectMark] != null) {
-				m_rectBar.x = (m_rectBaseToScreen.width - (m_rectBaseToScreen.width - m_rectBaseToScreen.width * m_fBarSizeX) * 0.5f) * m_fPercent;
+				m_rectBar.x = (m_rectBaseToScreen.width - m_rectBaseToScreen.width * m_fBarSizeX) * 0.5f + m_rectBaseToScreen.width * m_fBarSizeX * m_fPercent;
 
 				m_rectBar.y = (m_rectBaseToScreen.height - m_rectBaseToScreen.height * m_fBarSizeY) / 2f;
 				m_rectBar.x += m_rectBaseToScreen.x;

@@ -127,12 +127,12 @@ public class GUI_EditRival : GUI_Base {
 		Rect rect_position = new Rect();
 		float fT = MasterControl.g_MasterControl.m_arrayCharacterParam[m_iTargetCharacterID].m_fType_Force;
 		rect_position = m_arrayControl[Button_ForceSelect].guiTexture.pixelInset;
-		rect_position.x = m_arrayControl[Button_ForceSelect].m_rectDraggableArea.x + (m_arrayControl[Button_ForceSelect].m_rectDraggableArea.width - m_arrayControl[Button_ForceSelect].m_rectDraggableArea.x) * fT;
+		rect_position.x = m_arrayControl[Button_ForceSelect].m_rectDraggableArea.x + m_arrayControl[Button_ForceSelect].m_rectDraggableArea.width * fT;
 		m_arrayControl[Button_ForceSelect].guiTexture.pixelInset = rect_position;
 
 		fT = MasterControl.g_MasterControl.m_arrayCharacterParam[m_iTargetCharacterID].m_fControl / (MasterControl.g_MasterControl.m_arrayCharacterParam[m_iTargetCharacterID].m_fControl + MasterControl.g_MasterControl.m_arrayCharacterParam[m_iTargetCharacterID].m_fCourseAnalysis);
 		rect_position = m_arrayControl[Button_AbilitySelect].guiTexture.pixelInset;
-		rect_position.x = m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.x + (m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.width - m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.x) * fT;
+		rect_position.x = m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.x + m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.width * fT;
 		m_arrayControl[Button_AbilitySelect].guiTexture.pixelInset = rect_position;
 
 
@@ -163,7 +163,7 @@ public class GUI_EditRival : GUI_Base {
 		);
 
 		m_drawBar_Tuning.SetPositionAndSelectMark(
-				0,MasterControl.g_MasterControl.m_arrayCharacterParam[0].m_fTuning
+				0,MasterControl.g_MasterControl.m_arrayCharacterParam[m_iTargetCharacterID].m_fTuning
 		);
 
 		if(MasterControl.g_MasterControl.m_raceManage.GetEnableBoatCount() < 2) {
@@ -243,6 +243,9 @@ public class GUI_EditRival : GUI_Base {
 		m_modelDisp.m_modelControl.Show(bShow);
 		for(int a = 0;a < m_arrayControl.Length;a++) {
 			m_arrayControl[a].Show(bShow);
+		}
+		if(bShow && MasterControl.g_MasterControl.m_raceManage.GetEnableBoatCount() < 2) {
+			m_arrayControl[Button_NextModel].Show(false);
 		}
 		for(int a = 0;a < m_arrayNWText.Length;a++) {
 			m_arrayNWText[a].m_bEnable = bShow;
@@ -528,7 +531,7 @@ public class GUI_EditRival : GUI_Base {
 		}
 
 		m_drawBar_Tuning.SetPositionAndSelectMark(
-				a,
+				m_arrayControl[Button_Tuning].IsPress() ? 1 : 0,
 				fT
 		);
 	}

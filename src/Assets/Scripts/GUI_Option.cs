@@ -36,7 +36,7 @@ public class GUI_Option : GUI_Base
         m_iLastControl = OptionSetting.g_Control;
 
         //ボタン配置を初期化
-        m_arrayControl[Index_Control_BGM].SetPosition(m_fLastBGM * m_arrayControl[Index_Control_BGM].m_rectDraggableArea.width - 12.0f * BaseControl.ScreenSizeRate_W(), m_arrayControl[Index_Control_Sound].m_rectDraggableArea.y);
+        m_arrayControl[Index_Control_BGM].SetPosition(m_fLastBGM * m_arrayControl[Index_Control_BGM].m_rectDraggableArea.width - 12.0f * BaseControl.ScreenSizeRate_W(), m_arrayControl[Index_Control_BGM].m_rectDraggableArea.y);
         m_drawBar_BGM.m_fPercent = OptionSetting.g_BGM;
         m_arrayControl[Index_Control_Sound].SetPosition(m_fLastSound * m_arrayControl[Index_Control_Sound].m_rectDraggableArea.width - 12.0f * BaseControl.ScreenSizeRate_W(), m_arrayControl[Index_Control_Sound].m_rectDraggableArea.y);
         m_drawBar_Sound.m_fPercent = OptionSetting.g_Sound;

@@ -219,7 +219,7 @@ public class NWTextName : DestroyerIt
 		for( int i=0; i < m_arrayNWText.Length; i++ )
 		{
 			m_arrayNWText[i].m_fCurrentOffsetX = BaseControl.ScreenX( this.gameObject.transform.position.x ) + fX;
-			m_arrayNWText[i].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenX( this.gameObject.transform.position.y ) + fY;
+			m_arrayNWText[i].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY( this.gameObject.transform.position.y ) + fY;
 		}
 	}
 
@@ -242,11 +242,11 @@ public class NWTextName : DestroyerIt
 		float	fHeight = 0.0f;
 
 		if( m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[0].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[0].m_nwTextData.m_fHeight;
-		if( m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[1].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[1].m_nwTextData.m_fHeight;
-		if( m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[2].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[2].m_nwTextData.m_fHeight;
-		if( m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[3].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[3].m_nwTextData.m_fHeight;
-		if( m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[4].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[4].m_nwTextData.m_fHeight;
-		if( m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[5].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[0].m_nwTextData.m_fY + m_arrayNWText[5].m_nwTextData.m_fHeight;
+		if( m_arrayNWText[1].m_nwTextData.m_fY + m_arrayNWText[1].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[1].m_nwTextData.m_fY + m_arrayNWText[1].m_nwTextData.m_fHeight;
+		if( m_arrayNWText[2].m_nwTextData.m_fY + m_arrayNWText[2].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[2].m_nwTextData.m_fY + m_arrayNWText[2].m_nwTextData.m_fHeight;
+		if( m_arrayNWText[3].m_nwTextData.m_fY + m_arrayNWText[3].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[3].m_nwTextData.m_fY + m_arrayNWText[3].m_nwTextData.m_fHeight;
+		if( m_arrayNWText[4].m_nwTextData.m_fY + m_arrayNWText[4].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[4].m_nwTextData.m_fY + m_arrayNWText[4].m_nwTextData.m_fHeight;
+		if( m_arrayNWText[5].m_nwTextData.m_fY + m_arrayNWText[5].m_nwTextData.m_fHeight > fHeight ) fHeight = m_arrayNWText[5].m_nwTextData.m_fY + m_arrayNWText[5].m_nwTextData.m_fHeight;
 
 		return fHeight;
 	}

@@ -128,6 +128,10 @@ public class NWText : DestroyerIt
 							m_arrayIndex[ i ]	= iIndex;
 							m_arrayType[ i ]	= Type_Other;
 						}
+						else
+						{
+							m_arrayType[ i ]	= -1;	//unknown: nothing drawn
+						}
 					}
 				}
 			}

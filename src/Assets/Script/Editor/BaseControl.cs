@@ -131,7 +131,7 @@ public class InputAlphaNum : DestroyerIt
 		float fPosY = 0.0f;
 
 		m_Size_W.GetPosition(ref fPosX, ref fPosY);
-		fPosX	+= 64.0f;
+		fPosX	+= 80.0f;
 		fPosX = 128.0f - fPosX;
 
 		m_fWidth = 32.0f + (fPosX / 3.0f);
@@ -350,6 +350,11 @@ public class InputAlphaNum : DestroyerIt
 
 				bResult = true;
 			}
+		}
+		if (index >= 0)
+		{
+			m_vecClickPosition = Input.GetTouch(index).position;
+			IsInRect(m_vecClickPosition);
 		}
 
 		return bResult;

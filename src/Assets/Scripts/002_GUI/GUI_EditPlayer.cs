@@ -177,6 +177,9 @@ public class GUI_EditPlayer : GUI_Base
         for(int i = 0; i < m_arrayControl.Length; ++i){
             m_arrayControl[i].Show(bShow);
         }
+        if (bShow && MasterControl.g_MasterControl.m_raceManage.GetEnableBoatCount() < 2) {
+            m_arrayControl[Button_NextModel].Show(false);
+        }
 
         // NWText display
         for (int i = 0; i < m_arrayNWText.Length; ++i)

@@ -89,7 +89,6 @@ public class UIControl_Rotate : DestroyerIt
         rectWork = new Rect();
 
         m_rectDraggableArea = BaseControl.ScreenSize(m_rectDraggableArea);
-        m_rectDraggableArea = BaseControl.ScreenSize(m_rectDraggableArea);
         guiTexture.pixelInset = BaseControl.ScreenSize(guiTexture.pixelInset);
 
         if (m_rectDraggableArea.x == 0 && m_rectDraggableArea.y == 0 && m_rectDraggableArea.width == 0 && m_rectDraggableArea.height == 0)
@@ -316,11 +315,12 @@ public class UIControl_Rotate : DestroyerIt
     /// <param name="fAngle"></param>
     public void SetAngle(float fAngle)
     {
-        vecWork.x = guiTexture.pixelInset.x;
-        vecWork.y = guiTexture.pixelInset.y - guiTexture.pixelInset.height;
+        //pivot: the dial centre, the pointer at rest straight above it
+        vecWork.x = m_vecCenter.x - gameObject.transform.position.x * BaseControl.ScreenWidth;
+        vecWork.y = m_vecCenter.y - gameObject.transform.position.y * BaseControl.ScreenHeight;
 
-        Vector3 vec = new Vector3((guiTexture.pixelInset.x - vecWork.x),
-           (guiTexture.pixelInset.y - vecWork.y),
+        Vector3 vec = new Vector3(0,
+           guiTexture.pixelInset.height,
             0);
         vec = BaseControl.Roate_AxisZ(fAngle, vec);
         Rect rectTemp = guiTexture.pixelInset;
