@@ -81,6 +81,18 @@ public class EditTests
 	}
 
 	[Fact]
+	public void NameTurnIsKeptWhenTheNameInputOpensAgain()
+	{
+		Player player = Game.Start();
+		player.Open("Edit", "EditPlayer", "Button_Input");
+		player.Drag("Size_R", 768f, 232f);	//the dial's pointer to the upper right
+		player.Open("OK", "Button_OK");
+		Assert.Equal(45f, Game.Characters[0].m_arrayName[0].m_fRotate, 0);
+		player.Open("EditPlayer", "Button_Input", "OK", "Button_OK");
+		Assert.Equal(45f, Game.Characters[0].m_arrayName[0].m_fRotate, 0);
+	}
+
+	[Fact]
 	public void EditPlayerCancelKeepsTheFile()
 	{
 		Player player = Game.Start();

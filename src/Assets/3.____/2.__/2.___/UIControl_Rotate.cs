@@ -305,7 +305,7 @@ public class UIControl_Rotate : DestroyerIt
         Vector3 vec = new Vector3((guiTexture.pixelInset.x - vecWork.x),
            (guiTexture.pixelInset.y - vecWork.y),
             0);
-        vec = BaseControl.Roate_AxisZ(fAngle, vec);
+        vec = BaseControl.Roate_AxisZ(-fAngle, vec);
         fX = vec.x + vecWork.x;
         fY = vec.y + vecWork.y;
     }
@@ -315,14 +315,14 @@ public class UIControl_Rotate : DestroyerIt
     /// <param name="fAngle"></param>
     public void SetAngle(float fAngle)
     {
-        //pivot: the dial centre, the pointer at rest straight above it
+        //pivot: the dial centre, the pointer at rest straight above it; turned clockwise, as Update measures m_fAngle
         vecWork.x = m_vecCenter.x - gameObject.transform.position.x * BaseControl.ScreenWidth;
         vecWork.y = m_vecCenter.y - gameObject.transform.position.y * BaseControl.ScreenHeight;
 
         Vector3 vec = new Vector3(0,
            guiTexture.pixelInset.height,
             0);
-        vec = BaseControl.Roate_AxisZ(fAngle, vec);
+        vec = BaseControl.Roate_AxisZ(-fAngle, vec);
         Rect rectTemp = guiTexture.pixelInset;
         rectTemp.x = vec.x + vecWork.x;
         rectTemp.y = vec.y + vecWork.y;
