@@ -170,7 +170,7 @@ public class CameraControl : DestroyerIt
 		m_vecDiff -= BaseControl.Roate_AxisY( GetTargetAngle__Back( m_iIndex ) + _fRate * 45.0f, 
 												BaseControl.GetMulVector3( BaseControl.GetAddVector3( m_vecPositionOffset, 0.0f,  m_vecPositionOffset.y + Mathf.Abs( _fRate * 7.5f ), 0.0f),
 													1.0f + Mathf.Abs( _fRate * 1.5f ), 1.0f + Mathf.Abs( _fRate * 0.5f ), 1.0f + Mathf.Abs( _fRate * 1.5f ) ) );
-		m_vecNewPosition = m_goCamera.transform.position + m_vecDiff;
+		m_vecNewPosition = m_goCamera.transform.position - m_vecDiff;
 				
 		if( IsShowTarget_Back( m_vecNewPosition.x,  m_vecNewPosition.y + m_fDiff, m_vecNewPosition.z ) == false )
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -117,11 +118,16 @@ public class RaceTests
 			//each CPU boat's gates go forward (a cut corner may skip up to two)
 			int[] arrayLast = new int[5];
 			int[] arrayPassed = new int[5];
+			//issue 17: a CPU boat's count of rechecks that kept the same target goes back to 0 when it picks a new one (1: counted, 2: reset)
+			FieldInfo fieldRepeat = typeof(AI_Control).GetField("m_iLastCheckPointCount", BindingFlags.NonPublic | BindingFlags.Instance);
+			int[] arrayRepeat = new int[5];
 			Func<bool> lap = () =>
 			{
 				for (int i = 1; i < 5; i++)
 				{
 					arrayPassed[i] += GatesPassed(i, ref arrayLast[i]);
+					int iRepeat = (int)fieldRepeat.GetValue(Boat(i).m_aiControl);
+					arrayRepeat[i] = iRepeat > 0 && arrayRepeat[i] == 0 ? 1 : iRepeat == 0 && arrayRepeat[i] == 1 ? 2 : arrayRepeat[i];
 				}
 				return iStage == 1 ? Master.m_arrayLastLap[1] + Master.m_arrayLastLap[2] + Master.m_arrayLastLap[3] + Master.m_arrayLastLap[4] > 0 : Math.Min(Math.Min(arrayPassed[1], arrayPassed[2]), Math.Min(arrayPassed[3], arrayPassed[4])) >= 3;
 			};
@@ -130,6 +136,7 @@ public class RaceTests
 			{
 				int iBoat = Array.FindIndex(Master.m_arrayLastLap, i => i == 1);
 				Assert.True(iBoat > 0);
+				Assert.Equal(new int[] { 0, 2, 2, 2, 2 }, arrayRepeat);
 				CharacterParam param = Boat(iBoat).m_characterParam;
 				Assert.True(param.GetTotalExp() > Game.Characters[Boat(iBoat).m_iCharacterID].GetTotalExp());
 				//the lap's learned line aims at the gates ahead, not at the start gate
@@ -314,5 +321,29 @@ public class RaceTests
 		Assert.Equal(iExp, Game.Characters[0].GetTotalExp());
 		player.Open("Information", "Character");
 		Assert.Contains("\"" + iExp.ToString() + "\"", player.Screen());
+	}
+
+	//issue 17: the racers' learned course data keeps its points on a device whose decimal separator is a comma
+	[Fact]
+	public void LearnedCourseDataIsSavedAndReadWithPointsOnACommaDecimalDevice()
+	{
+		Player player = Game.Start();
+		StageParam stage = Game.Characters[0].m_arrayStageParam[0];
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			player.Open("Edit", "EditPlayer", "Button_OK");
+			Assert.StartsWith("999.99,999.99,", Game.Read("PlayerData.txt").Split('\n')[7]);
+			CharacterParam saved = new CharacterParam();
+			saved.ReadData("PlayerData");
+			Assert.Equal(999.99f, saved.m_arrayStageParam[0].GetBestTime());
+			Assert.Equal(stage.GetMaregedParam(), saved.m_arrayStageParam[0].GetMaregedParam());
+			Assert.Equal(stage.GetSaftyControl(), saved.m_arrayStageParam[0].GetSaftyControl());
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 }

@@ -70,6 +70,7 @@ public class SpeedMeter : DestroyerIt
         }
         else
         {
+            iLastD1 = -1;   //the digits are set again when shown
             if (m_arrayGuiTexture[0].texture != null)
             {
                 m_arrayGuiTexture[0].texture = null;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class StageParam
 {
@@ -123,34 +124,34 @@ public class StageParam
 		//	デバッグ用
 		string[]	arrayNonCrash = arraytext[0].Split( new char[] { ',' } );
 		for( int a=0;a<m_arrayNonCrashBestTime.Length;a++ )
-			m_arrayNonCrashBestTime[a] = float.Parse( arrayNonCrash[a] );
+			m_arrayNonCrashBestTime[a] = float.Parse( arrayNonCrash[a], CultureInfo.InvariantCulture );
 		string[]	arrayCrash = arraytext[1].Split( new char[] { ',' } );
 		for( int a=0;a<m_arrayCrashedBestTime.Length;a++ )
-			m_arrayCrashedBestTime[a] = float.Parse( arrayCrash[a] );
+			m_arrayCrashedBestTime[a] = float.Parse( arrayCrash[a], CultureInfo.InvariantCulture );
 		string[]	paramArray = arraytext[2].Split( new char[] { ',' } );
-		m_fMargedParam			= float.Parse( paramArray[iParamIndex] );
+		m_fMargedParam			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fMargedParam_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fMargedParam_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyBoostRange		= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyBoostRange		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyBoostRange_Add	= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyBoostRange_Add	= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyControl			= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyControl			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyControl_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyControl_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyWidth			= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyWidth			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyWidth_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyWidth_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fBoostTurnAngle		= float.Parse( paramArray[iParamIndex] );
+		m_fBoostTurnAngle		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fBoostTurnAngle_Add	= float.Parse( paramArray[iParamIndex] );
+		m_fBoostTurnAngle_Add	= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fControlAngle			= float.Parse( paramArray[iParamIndex] );
+		m_fControlAngle			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fControlAngle_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fControlAngle_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
 		m_iLastCrashCheckPoint	= int.Parse( paramArray[iParamIndex] );
 		iParamIndex++;
@@ -172,11 +173,11 @@ public class StageParam
 		m_iLastCrashCount	= int.Parse( paramArray[iParamIndex] );
 
 		iParamIndex++;
-		m_arrayBestLap3[0] = float.Parse( paramArray[iParamIndex] );
+		m_arrayBestLap3[0] = float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_arrayBestLap3[1] = float.Parse( paramArray[iParamIndex] );
+		m_arrayBestLap3[1] = float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_arrayBestLap3[2] = float.Parse( paramArray[iParamIndex] );
+		m_arrayBestLap3[2] = float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 
 		iNow = 3;
 		for( int iparam1=0;iparam1<m_arrayCheckPointData.Length;iparam1++)
@@ -197,35 +198,35 @@ public class StageParam
 		Init_BaseParam( 0,0 );
 		string[]	arrayNonCrash = fileIO.ReadLine().Split( new char[] { ',' } );
 		for( int a=0;a<m_arrayNonCrashBestTime.Length;a++ )
-			m_arrayNonCrashBestTime[a] = float.Parse( arrayNonCrash[a] );
+			m_arrayNonCrashBestTime[a] = float.Parse( arrayNonCrash[a], CultureInfo.InvariantCulture );
 		string[]	arrayCrash = fileIO.ReadLine().Split( new char[] { ',' } );
 		for( int a=0;a<m_arrayCrashedBestTime.Length;a++ )
-			m_arrayCrashedBestTime[a] = float.Parse( arrayCrash[a] );
+			m_arrayCrashedBestTime[a] = float.Parse( arrayCrash[a], CultureInfo.InvariantCulture );
 		string[]	paramArray = fileIO.ReadLine().Split( new char[] { ',' } );
 		int		iParamIndex = 0;
-		m_fMargedParam			= float.Parse( paramArray[iParamIndex] );
+		m_fMargedParam			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fMargedParam_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fMargedParam_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyBoostRange		= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyBoostRange		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyBoostRange_Add	= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyBoostRange_Add	= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyControl			= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyControl			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyControl_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyControl_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyWidth			= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyWidth			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fSaftyWidth_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fSaftyWidth_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fBoostTurnAngle		= float.Parse( paramArray[iParamIndex] );
+		m_fBoostTurnAngle		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fBoostTurnAngle_Add	= float.Parse( paramArray[iParamIndex] );
+		m_fBoostTurnAngle_Add	= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fControlAngle			= float.Parse( paramArray[iParamIndex] );
+		m_fControlAngle			= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_fControlAngle_Add		= float.Parse( paramArray[iParamIndex] );
+		m_fControlAngle_Add		= float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
 		m_iLastCrashCheckPoint	= int.Parse( paramArray[iParamIndex] );
 		iParamIndex++;
@@ -247,11 +248,11 @@ public class StageParam
 		m_iLastCrashCount	= int.Parse( paramArray[iParamIndex] );
 
 		iParamIndex++;
-		m_arrayBestLap3[0] = float.Parse( paramArray[iParamIndex] );
+		m_arrayBestLap3[0] = float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_arrayBestLap3[1] = float.Parse( paramArray[iParamIndex] );
+		m_arrayBestLap3[1] = float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 		iParamIndex++;
-		m_arrayBestLap3[2] = float.Parse( paramArray[iParamIndex] );
+		m_arrayBestLap3[2] = float.Parse( paramArray[iParamIndex], CultureInfo.InvariantCulture );
 
 		for( int iparam1=0;iparam1<m_arrayCheckPointData.Length;iparam1++)
 			m_arrayCheckPointData[iparam1].FromText( fileIO.ReadLine() );
@@ -265,28 +266,28 @@ public class StageParam
 		string strText = string.Empty;
 		for( int a=0;a<m_arrayNonCrashBestTime.Length;a++ )	//	デバッグ用
 		{
-			strText += m_arrayNonCrashBestTime[a].ToString()+",";
+			strText += m_arrayNonCrashBestTime[a].ToString( CultureInfo.InvariantCulture )+",";
 		}
 		fileIO.WriteLine( strText );
 		strText = string.Empty;
 		for( int a=0;a<m_arrayCrashedBestTime.Length;a++ )	
 		{
-			strText += m_arrayCrashedBestTime[a].ToString()+",";
+			strText += m_arrayCrashedBestTime[a].ToString( CultureInfo.InvariantCulture )+",";
 		}
 		fileIO.WriteLine( strText );
 		strText = string.Empty;
-		strText += m_fMargedParam.ToString()+",";
-		strText += m_fMargedParam_Add.ToString()+",";
-		strText += m_fSaftyBoostRange.ToString()+",";
-		strText += m_fSaftyBoostRange_Add.ToString()+",";
-		strText += m_fSaftyControl.ToString()+",";
-		strText += m_fSaftyControl_Add.ToString()+",";
-		strText += m_fSaftyWidth.ToString()+",";
-		strText += m_fSaftyWidth_Add.ToString()+",";
-		strText += m_fBoostTurnAngle.ToString()+",";
-		strText += m_fBoostTurnAngle_Add.ToString()+",";
-		strText += m_fControlAngle.ToString()+",";
-		strText += m_fControlAngle_Add.ToString()+",";
+		strText += m_fMargedParam.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fMargedParam_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyBoostRange.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyBoostRange_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyControl.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyControl_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyWidth.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyWidth_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fBoostTurnAngle.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fBoostTurnAngle_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fControlAngle.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fControlAngle_Add.ToString( CultureInfo.InvariantCulture )+",";
 		strText += m_iLastCrashCheckPoint.ToString()+",";
 		strText += m_iBoatType.ToString()+",";
 		strText += m_iFailCount_Best.ToString()+",";
@@ -295,9 +296,9 @@ public class StageParam
 		strText += m_iLaps.ToString()+",";
 		strText += m_iExp.ToString()+",";
 		strText += m_iLastCrashCount.ToString()+",";
-		strText += m_arrayBestLap3[0].ToString()+",";
-		strText += m_arrayBestLap3[1].ToString()+",";
-		strText += m_arrayBestLap3[2].ToString()+",";
+		strText += m_arrayBestLap3[0].ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_arrayBestLap3[1].ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_arrayBestLap3[2].ToString( CultureInfo.InvariantCulture )+",";
 		fileIO.WriteLine( strText );
 
 		//	テーブル書き出し
@@ -314,26 +315,26 @@ public class StageParam
 		string strText = string.Empty;
 		for( int a=0;a<m_arrayNonCrashBestTime.Length;a++ )	//	デバッグ用
 		{
-			strText += m_arrayNonCrashBestTime[a].ToString()+",";
+			strText += m_arrayNonCrashBestTime[a].ToString( CultureInfo.InvariantCulture )+",";
 		}
 		strText += "\n";
 		for( int a=0;a<m_arrayCrashedBestTime.Length;a++ )	
 		{
-			strText += m_arrayCrashedBestTime[a].ToString()+",";
+			strText += m_arrayCrashedBestTime[a].ToString( CultureInfo.InvariantCulture )+",";
 		}
 		strText += "\n";
-		strText += m_fMargedParam.ToString()+",";
-		strText += m_fMargedParam_Add.ToString()+",";
-		strText += m_fSaftyBoostRange.ToString()+",";
-		strText += m_fSaftyBoostRange_Add.ToString()+",";
-		strText += m_fSaftyControl.ToString()+",";
-		strText += m_fSaftyControl_Add.ToString()+",";
-		strText += m_fSaftyWidth.ToString()+",";
-		strText += m_fSaftyWidth_Add.ToString()+",";
-		strText += m_fBoostTurnAngle.ToString()+",";
-		strText += m_fBoostTurnAngle_Add.ToString()+",";
-		strText += m_fControlAngle.ToString()+",";
-		strText += m_fControlAngle_Add.ToString()+",";
+		strText += m_fMargedParam.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fMargedParam_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyBoostRange.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyBoostRange_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyControl.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyControl_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyWidth.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fSaftyWidth_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fBoostTurnAngle.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fBoostTurnAngle_Add.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fControlAngle.ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_fControlAngle_Add.ToString( CultureInfo.InvariantCulture )+",";
 		strText += m_iLastCrashCheckPoint.ToString()+",";
 		strText += m_iBoatType.ToString()+",";
 		strText += m_iFailCount_Best.ToString()+",";
@@ -342,9 +343,9 @@ public class StageParam
 		strText += m_iLaps.ToString()+",";
 		strText += m_iExp.ToString()+",";
 		strText += m_iLastCrashCount.ToString()+",";
-		strText += m_arrayBestLap3[0].ToString()+",";
-		strText += m_arrayBestLap3[1].ToString()+",";
-		strText += m_arrayBestLap3[2].ToString()+",";
+		strText += m_arrayBestLap3[0].ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_arrayBestLap3[1].ToString( CultureInfo.InvariantCulture )+",";
+		strText += m_arrayBestLap3[2].ToString( CultureInfo.InvariantCulture )+",";
 		strText += "\n";
 
 		//	テーブル書き出し
@@ -416,6 +417,7 @@ public class StageParam
 		if( m_iLastCrashCheckPoint != iCheckPoint )
 		{
 			m_arrayStageCourseData[iCheckPoint].Crash( iCoruse );
+			m_iLastCrashCheckPoint = iCheckPoint;
 		}
 	}
 	void ResetBaseParam()

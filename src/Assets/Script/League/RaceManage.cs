@@ -74,13 +74,14 @@ public class RaceManage
     {
         int iEnableBoatCount = GetEnableBoatCount();
 
-        if (iEnableBoatCount == 4)
+        if (iEnableBoatCount >= 4)
         {
             for (int i = 0; i < m_iEnableBoat.Length; i++)
             {
                 if (m_iEnableBoat[i] == 0)
                     return i;
             }
+            return 0;
         }
 
         for (int i = 1; i < m_iEnableBoat.Length; i++)
@@ -111,11 +112,11 @@ public class RaceManage
         // 1 : 5 , 2 : 4 , 3 : 3 , 4 : 2 , 5 : 1
 
 
-        m_arrayLeagueCharacterID[arrayIndex[0]] += 5;
-        m_arrayLeagueCharacterID[arrayIndex[1]] += 4;
-        m_arrayLeagueCharacterID[arrayIndex[2]] += 3;
-        m_arrayLeagueCharacterID[arrayIndex[3]] += 2;
-        m_arrayLeagueCharacterID[arrayIndex[4]] ++;
+        m_arrayStageResult[m_iCurrentLeagueStage].m_arrayResultPoint[arrayIndex[0]] += 5;
+        m_arrayStageResult[m_iCurrentLeagueStage].m_arrayResultPoint[arrayIndex[1]] += 4;
+        m_arrayStageResult[m_iCurrentLeagueStage].m_arrayResultPoint[arrayIndex[2]] += 3;
+        m_arrayStageResult[m_iCurrentLeagueStage].m_arrayResultPoint[arrayIndex[3]] += 2;
+        m_arrayStageResult[m_iCurrentLeagueStage].m_arrayResultPoint[arrayIndex[4]] ++;
 
     }
 
@@ -457,6 +458,9 @@ public class RaceManage
         int iTotalPoint = 0;
         int iCharacterIndex = GetIndexfromCharacterID(iCharacterID);
 
+        if (iCharacterIndex < 0)
+            return -1;
+
         for (int iLoop = GetCurrentPeriodStart(); iLoop <= GetCurrentPeriodEnd(); iLoop++)
         {
             iTotalPoint += m_arrayStageResult[iLoop].m_arrayResultPoint[iCharacterIndex];
@@ -468,6 +472,8 @@ public class RaceManage
     public int GetCurrentPeriodRankByCharacterID(int iCharacterID)
     {
         int iCharacterIndex = GetIndexfromCharacterID(iCharacterID);
+        if (iCharacterIndex < 0)
+            return -1;
         return GetTotalRankingByIndex(iCharacterIndex,GetCurrentPeriodStart(),GetCurrentPeriodEnd());
     }
 
@@ -552,9 +558,9 @@ public class RaceManage
             }
         }
 
-        fTime[0] = float.Parse(BaseControl.GetTimeText(iFirstTime/100f));
-        fTime[1] = float.Parse(BaseControl.GetTimeText(iSecondTime/100f));
-        fTime[2] = float.Parse(BaseControl.GetTimeText(iThridTime/100f));
+        fTime[0] = float.Parse(BaseControl.GetTimeText(iFirstTime/100f), System.Globalization.CultureInfo.InvariantCulture);
+        fTime[1] = float.Parse(BaseControl.GetTimeText(iSecondTime/100f), System.Globalization.CultureInfo.InvariantCulture);
+        fTime[2] = float.Parse(BaseControl.GetTimeText(iThridTime/100f), System.Globalization.CultureInfo.InvariantCulture);
 
         iCharacterIndex[0] = iFirst;
         iCharacterIndex[1] = iSecond;
@@ -803,36 +809,36 @@ public class RaceManage
     {
         SetIndexNull(iStage);
 
-        while (!SetIndex(iStage, Random.Range(0, 14), 0))
+        while (!SetIndex(iStage, Random.Range(0, 15), 0))
         {
         }
 
-        while (!SetIndex(iStage, Random.Range(0, 14), 1))
+        while (!SetIndex(iStage, Random.Range(0, 15), 1))
         {
         }
 
-        while (!SetIndex(iStage, Random.Range(0, 14), 2))
+        while (!SetIndex(iStage, Random.Range(0, 15), 2))
         {
         }
 
-        while (!SetIndex(iStage, Random.Range(0, 14), 3))
+        while (!SetIndex(iStage, Random.Range(0, 15), 3))
         {
         }
 
-        while (!SetIndex(iStage, Random.Range(0, 14), 4))
+        while (!SetIndex(iStage, Random.Range(0, 15), 4))
         {
         }
 
-        SetIndexPosition(iStage, Random.Range(0, 14), 5);
-        SetIndexPosition(iStage, Random.Range(0, 14), 6);
-        SetIndexPosition(iStage, Random.Range(0, 14), 7);
-        SetIndexPosition(iStage, Random.Range(0, 14), 8);
-        SetIndexPosition(iStage, Random.Range(0, 14), 9);
-        SetIndexPosition(iStage, Random.Range(0, 14), 10);
-        SetIndexPosition(iStage, Random.Range(0, 14), 11);
-        SetIndexPosition(iStage, Random.Range(0, 14), 12);
-        SetIndexPosition(iStage, Random.Range(0, 14), 13);
-        SetIndexPosition(iStage, Random.Range(0, 14), 14);
+        SetIndexPosition(iStage, Random.Range(0, 15), 5);
+        SetIndexPosition(iStage, Random.Range(0, 15), 6);
+        SetIndexPosition(iStage, Random.Range(0, 15), 7);
+        SetIndexPosition(iStage, Random.Range(0, 15), 8);
+        SetIndexPosition(iStage, Random.Range(0, 15), 9);
+        SetIndexPosition(iStage, Random.Range(0, 15), 10);
+        SetIndexPosition(iStage, Random.Range(0, 15), 11);
+        SetIndexPosition(iStage, Random.Range(0, 15), 12);
+        SetIndexPosition(iStage, Random.Range(0, 15), 13);
+        SetIndexPosition(iStage, Random.Range(0, 15), 14);
 
     }
 

@@ -242,7 +242,7 @@ public class DispLapTime : DestroyerIt
 
         fActTime += 0.05f;
 
-        if (m_bCallSound == false && m_fSoundTime <= m_fDispTime)
+        if (m_bCallSound == false && m_fDispTime <= m_fSoundTime)
         {
             SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.TimeCall, new Vector3(m_fNowX, m_fNowY, 0));
             m_bCallSound = true;

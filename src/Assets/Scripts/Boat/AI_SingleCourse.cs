@@ -72,8 +72,8 @@ public class AI_Control
 
 	public float GetTimeInterval_Analysis()
 	{
-		float timer_Recheck = this.m_fTimer_Recheck;
-		return timer_Recheck;
+		float reCheckCourseTiming = this.m_fReCheckCourseTiming;
+		return reCheckCourseTiming;
 	}
 
 	public void StartBoatTiming()
@@ -382,7 +382,7 @@ public class AI_Control
 				break;
 			}
 		}
-		if (this.m_vecLastTargetPoint == this.m_vecNextTargetPosition)
+		if (this.m_vecLastTargetPoint == this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_vecSelectPosition)
 		{
 			this.m_iLastCheckPointCount++;
 		}

@@ -59,10 +59,11 @@ public class CoursePointManage {
 	//-----------------------------------
 	private void	CheckHalfPointUpper(){
 		if( m_arrayCoursePointData[ iSearchHalf ].m_fPoint > fSearchParam ){
-			iSearchStart = iSearchHalf ;
-			iSearchHalf = ( iSearchStart + iSearchHalf ) / 2 ;
+			iSearchEnd = iSearchHalf ;
 		}
-		iSearchEnd = iSearchHalf ;
+		else{
+			iSearchStart = iSearchHalf ;
+		}
 		iSearchHalf = ( iSearchStart + iSearchEnd ) / 2 ;
 
 	}

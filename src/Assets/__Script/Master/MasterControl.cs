@@ -1229,7 +1229,7 @@ public class MasterControl : MonoBehaviour
 				SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.Finish, new Vector3(0.5f,0.5f,0));
 
 
-				m_arrayBoatController[iBoatID].m_characterParam.SetFinishTime(float.Parse(BaseControl.GetTimeText(fTotalTime)));
+				m_arrayBoatController[iBoatID].m_characterParam.SetFinishTime(float.Parse(BaseControl.GetTimeText(fTotalTime), System.Globalization.CultureInfo.InvariantCulture));
 				
 				// check for CameraMode is destroy
 				if(CameraControl.g_CameraControl.m_bcTarget != null)
@@ -1263,7 +1263,7 @@ public class MasterControl : MonoBehaviour
 					m_gui_OptionInRace.Enable_Exit();
 				}
 			}
-			else
+			//after every lap, the last one too: the race ends when all have finished
 			{
 				if(iLap == 2 && m_arrayBoatController[iBoatID].m_bPlayer)
 				{

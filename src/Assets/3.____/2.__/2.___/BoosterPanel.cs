@@ -29,6 +29,7 @@ public class BoosterPanel : DestroyerIt
     public float m_fAccel;
     protected float m_fTimer;
     protected int m_iLastIndex;
+    protected int m_iRecoverFrame;
     /// <summary>
     /// 是不是在使用加速
     /// </summary>
@@ -230,8 +231,9 @@ public class BoosterPanel : DestroyerIt
                 GUI.DrawTexture(rectAccelButton, ObjectManage.g_ObjectManage.m_arrayAccelButton[iResult]);
             }
         }
-        if (!m_bUseBoost)
+        if (!m_bUseBoost && m_iRecoverFrame != Time.frameCount)
         {
+            m_iRecoverFrame = Time.frameCount;  //OnGUI runs for each GUI event; recover once a frame
             m_fNowRate += Time.deltaTime * (1.0f / m_fRecoverTime);
             if (m_fNowRate >= 1)
             {

@@ -729,8 +729,8 @@ public class CheckPointManage : DestroyerIt
 				if( fDistance < fLengthMy && fDistanceNext < fLengthNxt )
 				{
 					NextIndex( ref iIndexB );
-					vecWorkA = CameraControl.g_CameraControl.m_cameraObject.ViewportToScreenPoint( m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position );
-					vecWorkB = CameraControl.g_CameraControl.m_cameraObject.ViewportToScreenPoint( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position );
+					vecWorkA = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position );
+					vecWorkB = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position );
 					//矢印を交差させて表示
 					float fDistance34 = Vector3.Distance( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position , m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position );
 					if( vecWorkA.x < vecWorkB.x )
@@ -776,8 +776,8 @@ public class CheckPointManage : DestroyerIt
 				if( fDistance < fLengthMy && fDistanceNext < fLengthNxt )
 				{
 					NextIndex( ref iIndexB );
-					vecWorkA = CameraControl.g_CameraControl.m_cameraObject.ViewportToScreenPoint( m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position );
-					vecWorkB = CameraControl.g_CameraControl.m_cameraObject.ViewportToScreenPoint( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position );
+					vecWorkA = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position );
+					vecWorkB = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position );
 					//矢印を交差させて表示
 					float fDistance34 = Vector3.Distance( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position , m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position );
 					if( vecWorkA.x < vecWorkB.x )
@@ -835,11 +835,11 @@ public class CoursePointData
 	public void FromText( string strHeader )
 	{
 		m_fPoint = ( BaseControl.EXtoInt( strHeader.Substring( 1 , 2 ) ) ) * 0.01f;
-		m_iMaxArriveCheckPointDiff = ( BaseControl.EXtoInt( strHeader.Substring( 2 , 1 ) ) );
+		m_iMaxArriveCheckPointDiff = ( BaseControl.EXtoInt( strHeader.Substring( 3 , 1 ) ) );
 		m_arrayDistance = new byte[ 180 ];
 		for( int i = 0 ; i < 180 ; i++ )
 		{
-			m_arrayDistance[ i ] = (byte)BaseControl.EXtoInt( strHeader.Substring( 3 + i , 1 ) );
+			m_arrayDistance[ i ] = (byte)BaseControl.EXtoInt( strHeader.Substring( 4 + i , 1 ) );
 		}
 		m_fSmallWidth = 100000;
 		for( int i = 0 ; i < 90 ; i++ )
