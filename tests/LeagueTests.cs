@@ -259,4 +259,28 @@ public class LeagueTests
 		Assert.Equal(1, Race.m_iEnableTraningStage[1]);
 		Assert.Equal("1", Game.Read("LeagueData.txt").Trim().Split('\n').Last().Split(',')[7]);
 	}
+
+	//issue 17: watching a boat that has finished, the race ends as soon as the last boat finishes lap 3
+	[Fact]
+	public void WatchingAFinishedBoatTheRaceEndsWhenTheLastBoatFinishes()
+	{
+		Player player = DayTitle(PlayerInRace);
+		player.Open("Button_Watch");
+		MasterControl master = MasterControl.g_MasterControl;
+		//the camera on the boat in last place until one finishes, then on a finished one
+		for (int i = 0; i < 12000 && !master.IsAllFinish(); i++)
+		{
+			int iFinished = System.Array.FindIndex(master.m_arrayFinish, f => f >= 0);
+			int iWatch = iFinished >= 0 ? iFinished : Enumerable.Range(0, 5).OrderBy(b => master.GetFinishRank(b)).Last();
+			BoatController target = CameraControl.g_CameraControl.m_bcTarget;
+			if (target == null || target.m_iBoatID != iWatch && (iFinished < 0 || master.m_arrayFinish[target.m_iBoatID] < 0))
+			{
+				player.Tap("Face" + iWatch.ToString());
+			}
+			player.Wait(1);
+		}
+		Assert.True(master.IsAllFinish());
+		player.Wait(1);
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
+	}
 }
