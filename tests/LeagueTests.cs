@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -260,13 +261,16 @@ public class LeagueTests
 		Assert.Equal("1", Game.Read("LeagueData.txt").Trim().Split('\n').Last().Split(',')[7]);
 	}
 
-	//issue 17: watching a boat that has finished, the race ends as soon as the last boat finishes lap 3
+	//issue 17: watching a boat that has finished, the race ends as soon as the last boat finishes lap 3;
+	//on a device whose decimal separator is a comma, each boat's finish time is kept as it is
 	[Fact]
-	public void WatchingAFinishedBoatTheRaceEndsWhenTheLastBoatFinishes()
+	public void WatchingAFinishedBoatTheRaceEndsWhenTheLastBoatFinishesAndTheFinishTimesAreKept()
 	{
 		Player player = DayTitle(PlayerInRace);
 		player.Open("Button_Watch");
 		MasterControl master = MasterControl.g_MasterControl;
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		//the camera on the boat in last place until one finishes, then on a finished one
 		for (int i = 0; i < 12000 && !master.IsAllFinish(); i++)
 		{
@@ -279,8 +283,13 @@ public class LeagueTests
 			}
 			player.Wait(1);
 		}
+		CultureInfo.CurrentCulture = culture;
 		Assert.True(master.IsAllFinish());
 		player.Wait(1);
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
+		foreach (BoatController boat in master.m_arrayBoatController)
+		{
+			Assert.Equal(master.m_arrayFinishTime[boat.m_iBoatID], boat.m_characterParam.m_arrayStageParam[master.m_checkPointManage.m_iStageNo].m_arrayBestLap3[0], 0.01);
+		}
 	}
 }
