@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -258,5 +259,37 @@ public class LeagueTests
 		player.Open("OK");
 		Assert.Equal(1, Race.m_iEnableTraningStage[1]);
 		Assert.Equal("1", Game.Read("LeagueData.txt").Trim().Split('\n').Last().Split(',')[7]);
+	}
+
+	//issue 17: watching a boat that has finished, the race ends as soon as the last boat finishes lap 3;
+	//on a device whose decimal separator is a comma, each boat's finish time is kept as it is
+	[Fact]
+	public void WatchingAFinishedBoatTheRaceEndsWhenTheLastBoatFinishesAndTheFinishTimesAreKept()
+	{
+		Player player = DayTitle(PlayerInRace);
+		player.Open("Button_Watch");
+		MasterControl master = MasterControl.g_MasterControl;
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		//the camera on the boat in last place until one finishes, then on a finished one
+		for (int i = 0; i < 12000 && !master.IsAllFinish(); i++)
+		{
+			int iFinished = System.Array.FindIndex(master.m_arrayFinish, f => f >= 0);
+			int iWatch = iFinished >= 0 ? iFinished : Enumerable.Range(0, 5).OrderBy(b => master.GetFinishRank(b)).Last();
+			BoatController target = CameraControl.g_CameraControl.m_bcTarget;
+			if (target == null || target.m_iBoatID != iWatch && (iFinished < 0 || master.m_arrayFinish[target.m_iBoatID] < 0))
+			{
+				player.Tap("Face" + iWatch.ToString());
+			}
+			player.Wait(1);
+		}
+		CultureInfo.CurrentCulture = culture;
+		Assert.True(master.IsAllFinish());
+		player.Wait(1);
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
+		foreach (BoatController boat in master.m_arrayBoatController)
+		{
+			Assert.Equal(master.m_arrayFinishTime[boat.m_iBoatID], boat.m_characterParam.m_arrayStageParam[master.m_checkPointManage.m_iStageNo].m_arrayBestLap3[0], 0.01);
+		}
 	}
 }
