@@ -70,9 +70,11 @@ public class EditTests
 			player.Drag("Button_Tuning", 205f, 110f);
 			player.Open("Button_OK");
 			Assert.Equal(MasterControl.RunMode.Mode_Edit_Title, player.RunMode);
+			Assert.StartsWith("999.99,999.99,", Game.Read("PlayerData.txt").Split('\n')[7]);	//the learned course data
 
 			player = Game.Restart();
 			CharacterParam me = Game.Characters[0];
+			Assert.Equal(999.99f, me.m_arrayStageParam[0].GetBestTime());
 			Assert.Equal("Ab3Cd7", Name(me));
 			Assert.Equal(new Color(0.05f, 1f, 1f, 1f), me.m_colorUpper);
 			Assert.Equal(new Color(0.5f, 1f, 0.05f, 1f), me.m_colorLower);

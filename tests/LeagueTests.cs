@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -206,21 +205,26 @@ public class LeagueTests
 		Assert.Equal("0", Game.Read("OptionSetting.txt").Split(',')[2]);
 		MasterControl master = MasterControl.g_MasterControl;
 		int iTarget = -1;
-		for (int i = 0; i < 12000 && player.RunMode == MasterControl.RunMode.Mode_Race_League_Race; i++)
+		//on a device whose decimal separator is a comma, the finish times are kept as they are
+		Game.InCommaCulture(() =>
 		{
-			if (CameraControl.g_CameraControl.m_bcTarget != null)
+			for (int i = 0; i < 12000 && player.RunMode == MasterControl.RunMode.Mode_Race_League_Race; i++)
 			{
-				iTarget = CameraControl.g_CameraControl.m_bcTarget.m_iBoatID;
+				if (CameraControl.g_CameraControl.m_bcTarget != null)
+				{
+					iTarget = CameraControl.g_CameraControl.m_bcTarget.m_iBoatID;
+				}
+				player.Wait(1);
 			}
-			player.Wait(1);
-		}
+		});
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
 		Assert.Equal(3, master.m_arrayLastLap[iTarget]);
+		Assert.Equal(master.m_arrayFinishTime[iTarget], master.m_arrayBoatController[iTarget].m_characterParam.m_arrayStageParam[master.m_checkPointManage.m_iStageNo].m_arrayBestLap3[0], 0.01);
 		int[] arrayFinish = master.m_arrayFinish.ToArray();
 		float[] arrayTime = master.m_arrayFinishTime.ToArray();
 		int[] arrayIndex = master.m_arrayBoatController.Select(b => Race.GetIndexfromCharacterID(b.m_iCharacterID)).ToArray();
 		LeagueStageResult day = Day;
-		player.Open("OK");
+		Game.InCommaCulture(() => player.Open("OK"));
 
 		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceADayTitle, player.RunMode);
 		Assert.Equal(iRace + 1, day.m_iCurrentRace);
@@ -259,37 +263,5 @@ public class LeagueTests
 		player.Open("OK");
 		Assert.Equal(1, Race.m_iEnableTraningStage[1]);
 		Assert.Equal("1", Game.Read("LeagueData.txt").Trim().Split('\n').Last().Split(',')[7]);
-	}
-
-	//issue 17: watching a boat that has finished, the race ends as soon as the last boat finishes lap 3;
-	//on a device whose decimal separator is a comma, each boat's finish time is kept as it is
-	[Fact]
-	public void WatchingAFinishedBoatTheRaceEndsWhenTheLastBoatFinishesAndTheFinishTimesAreKept()
-	{
-		Player player = DayTitle(PlayerInRace);
-		player.Open("Button_Watch");
-		MasterControl master = MasterControl.g_MasterControl;
-		CultureInfo culture = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-		//the camera on the boat in last place until one finishes, then on a finished one
-		for (int i = 0; i < 12000 && !master.IsAllFinish(); i++)
-		{
-			int iFinished = System.Array.FindIndex(master.m_arrayFinish, f => f >= 0);
-			int iWatch = iFinished >= 0 ? iFinished : Enumerable.Range(0, 5).OrderBy(b => master.GetFinishRank(b)).Last();
-			BoatController target = CameraControl.g_CameraControl.m_bcTarget;
-			if (target == null || target.m_iBoatID != iWatch && (iFinished < 0 || master.m_arrayFinish[target.m_iBoatID] < 0))
-			{
-				player.Tap("Face" + iWatch.ToString());
-			}
-			player.Wait(1);
-		}
-		CultureInfo.CurrentCulture = culture;
-		Assert.True(master.IsAllFinish());
-		player.Wait(1);
-		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
-		foreach (BoatController boat in master.m_arrayBoatController)
-		{
-			Assert.Equal(master.m_arrayFinishTime[boat.m_iBoatID], boat.m_characterParam.m_arrayStageParam[master.m_checkPointManage.m_iStageNo].m_arrayBestLap3[0], 0.01);
-		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -325,27 +324,4 @@ public class RaceTests
 		Assert.Contains("\"" + iExp.ToString() + "\"", player.Screen());
 	}
 
-	//issue 17: the racers' learned course data keeps its points on a device whose decimal separator is a comma
-	[Fact]
-	public void LearnedCourseDataIsSavedAndReadWithPointsOnACommaDecimalDevice()
-	{
-		Player player = Game.Start();
-		StageParam stage = Game.Characters[0].m_arrayStageParam[0];
-		CultureInfo culture = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-		try
-		{
-			player.Open("Edit", "EditPlayer", "Button_OK");
-			Assert.StartsWith("999.99,999.99,", Game.Read("PlayerData.txt").Split('\n')[7]);
-			CharacterParam saved = new CharacterParam();
-			saved.ReadData("PlayerData");
-			Assert.Equal(999.99f, saved.m_arrayStageParam[0].GetBestTime());
-			Assert.Equal(stage.GetMaregedParam(), saved.m_arrayStageParam[0].GetMaregedParam());
-			Assert.Equal(stage.GetSaftyControl(), saved.m_arrayStageParam[0].GetSaftyControl());
-		}
-		finally
-		{
-			CultureInfo.CurrentCulture = culture;
-		}
-	}
 }

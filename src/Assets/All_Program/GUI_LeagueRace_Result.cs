@@ -82,7 +82,7 @@ public class GUI_LeagueRace_Result : GUI_Base
 			if (MasterControl.g_MasterControl.m_arrayFinishTime[m_arrayRankingbyIndex[i]] >= 0)
 			{
 				strTime = BaseControl.GetTimeText(MasterControl.g_MasterControl.m_arrayFinishTime[m_arrayRankingbyIndex[i]])+"s";
-				m_arrayTime[m_arrayRankingbyIndex[i]] = float.Parse(BaseControl.GetTimeText(MasterControl.g_MasterControl.m_arrayFinishTime[m_arrayRankingbyIndex[i]]));
+				m_arrayTime[m_arrayRankingbyIndex[i]] = float.Parse(BaseControl.GetTimeText(MasterControl.g_MasterControl.m_arrayFinishTime[m_arrayRankingbyIndex[i]]), System.Globalization.CultureInfo.InvariantCulture);
 			}
 			else
 			{

@@ -41,23 +41,23 @@ public class LeagueStageResult
             if(m_iCurrentRace == 0)
             {
                 m_arrayResultPoint[iIndex]  = iPoint;
-                m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime)) * 100);
+                m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime), System.Globalization.CultureInfo.InvariantCulture) * 100);
             }
             else if(m_iCurrentRace == 1)
             {
                 m_arrayResultPoint[iIndex]  = iPoint + 5;
-                m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime)) * 100);
+                m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime), System.Globalization.CultureInfo.InvariantCulture) * 100);
             }
             else if(m_iCurrentRace == 2)
             {
                 m_arrayResultPoint[iIndex]  = iPoint + 10;
-                m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime)) * 100);
+                m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime), System.Globalization.CultureInfo.InvariantCulture) * 100);
             }
         }
         else
         {
             m_arrayResultPoint[iIndex]  = iPoint;
-            m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime)) * 100);            
+            m_arrayResultTime[iIndex]   = (int)(float.Parse(BaseControl.GetTimeText(fTime), System.Globalization.CultureInfo.InvariantCulture) * 100);            
         }
 	}
 

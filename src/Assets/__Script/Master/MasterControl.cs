@@ -1961,7 +1961,7 @@ public class MasterControl : MonoBehaviour
 			}
 			iTemp = m_raceManage.m_arrayLeagueCharacterID[iTemp];
 			iIndex = m_raceManage.GetIndexfromCharacterID(iTemp);
-			m_raceManage.m_arrayStageResult[g_MasterControl.m_raceManage.m_iCurrentLeagueStage].SetResultPointAndTime(m_raceManage.m_iCurrentLeagueStage, iIndex, float.Parse(BaseControl.GetTimeText(arrayBorder[i] * 1.1f)), 5 - GetSmallCount(i, ref arrayBorder));
+			m_raceManage.m_arrayStageResult[g_MasterControl.m_raceManage.m_iCurrentLeagueStage].SetResultPointAndTime(m_raceManage.m_iCurrentLeagueStage, iIndex, float.Parse(BaseControl.GetTimeText(arrayBorder[i] * 1.1f), System.Globalization.CultureInfo.InvariantCulture), 5 - GetSmallCount(i, ref arrayBorder));
 			m_arrayCharacterParam[iTemp].SetLeagueResult_InRace(m_raceManage.m_iCurrentLeagueStage / 4, GetSmallCount(i, ref arrayBorder), 1);
 		}
 	}
