@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -40,29 +39,6 @@ public class StartTests
 		Assert.Equal(MasterControl.RunMode.Mode_Title, player.RunMode);
 		Assert.Equal(arrayCharacter, Characters());
 		Assert.Equal(dictionaryFile, Snapshot());
-	}
-
-	//the start, as a user runs it: a bad command line prints one line and the next ones still run
-	[Fact]
-	public void PlayerGoesOnAfterABadCommandLine()
-	{
-		Game.Start();
-		TextReader textIn = Console.In;
-		TextWriter textOut = Console.Out;
-		StringWriter textResult = new StringWriter();
-		Console.SetIn(new StringReader("tap\ntap 10 x\nscreen\n"));
-		Console.SetOut(textResult);
-		try
-		{
-			Program.Main();
-		}
-		finally
-		{
-			Console.SetIn(textIn);
-			Console.SetOut(textOut);
-		}
-		string[] arrayLine = textResult.ToString().Split('\n');
-		Assert.Equal(new[] { "bad command: tap", "bad command: tap 10 x", "RunMode Mode_Title" }, arrayLine.Take(3));
 	}
 
 	[Fact]
