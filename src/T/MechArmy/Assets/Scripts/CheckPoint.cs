@@ -834,12 +834,12 @@ public class CoursePointData
 
 	public void FromText( string strHeader )
 	{
-		m_fPoint = ( BaseControl.EXtoInt( strHeader.Substring( 1 , 2 ) ) ) * 0.01f;
-		m_iMaxArriveCheckPointDiff = ( BaseControl.EXtoInt( strHeader.Substring( 3 , 1 ) ) );
+		m_fPoint = ( BaseControl.EXtoInt( strHeader.Substring( 0 , 2 ) ) ) * 0.01f;
+		m_iMaxArriveCheckPointDiff = ( BaseControl.EXtoInt( strHeader.Substring( 2 , 1 ) ) );
 		m_arrayDistance = new byte[ 180 ];
 		for( int i = 0 ; i < 180 ; i++ )
 		{
-			m_arrayDistance[ i ] = (byte)BaseControl.EXtoInt( strHeader.Substring( 4 + i , 1 ) );
+			m_arrayDistance[ i ] = (byte)BaseControl.EXtoInt( strHeader.Substring( 3 + i , 1 ) );
 		}
 		m_fSmallWidth = 100000;
 		for( int i = 0 ; i < 90 ; i++ )
