@@ -323,5 +323,4 @@ public class RaceTests
 		player.Open("Information", "Character");
 		Assert.Contains("\"" + iExp.ToString() + "\"", player.Screen());
 	}
-
 }
