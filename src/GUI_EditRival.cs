@@ -490,22 +490,22 @@ public class GUI_EditRival : GUI_Base {
 	}
 	
 	void ForceAndAbility() {
-		int a = 0;
+		int iSelectMarkType = 0;
 		if(m_arrayControl[Button_ForceSelect].IsPress()) {
-			a = 1;
+			iSelectMarkType = 1;
 		}
 		m_drawBar_Force.SetPositionAndSelectMark(
-				a,
+				iSelectMarkType,
 				(m_arrayControl[Button_ForceSelect].guiTexture.pixelInset.x - m_arrayControl[Button_ForceSelect].m_rectDraggableArea.x) / 
 				(m_arrayControl[Button_ForceSelect].m_rectDraggableArea.width)
 		);
 
-		a = 0;
+		iSelectMarkType = 0;
 		if(m_arrayControl[Button_AbilitySelect].IsPress()) {
-			a = 1;
+			iSelectMarkType = 1;
 		}
 		m_drawBar_Ability.SetPositionAndSelectMark(
-				a,
+				iSelectMarkType,
 				(m_arrayControl[Button_AbilitySelect].guiTexture.pixelInset.x - m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.x) / 
 				(m_arrayControl[Button_AbilitySelect].m_rectDraggableArea.width)
 		);

@@ -86,53 +86,53 @@ public class GUI_OptionInRace : GUI_Base
 
 	private void CheckSoundVolume()
 	{
-		float num;
-		int num2;
-		bool flag;
+		float fPercent;
+		int iSelectMarkType;
+		bool bChange;
 		Rect rect;
-		flag = false;
+		bChange = false;
 		rect = this.m_arrayControl[4].guiTexture.pixelInset;
-		num = (rect.x - this.m_arrayControl[4].m_rectDraggableArea.x) / this.m_arrayControl[4].m_rectDraggableArea.width;
-		if (num < 0.02f)
+		fPercent = (rect.x - this.m_arrayControl[4].m_rectDraggableArea.x) / this.m_arrayControl[4].m_rectDraggableArea.width;
+		if (fPercent < 0.02f)
 		{
-			num = 0f;
+			fPercent = 0f;
 		}
-		if (num > 1f)
+		if (fPercent > 1f)
 		{
-			num = 1f;
+			fPercent = 1f;
 		}
-		num2 = 0;
+		iSelectMarkType = 0;
 		if (this.m_arrayControl[4].IsPress())
 		{
-			num2 = 1;
+			iSelectMarkType = 1;
 		}
-		if (num != this.m_drawBar_BGM.m_fPercent)
+		if (fPercent != this.m_drawBar_BGM.m_fPercent)
 		{
-			flag = true;
+			bChange = true;
 		}
-		OptionSetting.g_BGM = num;
-		this.m_drawBar_BGM.SetPositionAndSelectMark(num2, num);
-		num = (this.m_arrayControl[5].guiTexture.pixelInset.x - this.m_arrayControl[5].m_rectDraggableArea.x) / this.m_arrayControl[5].m_rectDraggableArea.width;
-		num2 = 0;
-		if (num < 0.02f)
+		OptionSetting.g_BGM = fPercent;
+		this.m_drawBar_BGM.SetPositionAndSelectMark(iSelectMarkType, fPercent);
+		fPercent = (this.m_arrayControl[5].guiTexture.pixelInset.x - this.m_arrayControl[5].m_rectDraggableArea.x) / this.m_arrayControl[5].m_rectDraggableArea.width;
+		iSelectMarkType = 0;
+		if (fPercent < 0.02f)
 		{
-			num = 0f;
+			fPercent = 0f;
 		}
-		if (num > 1f)
+		if (fPercent > 1f)
 		{
-			num = 1f;
+			fPercent = 1f;
 		}
 		if (this.m_arrayControl[5].IsPress())
 		{
-			num2 = 1;
+			iSelectMarkType = 1;
 		}
-		if (num != this.m_drawBar_Sound.m_fPercent)
+		if (fPercent != this.m_drawBar_Sound.m_fPercent)
 		{
-			flag = true;
+			bChange = true;
 		}
-		OptionSetting.g_Sound = num;
-		this.m_drawBar_Sound.SetPositionAndSelectMark(num2, num);
-		if (flag)
+		OptionSetting.g_Sound = fPercent;
+		this.m_drawBar_Sound.SetPositionAndSelectMark(iSelectMarkType, fPercent);
+		if (bChange)
 		{
 			this.UpdateSoundParam();
 		}

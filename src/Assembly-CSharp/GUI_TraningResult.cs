@@ -75,11 +75,11 @@ public class GUI_TraningResult : GUI_Base
 	{
 		int iCharacterID;
 		int iExpDist;
-		int num2;
+		int iLevelDist;
 		iCharacterID = MasterControl.g_MasterControl.m_arrayBoatController[iBoatID].m_iCharacterID;
 		iExpDist = MasterControl.g_MasterControl.m_arrayBoatController[iBoatID].m_characterParam.GetTotalExp() - MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].GetTotalExp();
-		num2 = MasterControl.g_MasterControl.m_arrayBoatController[iBoatID].m_characterParam.m_iLevel - MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_iLevel;
-		this.m_arrayTraningData[iBoatID].SetData(iCharacterID, MasterControl.g_MasterControl.m_arrayBoatController[iBoatID].m_characterParam.m_iFaceTextureID, iExpDist, num2, MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_iLevel);
+		iLevelDist = MasterControl.g_MasterControl.m_arrayBoatController[iBoatID].m_characterParam.m_iLevel - MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_iLevel;
+		this.m_arrayTraningData[iBoatID].SetData(iCharacterID, MasterControl.g_MasterControl.m_arrayBoatController[iBoatID].m_characterParam.m_iFaceTextureID, iExpDist, iLevelDist, MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_iLevel);
 		return;
 	}
 }

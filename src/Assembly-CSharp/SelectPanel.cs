@@ -294,32 +294,32 @@ public class SelectPanel : DestroyerIt
 
 	private void CalucNextSizeAndPosition()
 	{
-		float num;
-		float num2;
+		float fRate;
+		float fSize;
 		if (this.m_moveTargetState == SelectPanel.MoveState.Panel_Close)
 		{
-			num = 1f - (this.m_fTimer / this.m_fMoveTimer);
+			fRate = 1f - (this.m_fTimer / this.m_fMoveTimer);
 		}
 		else
 		{
-			num = this.m_fTimer / this.m_fMoveTimer;
+			fRate = this.m_fTimer / this.m_fMoveTimer;
 		}
-		num2 = this.m_curveSize.Evaluate(num);
-		float t = this.m_curveMove.Evaluate(num);
+		fSize = this.m_curveSize.Evaluate(fRate);
+		float t = this.m_curveMove.Evaluate(fRate);
 		base.gameObject.transform.position = this.m_vecTargetPosition * t + this.m_vecBasetPosition * (1f - t);
-		base.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectFullSize, num2);
-		this.m_NextButton.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNextButton, num2);
-		this.m_SortNormal.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNormalButton, num2);
-		this.m_SortLevel.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectLevelButton, num2);
-		this.m_SortTime.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectTimeButton, num2);
+		base.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectFullSize, fSize);
+		this.m_NextButton.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNextButton, fSize);
+		this.m_SortNormal.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectNormalButton, fSize);
+		this.m_SortLevel.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectLevelButton, fSize);
+		this.m_SortTime.guiTexture.pixelInset = BaseControl.GetMulRect(this.m_rectTimeButton, fSize);
 		int i = 0;
 		while (i < this.m_arrayChildButton.Length)
 		{
-			this.m_arrayChildButton[i].guiTexture.pixelInset = BaseControl.GetMulRect(this.m_arrayChildButton_Rect[i], num2);
-			this.m_arrayFace[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildFace_Rect[i], num2);
-			this.m_arrayType[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildType_Rect[i], num2);
+			this.m_arrayChildButton[i].guiTexture.pixelInset = BaseControl.GetMulRect(this.m_arrayChildButton_Rect[i], fSize);
+			this.m_arrayFace[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildFace_Rect[i], fSize);
+			this.m_arrayType[i].pixelInset = BaseControl.GetMulRect(this.m_arrayChildType_Rect[i], fSize);
 			this.m_arrayName[i].SetRealOffsetXY(this.m_arrayChildButton[i].guiTexture.pixelInset.x + BaseControl.ScreenX(this.m_arrayChildButton[i].transform.position.x) + this.m_fOffsetName_X * t, BaseControl.ScreenHeight - BaseControl.ScreenY(base.gameObject.transform.position.y) - this.m_arrayChildButton[i].guiTexture.pixelInset.y + this.m_fOffsetName_Y * t);
-			this.m_arrayName[i].SetSize(num2 * 0.7f);
+			this.m_arrayName[i].SetSize(fSize * 0.7f);
 			i += 1;
 		}
 		return;
@@ -426,14 +426,14 @@ public class SelectPanel : DestroyerIt
 	private void ButtonDataUpdate(int iTarget)
 	{
 		this.m_iNowSelectCharacter = iTarget;
-		int num = this.m_iNowSelectCharacter;
+		int iListIndex = this.m_iNowSelectCharacter;
 		int i = 0;
 		while (i < this.m_arrayChildButton.Length)
 		{
-			this.m_arrayChildButton[i].m_iID = this.m_arrayAttachIndexList[num];
-			this.m_arrayFace[i].texture = ObjectManage.g_ObjectManage.LoadFace(MasterControl.g_MasterControl.m_arrayCharacterParam[this.m_arrayAttachIndexList[num]].m_iFaceTextureID);
-			this.m_arrayName[i].SetDataArray(ref MasterControl.g_MasterControl.m_arrayCharacterParam[this.m_arrayAttachIndexList[num]].m_arrayName);
-			if (this.UsedCharacter(this.m_arrayAttachIndexList[num]))
+			this.m_arrayChildButton[i].m_iID = this.m_arrayAttachIndexList[iListIndex];
+			this.m_arrayFace[i].texture = ObjectManage.g_ObjectManage.LoadFace(MasterControl.g_MasterControl.m_arrayCharacterParam[this.m_arrayAttachIndexList[iListIndex]].m_iFaceTextureID);
+			this.m_arrayName[i].SetDataArray(ref MasterControl.g_MasterControl.m_arrayCharacterParam[this.m_arrayAttachIndexList[iListIndex]].m_arrayName);
+			if (this.UsedCharacter(this.m_arrayAttachIndexList[iListIndex]))
 			{
 				this.m_arrayChildButton[i].m_bEnable = false;
 				this.m_arrayChildButton[i].guiTexture.texture = this.m_textureDisable;
@@ -478,8 +478,8 @@ public class SelectPanel : DestroyerIt
 					}
 				}
 			}
-			this.m_iNowSelectCharacter = num;
-			num = this.NextCharacter(num);
+			this.m_iNowSelectCharacter = iListIndex;
+			iListIndex = this.NextCharacter(iListIndex);
 			i += 1;
 		}
 		return;

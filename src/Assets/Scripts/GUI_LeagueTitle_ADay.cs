@@ -192,33 +192,33 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 	private void SetRacerData ( ) {
 		bool	_bPlayerOn = false;
 		int		_iLoopCount;
+		int		_iLeagueIndex;
 		int		_iCharacterID;
-		int		_iFaceID;
 		string	_strData;
 		
 		switch ( MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_iCurrentRace ) {
 		case 0:
 			for ( _iLoopCount=0; _iLoopCount<MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup1.Length; _iLoopCount++ ) {
-				_iCharacterID	= MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup1[_iLoopCount];
-				_iFaceID		= MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[_iCharacterID];
+				_iLeagueIndex	= MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup1[_iLoopCount];
+				_iCharacterID		= MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[_iLeagueIndex];
 
 				if ( MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage%4+1 == 1 ) {
 					_strData		= "0[-]";
 				}else {
-					_strData		= MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodPointByCharacterID ( _iFaceID ) + "[" + MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodRankByCharacterID ( _iFaceID ) + "]";
+					_strData		= MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodPointByCharacterID ( _iCharacterID ) + "[" + MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodRankByCharacterID ( _iCharacterID ) + "]";
 				}
 				
 				m_arrayTotalLineData[_iLoopCount].SetData ( ( _iLoopCount + 1 ).ToString ( ) 
-															, ref MasterControl.g_MasterControl.m_arrayCharacterParam[_iFaceID].m_arrayName
-															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iFaceID].m_iFaceTextureID
+															, ref MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_arrayName
+															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_iFaceTextureID
 															, _strData );
 				
-				if ( _iFaceID == 0 ) {
+				if ( _iCharacterID == 0 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[0];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , -1 );
 					
 					_bPlayerOn = true;
-				}else if ( _iFaceID == 17  || _iFaceID == 18  || _iFaceID == 19 ) {
+				}else if ( _iCharacterID == 17  || _iCharacterID == 18  || _iCharacterID == 19 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[1];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , 0 );
 				}else {
@@ -229,26 +229,26 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 			break;
 		case 1:
 			for ( _iLoopCount=0; _iLoopCount<MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup2.Length; _iLoopCount++ ) {
-				_iCharacterID	= MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup2[_iLoopCount];
-				_iFaceID		= MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[_iCharacterID];
+				_iLeagueIndex	= MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup2[_iLoopCount];
+				_iCharacterID		= MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[_iLeagueIndex];
 
 				if ( MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage%4+1 == 1 ) {
 					_strData		= "0[-]";
 				}else {
-					_strData		= MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodPointByCharacterID ( _iFaceID ) + "[" + MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodRankByCharacterID ( _iFaceID ) + "]";
+					_strData		= MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodPointByCharacterID ( _iCharacterID ) + "[" + MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodRankByCharacterID ( _iCharacterID ) + "]";
 				}
 				
 				m_arrayTotalLineData[_iLoopCount].SetData ( ( _iLoopCount + 1 ).ToString ( ) 
-															, ref MasterControl.g_MasterControl.m_arrayCharacterParam[_iFaceID].m_arrayName
-															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iFaceID].m_iFaceTextureID
+															, ref MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_arrayName
+															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_iFaceTextureID
 															, _strData );
 				
-				if ( _iFaceID == 0 ) {
+				if ( _iCharacterID == 0 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[0];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , -1 );
 					
 					_bPlayerOn = true;
-				}else if ( _iFaceID == 17  || _iFaceID == 18  || _iFaceID == 19 ) {
+				}else if ( _iCharacterID == 17  || _iCharacterID == 18  || _iCharacterID == 19 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[1];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , 0 );
 				}else {
@@ -259,26 +259,26 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 			break;
 		case 2:
 			for ( _iLoopCount=0; _iLoopCount<MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup3.Length; _iLoopCount++ ) {
-				_iCharacterID	= MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup3[_iLoopCount];
-				_iFaceID		= MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[_iCharacterID];
+				_iLeagueIndex	= MasterControl.g_MasterControl.m_raceManage.m_arrayStageResult[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage].m_arrayGroup3[_iLoopCount];
+				_iCharacterID		= MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[_iLeagueIndex];
 
 				if ( MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage%4+1 == 1 ) {
 					_strData		= "0[-]";
 				}else {
-					_strData		= MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodPointByCharacterID ( _iFaceID ) + "[" + MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodRankByCharacterID ( _iFaceID ) + "]";
+					_strData		= MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodPointByCharacterID ( _iCharacterID ) + "[" + MasterControl.g_MasterControl.m_raceManage.GetCurrentPeriodRankByCharacterID ( _iCharacterID ) + "]";
 				}
 				
 				m_arrayTotalLineData[_iLoopCount].SetData ( ( _iLoopCount + 1 ).ToString ( ) 
-															, ref MasterControl.g_MasterControl.m_arrayCharacterParam[_iFaceID].m_arrayName
-															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iFaceID].m_iFaceTextureID
+															, ref MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_arrayName
+															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_iFaceTextureID
 															, _strData );
 				
-				if ( _iFaceID == 0 ) {
+				if ( _iCharacterID == 0 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[0];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , -1 );
 					
 					_bPlayerOn = true;
-				}else if ( _iFaceID == 17  || _iFaceID == 18  || _iFaceID == 19 ) {
+				}else if ( _iCharacterID == 17  || _iCharacterID == 18  || _iCharacterID == 19 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[1];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , 0 );
 				}else {

@@ -69,31 +69,31 @@ public class GUI_Option : GUI_Base
     private void CheckSoundVolume()
     {
         float fPercent = 0.0f;
-        int modulateCenter;
+        int iSelectMarkType;
         bool bChange = false;
         UnityEngine.Rect rect = m_arrayControl[Index_Control_BGM].guiTexture.pixelInset;
 
         fPercent = (rect.x - m_arrayControl[Index_Control_BGM].m_rectDraggableArea.x) / m_arrayControl[Index_Control_BGM].m_rectDraggableArea.width;
         if (fPercent < 0.02f) fPercent = 0.0f;
         if (fPercent > 1.0f) fPercent = 1.0f;
-        modulateCenter = 0;
-        if (m_arrayControl[Index_Control_BGM].IsPress()) modulateCenter = 1;
+        iSelectMarkType = 0;
+        if (m_arrayControl[Index_Control_BGM].IsPress()) iSelectMarkType = 1;
 
         if (fPercent != m_drawBar_BGM.m_fPercent) bChange = true;
 
         OptionSetting.g_BGM = fPercent;
-        m_drawBar_BGM.SetPositionAndSelectMark(modulateCenter, fPercent);
+        m_drawBar_BGM.SetPositionAndSelectMark(iSelectMarkType, fPercent);
 
         fPercent = (m_arrayControl[Index_Control_Sound].guiTexture.pixelInset.x - m_arrayControl[Index_Control_Sound].m_rectDraggableArea.x) / m_arrayControl[Index_Control_Sound].m_rectDraggableArea.width;
-        modulateCenter = 0;
+        iSelectMarkType = 0;
         if (fPercent < 0.02f) fPercent = 0.0f;
         if (fPercent > 1.0f) fPercent = 1.0f;
-        if (m_arrayControl[Index_Control_Sound].IsPress()) modulateCenter = 1;
+        if (m_arrayControl[Index_Control_Sound].IsPress()) iSelectMarkType = 1;
         
         if (fPercent != m_drawBar_Sound.m_fPercent) bChange = true;
 
         OptionSetting.g_Sound = fPercent;
-        m_drawBar_Sound.SetPositionAndSelectMark(modulateCenter, fPercent);
+        m_drawBar_Sound.SetPositionAndSelectMark(iSelectMarkType, fPercent);
 
         UpdateSoundParam();
     }
