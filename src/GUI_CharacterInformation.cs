@@ -195,7 +195,7 @@ public class GUI_CharacterInformation : GUI_Base
 		target.m_nwTextData.SetColor_F(colF.r, colF.g, colF.b, colF.a);
 		target.m_nwTextData.SetColor_B(colB.r, colB.g, colB.b, colB.a);
 		target.m_fCurrentOffsetX = BaseControl.ScreenX(target.gameObject.transform.position.x);
-		target.m_fCurrentOffsetY = (float)Screen.height - BaseControl.ScreenY(target.gameObject.transform.position.y);
+		target.m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(target.gameObject.transform.position.y);
 	}
 	
 	void CreateText()
@@ -242,7 +242,7 @@ public class GUI_CharacterInformation : GUI_Base
 		for (int i = 0; i < m_arrayNwText.Length; i++)
 		{
 			m_arrayNwText[i].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayNwText[i].gameObject.transform.position.x);
-			m_arrayNwText[i].m_fCurrentOffsetY = (float)Screen.height - BaseControl.ScreenY(m_arrayNwText[i].gameObject.transform.position.y);
+			m_arrayNwText[i].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayNwText[i].gameObject.transform.position.y);
 		}		
 	}
 

@@ -103,7 +103,7 @@ public class GUI_EditPlayer : GUI_Base
 
         m_iLastSelectedTextureID = MasterControl.g_MasterControl.m_arrayCharacterParam[0].m_iTextureID;
         m_modelDisp.m_modelControl.SetTexture(0, m_iLastSelectedTextureID);
-        UpdateTextureIndex(((int)(m_iLastSelectedTextureID / 4)) * 4);
+        UpdateTextureIndex((m_iLastSelectedTextureID / 4) * 4);
 
         m_drawBar_Tuning.m_fCutOff_Left = m_fTuning_LeftLimit;
         m_drawBar_Tuning.m_fCutOff_Right = m_fTuning_RightLimit;

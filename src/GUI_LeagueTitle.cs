@@ -82,7 +82,7 @@ public class GUI_LeagueTitle : GUI_Base {
 		//----------------------------------------------------------------------------
 		for(int ii = 0;ii < MasterControl.g_MasterControl.m_arrayStageName.Length;ii ++)
 		{
-			if((int)(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4) == ii){
+			if(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 == ii){
 				if(m_arrayGUITexture[MapStart + ii].color != m_colorMapCurrent){
 					m_arrayGUITexture[MapStart + ii].color	= m_colorMapCurrent;
 				}
@@ -149,7 +149,7 @@ public class GUI_LeagueTitle : GUI_Base {
 		m_totalLineRacers.UpdateView(0);
 		for(int ii = 0;ii < MasterControl.g_MasterControl.m_arrayStageName.Length;ii ++)
 		{
-			if((int)(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4) == ii){
+			if(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 == ii){
 				m_arrayGUITexture[MapStart + ii].color	= m_colorMapCurrent;
 			}
 			else{
@@ -195,7 +195,7 @@ public class GUI_LeagueTitle : GUI_Base {
 		//----------------------------------------------------------------------------
 		//	0=åªç›ÇÃíhê®ñº.
 		//----------------------------------------------------------------------------
-		m_arrayNwText[View_MapName].m_nwTextData.m_strText			= MasterControl.g_MasterControl.m_arrayStageName[(int)(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4)];
+		m_arrayNwText[View_MapName].m_nwTextData.m_strText			= MasterControl.g_MasterControl.m_arrayStageName[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4];
 		//----------------------------------------------------------------------------
 		//	1=åªç›ÇÃìÔêî.
 		//----------------------------------------------------------------------------
@@ -205,7 +205,7 @@ public class GUI_LeagueTitle : GUI_Base {
 			m_arrayNwText[View_Day_Data].m_nwTextData.m_strText	= "Final";
 		}
 		else{
-			m_arrayNwText[View_Day_Data].m_nwTextData.m_strText	= (int)((MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage % 4) + 1) + "";
+			m_arrayNwText[View_Day_Data].m_nwTextData.m_strText	= ((MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage % 4) + 1) + "";
 		}
 		//----------------------------------------------------------------------------
 		//	2=åªç›ÇÃìníBí∑ÇÃÉ|ÉCÉìÉg.
@@ -214,12 +214,12 @@ public class GUI_LeagueTitle : GUI_Base {
 		m_arrayNwText[View_Point].m_nwTextData.m_strText			= "Point";
 		m_arrayNwText[View_Point_Data].m_fCurrentOffsetX			+= (m_arrayText_Rect[View_Point].width * 0.3f) * 10 + 10;
 		m_arrayNwText[View_Point_Data].m_nwTextData.m_strText		= MasterControl.g_MasterControl.m_raceManage.GetTotalPointByIndex_Period(	iIndex
-																										, (int)(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4) * 4
+																										, MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 * 4
 																										, MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage).ToString();
 		m_arrayNwText[View_Ranking].m_nwTextData.m_strText			= "Ranking";
 		m_arrayNwText[View_Ranking_Data].m_fCurrentOffsetX			+= (m_arrayText_Rect[View_Ranking].width * 0.3f) * 10 + 10;
 		m_arrayNwText[View_Ranking_Data].m_nwTextData.m_strText		= MasterControl.g_MasterControl.m_raceManage.GetTotalRankingByIndex(	iIndex
-																										, (int)(MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4) * 4
+																										, MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 * 4
 																										, MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage).ToString();
 		//----------------------------------------------------------------------------
 		//	4=ç°Ç‹Ç≈ÇñægÇÃìníBí∑ÇÃÉ|ÉCÉìÉg.

@@ -119,10 +119,10 @@ public class SelectPanel : DestroyerIt
 		this.m_arrayChildFace_Rect = new Rect[this.m_arrayFace.Length];
 		this.m_arrayChildType_Rect = new Rect[this.m_arrayType.Length];
 		this.m_rectFullSize = BaseControl.ScreenSize(base.guiTexture.pixelInset);
-		this.m_fOffsetFace_X = this.m_fOffsetFace_X * 800f / (float)Screen.width;
-		this.m_fOffsetFace_Y = this.m_fOffsetFace_Y * 800f / (float)Screen.width;
-		this.m_fOffsetName_X = this.m_fOffsetName_X * 800f / (float)Screen.width;
-		this.m_fOffsetName_Y = this.m_fOffsetName_Y * 800f / (float)Screen.width;
+		this.m_fOffsetFace_X = this.m_fOffsetFace_X * 800f / Screen.width;
+		this.m_fOffsetFace_Y = this.m_fOffsetFace_Y * 800f / Screen.width;
+		this.m_fOffsetName_X = this.m_fOffsetName_X * 800f / Screen.width;
+		this.m_fOffsetName_Y = this.m_fOffsetName_Y * 800f / Screen.width;
 		int i = 0;
 		while (i < this.m_arrayChildButton.Length)
 		{

@@ -53,7 +53,7 @@ public class UIControl : DestroyerIt
         this.m_rectGuiposition = default(Rect);
         if (this.m_rectDraggableArea.x == 0f && this.m_rectDraggableArea.y == 0f && this.m_rectDraggableArea.width == 0f && this.m_rectDraggableArea.height == 0f)
         {
-            this.m_rectDraggableArea = new Rect(0f, 0f, (float)Screen.width / BaseControl.ScreenSizeRate_W(), (float)Screen.height / BaseControl.ScreenSizeRate_W());
+            this.m_rectDraggableArea = new Rect(0f, 0f, Screen.width / BaseControl.ScreenSizeRate_W(), Screen.height / BaseControl.ScreenSizeRate_W());
         }
         this.m_bCurrentState = false;
         this.m_bClick = false;

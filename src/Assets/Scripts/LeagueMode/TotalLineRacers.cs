@@ -145,7 +145,7 @@ public class totalLineRacers : DestroyerIt
             float fPositionY = 0;
             m_btnSlider.GetPosition(ref fPositionX, ref fPositionY);
 
-            float fPercent = (int) ( (float)m_iDispLine_Limit * ((fPositionY - m_btnSlider.m_rectDraggableArea.y) / (m_btnSlider.m_rectDraggableArea.height - m_btnSlider.m_rectDraggableArea.y)));
+            float fPercent = (int) ( m_iDispLine_Limit * ((fPositionY - m_btnSlider.m_rectDraggableArea.y) / (m_btnSlider.m_rectDraggableArea.height - m_btnSlider.m_rectDraggableArea.y)));
             UpdateView(m_iDispLine_Limit - (int)(fPercent));
         }
     }
