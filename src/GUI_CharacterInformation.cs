@@ -368,13 +368,13 @@ public class GUI_CharacterInformation : GUI_Base
 	public void DoNext()
 	{
 		m_iNowSelectIndex ++;
-		if (m_iNowSelectIndex >= Label_BestLap1_2)
+		if (m_iNowSelectIndex >= MasterControl.CharacterCount)
 		{
 			m_iNowSelectIndex = 0;
 		}
-		if ((m_iNowSelectIndex == Label_BestLap3_1) || (m_iNowSelectIndex == Label_BestLap3_2))
+		if ((m_iNowSelectIndex == MasterControl.NextCharacterID_1) || (m_iNowSelectIndex == MasterControl.NextCharacterID_2))
 		{
-			m_iNowSelectIndex = Label_BestLap3_3;	
+			m_iNowSelectIndex = MasterControl.RivalCharcterID_0;	
 		}
 			
 		if (MasterControl.g_MasterControl.m_arrayCharacterParam[m_iNowSelectIndex].m_iFaceTextureID < 0)
@@ -392,11 +392,11 @@ public class GUI_CharacterInformation : GUI_Base
 		m_iNowSelectIndex --;
 		if (m_iNowSelectIndex < 0)
 		{
-			m_iNowSelectIndex = Label_BestLap1_1;
+			m_iNowSelectIndex = MasterControl.RivalCharcterID_2;
 		}
-		if ((m_iNowSelectIndex == Label_BestLap3_1) || (m_iNowSelectIndex == Label_BestLap3_2))
+		if ((m_iNowSelectIndex == MasterControl.NextCharacterID_1) || (m_iNowSelectIndex == MasterControl.NextCharacterID_2))
 		{
-			m_iNowSelectIndex = Label_BestLap3;	
+			m_iNowSelectIndex = MasterControl.MainCharacterID_End;	
 		}
 		
 		if (MasterControl.g_MasterControl.m_arrayCharacterParam[m_iNowSelectIndex].m_iFaceTextureID < 0)
