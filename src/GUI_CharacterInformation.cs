@@ -284,7 +284,7 @@ public class GUI_CharacterInformation : GUI_Base
 	
 	void AltControl()
 	{
-		if (m_iNowSelectIndex == 0)
+		if (m_iNowSelectIndex == MasterControl.UserCharacterID)
 		{
 			//プレイヤー専用
 			m_arrayNwText[Label_UserData1].m_bEnable = false;

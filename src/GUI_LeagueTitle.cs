@@ -210,7 +210,7 @@ public class GUI_LeagueTitle : GUI_Base {
 		//----------------------------------------------------------------------------
 		//	2=åªç›ÇÃìníBí∑ÇÃÉ|ÉCÉìÉg.
 		//----------------------------------------------------------------------------
-		int		iIndex							= MasterControl.g_MasterControl.m_raceManage.GetIndexfromCharacterID(0);
+		int		iIndex							= MasterControl.g_MasterControl.m_raceManage.GetIndexfromCharacterID(MasterControl.UserCharacterID);
 		m_arrayNwText[View_Point].m_nwTextData.m_strText			= "Point";
 		m_arrayNwText[View_Point_Data].m_fCurrentOffsetX			+= (m_arrayText_Rect[View_Point].width * 0.3f) * 10 + 10;
 		m_arrayNwText[View_Point_Data].m_nwTextData.m_strText		= MasterControl.g_MasterControl.m_raceManage.GetTotalPointByIndex_Period(	iIndex
@@ -226,7 +226,7 @@ public class GUI_LeagueTitle : GUI_Base {
 		//----------------------------------------------------------------------------
 		m_arrayNwText[View_TotalPoint].m_nwTextData.m_strText		= "Total Point";
 		m_arrayNwText[View_TotalPoint_Data].m_fCurrentOffsetX		+= (m_arrayText_Rect[View_TotalPoint].width * 0.3f) * 17 + 10;
-		m_arrayNwText[View_TotalPoint_Data].m_nwTextData.m_strText	= MasterControl.g_MasterControl.m_raceManage.GetTotalPoint(0).ToString();
+		m_arrayNwText[View_TotalPoint_Data].m_nwTextData.m_strText	= MasterControl.g_MasterControl.m_raceManage.GetTotalPoint(MasterControl.UserCharacterID).ToString();
 		//----------------------------------------------------------------------------
 		//	5=ç°Ç‹Ç≈ÇÃìníBí∑ÇÃÉ|ÉCÉìÉg.
 		//----------------------------------------------------------------------------

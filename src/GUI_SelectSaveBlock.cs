@@ -58,7 +58,7 @@ public class GUI_SelectSaveBlock : GUI_Base
 	//----------------------------------------------------------------------------
 	public override void FinishOpenEffect()
 	{
-		if(MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_iFaceTextureID >= 0){
+		if(MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_iFaceTextureID >= 0){
 			m_arrayBlock1[0].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock1[0].gameObject.transform.position.x);
 			m_arrayBlock1[0].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock1[0].gameObject.transform.position.y);
 			m_arrayBlock1[1].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock1[1].gameObject.transform.position.x);
@@ -71,18 +71,18 @@ public class GUI_SelectSaveBlock : GUI_Base
 			m_arrayBlock1[4].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock1[4].gameObject.transform.position.y);
 			m_arrayBlock1[5].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock1[5].gameObject.transform.position.x);
 			m_arrayBlock1[5].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock1[5].gameObject.transform.position.y);
-			m_arrayBlock1[0].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_arrayName[0]);
-			m_arrayBlock1[1].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_arrayName[1]);
-			m_arrayBlock1[2].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_arrayName[2]);
-			m_arrayBlock1[3].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_arrayName[3]);
-			m_arrayBlock1[4].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_arrayName[4]);
-			m_arrayBlock1[5].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_arrayName[5]);
+			m_arrayBlock1[0].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_arrayName[0]);
+			m_arrayBlock1[1].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_arrayName[1]);
+			m_arrayBlock1[2].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_arrayName[2]);
+			m_arrayBlock1[3].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_arrayName[3]);
+			m_arrayBlock1[4].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_arrayName[4]);
+			m_arrayBlock1[5].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_arrayName[5]);
 		}
 		else{
 			SetDummy(ref m_arrayBlock1,"Block1");
 		}
 
-		if(MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_iFaceTextureID >= 0){
+		if(MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_iFaceTextureID >= 0){
 			m_arrayBlock2[0].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock2[0].gameObject.transform.position.x);
 			m_arrayBlock2[0].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock2[0].gameObject.transform.position.y);
 			m_arrayBlock2[1].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock2[1].gameObject.transform.position.x);
@@ -95,18 +95,18 @@ public class GUI_SelectSaveBlock : GUI_Base
 			m_arrayBlock2[4].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock2[4].gameObject.transform.position.y);
 			m_arrayBlock2[5].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock2[5].gameObject.transform.position.x);
 			m_arrayBlock2[5].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock2[5].gameObject.transform.position.y);
-			m_arrayBlock2[0].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_arrayName[0]);
-			m_arrayBlock2[1].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_arrayName[1]);
-			m_arrayBlock2[2].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_arrayName[2]);
-			m_arrayBlock2[3].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_arrayName[3]);
-			m_arrayBlock2[4].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_arrayName[4]);
-			m_arrayBlock2[5].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_arrayName[5]);
+			m_arrayBlock2[0].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_arrayName[0]);
+			m_arrayBlock2[1].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_arrayName[1]);
+			m_arrayBlock2[2].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_arrayName[2]);
+			m_arrayBlock2[3].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_arrayName[3]);
+			m_arrayBlock2[4].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_arrayName[4]);
+			m_arrayBlock2[5].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_arrayName[5]);
 		}
 		else{
 			SetDummy(ref m_arrayBlock2,"Block2");
 		}
 
-		if(MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_iFaceTextureID >= 0){
+		if(MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_iFaceTextureID >= 0){
 			m_arrayBlock3[0].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock3[0].gameObject.transform.position.x);
 			m_arrayBlock3[0].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock3[0].gameObject.transform.position.y);
 			m_arrayBlock3[1].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock3[1].gameObject.transform.position.x);
@@ -119,12 +119,12 @@ public class GUI_SelectSaveBlock : GUI_Base
 			m_arrayBlock3[4].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock3[4].gameObject.transform.position.y);
 			m_arrayBlock3[5].m_fCurrentOffsetX = BaseControl.ScreenX(m_arrayBlock3[5].gameObject.transform.position.x);
 			m_arrayBlock3[5].m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_arrayBlock3[5].gameObject.transform.position.y);
-			m_arrayBlock3[0].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_arrayName[0]);
-			m_arrayBlock3[1].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_arrayName[1]);
-			m_arrayBlock3[2].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_arrayName[2]);
-			m_arrayBlock3[3].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_arrayName[3]);
-			m_arrayBlock3[4].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_arrayName[4]);
-			m_arrayBlock3[5].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_arrayName[5]);
+			m_arrayBlock3[0].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_arrayName[0]);
+			m_arrayBlock3[1].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_arrayName[1]);
+			m_arrayBlock3[2].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_arrayName[2]);
+			m_arrayBlock3[3].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_arrayName[3]);
+			m_arrayBlock3[4].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_arrayName[4]);
+			m_arrayBlock3[5].SetData(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_arrayName[5]);
 		}
 		else{
 			SetDummy(ref m_arrayBlock3,"Block3");

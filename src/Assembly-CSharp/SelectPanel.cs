@@ -178,12 +178,12 @@ public class SelectPanel : DestroyerIt
 		int i = 0;
 		while (i < MasterControl.g_MasterControl.m_arrayCharacterParam.Length)
 		{
-			if (i == 15)
+			if (i == MasterControl.NextCharacterID_1)
 			{
 			}
 			else
 			{
-				if (i == 16)
+				if (i == MasterControl.NextCharacterID_2)
 				{
 				}
 				else
@@ -209,12 +209,12 @@ public class SelectPanel : DestroyerIt
 		int i = 0;
 		while (i < MasterControl.g_MasterControl.m_arrayCharacterParam.Length)
 		{
-			if (i == 15)
+			if (i == MasterControl.NextCharacterID_1)
 			{
 			}
 			else
 			{
-				if (i == 16)
+				if (i == MasterControl.NextCharacterID_2)
 				{
 				}
 				else
@@ -243,12 +243,12 @@ public class SelectPanel : DestroyerIt
 		int i = 0;
 		while (i < MasterControl.g_MasterControl.m_arrayCharacterParam.Length)
 		{
-			if (i == 15)
+			if (i == MasterControl.NextCharacterID_1)
 			{
 			}
 			else
 			{
-				if (i == 16)
+				if (i == MasterControl.NextCharacterID_2)
 				{
 				}
 				else
@@ -440,13 +440,13 @@ public class SelectPanel : DestroyerIt
 				this.m_arrayFace[i].guiTexture.color = this.m_colorDisable;
 				this.m_arrayName[i].Mul_Color(0.30f, 0.30f, 0.30f, 0.25f);
 				this.m_arrayType[i].guiTexture.color = this.m_colorDisable;
-				if (this.m_arrayChildButton[i].m_iID == 0)
+				if (this.m_arrayChildButton[i].m_iID == MasterControl.UserCharacterID)
 				{
 					this.m_arrayType[i].guiTexture.texture = this.m_arrayTextureType[0];
 				}
 				else
 				{
-					if ((this.m_arrayChildButton[i].m_iID == 0x11) || ((this.m_arrayChildButton[i].m_iID == 0x12) || (this.m_arrayChildButton[i].m_iID == 0x13)))
+					if ((this.m_arrayChildButton[i].m_iID == MasterControl.RivalCharcterID_0) || ((this.m_arrayChildButton[i].m_iID == MasterControl.RivalCharcterID_1) || (this.m_arrayChildButton[i].m_iID == MasterControl.RivalCharcterID_2)))
 					{
 						this.m_arrayType[i].guiTexture.texture = this.m_arrayTextureType[2];
 					}
@@ -462,13 +462,13 @@ public class SelectPanel : DestroyerIt
 				this.m_arrayFace[i].guiTexture.color = this.m_colorEnable;
 				this.m_arrayName[i].Mul_Color(1f, 1f, 1f, 1f);
 				this.m_arrayType[i].guiTexture.color = this.m_colorEnableType;
-				if (this.m_arrayChildButton[i].m_iID == 0)
+				if (this.m_arrayChildButton[i].m_iID == MasterControl.UserCharacterID)
 				{
 					this.m_arrayType[i].guiTexture.texture = this.m_arrayTextureType[0];
 				}
 				else
 				{
-					if ((this.m_arrayChildButton[i].m_iID == 0x11) || ((this.m_arrayChildButton[i].m_iID == 0x12) || (this.m_arrayChildButton[i].m_iID == 0x13)))
+					if ((this.m_arrayChildButton[i].m_iID == MasterControl.RivalCharcterID_0) || ((this.m_arrayChildButton[i].m_iID == MasterControl.RivalCharcterID_1) || (this.m_arrayChildButton[i].m_iID == MasterControl.RivalCharcterID_2)))
 					{
 						this.m_arrayType[i].guiTexture.texture = this.m_arrayTextureType[2];
 					}

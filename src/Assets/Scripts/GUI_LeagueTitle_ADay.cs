@@ -213,12 +213,12 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_iFaceTextureID
 															, _strData );
 				
-				if ( _iCharacterID == 0 ) {
+				if ( _iCharacterID == MasterControl.UserCharacterID ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[0];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , -1 );
 					
 					_bPlayerOn = true;
-				}else if ( _iCharacterID == 17  || _iCharacterID == 18  || _iCharacterID == 19 ) {
+				}else if ( _iCharacterID == MasterControl.RivalCharcterID_0  || _iCharacterID == MasterControl.RivalCharcterID_1  || _iCharacterID == MasterControl.RivalCharcterID_2 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[1];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , 0 );
 				}else {
@@ -243,12 +243,12 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_iFaceTextureID
 															, _strData );
 				
-				if ( _iCharacterID == 0 ) {
+				if ( _iCharacterID == MasterControl.UserCharacterID ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[0];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , -1 );
 					
 					_bPlayerOn = true;
-				}else if ( _iCharacterID == 17  || _iCharacterID == 18  || _iCharacterID == 19 ) {
+				}else if ( _iCharacterID == MasterControl.RivalCharcterID_0  || _iCharacterID == MasterControl.RivalCharcterID_1  || _iCharacterID == MasterControl.RivalCharcterID_2 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[1];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , 0 );
 				}else {
@@ -273,12 +273,12 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 															, MasterControl.g_MasterControl.m_arrayCharacterParam[_iCharacterID].m_iFaceTextureID
 															, _strData );
 				
-				if ( _iCharacterID == 0 ) {
+				if ( _iCharacterID == MasterControl.UserCharacterID ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[0];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , -1 );
 					
 					_bPlayerOn = true;
-				}else if ( _iCharacterID == 17  || _iCharacterID == 18  || _iCharacterID == 19 ) {
+				}else if ( _iCharacterID == MasterControl.RivalCharcterID_0  || _iCharacterID == MasterControl.RivalCharcterID_1  || _iCharacterID == MasterControl.RivalCharcterID_2 ) {
 					m_arrayTypeAnimationTexture[_iLoopCount].guiTexture.texture = m_arrayTypeTexture[1];
 					m_arrayTypeAnimationTexture[_iLoopCount].SetAnimationCount ( 0 , 0 , 0 );
 				}else {

@@ -258,7 +258,7 @@ public class GUI_RankingInformation : GUI_Base
 			// 3周
 			for ( _iLoopCount2=0; _iLoopCount2<MasterControl.g_MasterControl.m_arrayCharacterParam[_iLoopCount].m_arrayStageParam[m_iNowSelectCourse].m_arrayBestLap3.Length; _iLoopCount2++ ) {
 				_fTempTime = MasterControl.g_MasterControl.m_arrayCharacterParam[_iLoopCount].m_arrayStageParam[m_iNowSelectCourse].m_arrayBestLap3[_iLoopCount2];
-				if ( _iLoopCount == 15 || _iLoopCount == 16 ) {
+				if ( _iLoopCount == MasterControl.NextCharacterID_1 || _iLoopCount == MasterControl.NextCharacterID_2 ) {
 					_fTempTime += 50.0f;
 				}
 
@@ -280,7 +280,7 @@ public class GUI_RankingInformation : GUI_Base
 			// 一周
 			for ( _iLoopCount2=0; _iLoopCount2<MasterControl.g_MasterControl.m_arrayCharacterParam[_iLoopCount].m_arrayStageParam[m_iNowSelectCourse].m_arrayNonCrashBestTime.Length; _iLoopCount2++ ) {
 				_fTempTime = MasterControl.g_MasterControl.m_arrayCharacterParam[_iLoopCount].m_arrayStageParam[m_iNowSelectCourse].m_arrayNonCrashBestTime[_iLoopCount2];
-				if ( _iLoopCount == 15 || _iLoopCount == 16 ) {
+				if ( _iLoopCount == MasterControl.NextCharacterID_1 || _iLoopCount == MasterControl.NextCharacterID_2 ) {
 					_fTempTime += 50.0f;
 				}
 

@@ -296,12 +296,12 @@ public class GUI_SelectMember : GUI_Base
                  BaseControl.ScreenHeight - BaseControl.ScreenY(m_arraySelectButton[i].transform.position.y) + m_fOffsetName_Y);
 
             // 타입
-            if (iID == 0)   // 유저
+            if (iID == MasterControl.UserCharacterID)   // 유저
             {
                 m_arrayTypeAnimationTexture[i].guiTexture.texture = m_arrayTypeTexture[Type_Player];
                 m_arrayTypeAnimationTexture[i].SetAnimationCount(0, 0, -1); // 유저는 무한 반짝이고 있음.
             }
-            else if (iID == 17 || iID == 18 || iID == 19) // 라이벌
+            else if (iID == MasterControl.RivalCharcterID_0 || iID == MasterControl.RivalCharcterID_1 || iID == MasterControl.RivalCharcterID_2) // 라이벌
             {
                 m_arrayTypeAnimationTexture[i].guiTexture.texture = m_arrayTypeTexture[Type_CPU_Rival];
                 m_arrayTypeAnimationTexture[i].SetAnimationCount(0, 0, 0);

@@ -178,7 +178,7 @@ public class GUI_LeagueResultTotal : GUI_Base
 		}
 		m_arrayNwText[0].m_nwTextData.m_strText = "Total Point";
 		m_arrayNwText[1].m_fCurrentOffsetX += m_arrayText_Rect[0].width * 0.3f * 10f + 10f;
-		m_arrayNwText[1].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_raceManage.GetTotalPoint(0).ToString();
+		m_arrayNwText[1].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_raceManage.GetTotalPoint(MasterControl.UserCharacterID).ToString();
 		SetStageData(0);
 		SetStageData(1);
 		SetStageData(2);

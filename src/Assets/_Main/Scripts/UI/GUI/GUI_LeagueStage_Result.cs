@@ -105,7 +105,7 @@ public class GUI_LeagueStage_Result : GUI_Base
 		int stageEnd = stageStart + 3;
 		m_arrayNwText[1].m_nwTextData.m_strText = "Point";
 		m_arrayNwText[2].m_fCurrentOffsetX += m_arrayText_Rect[1].width * 0.3f * 10f + 10f;
-		m_arrayNwText[2].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_raceManage.GetTotalPointByIndex_Period(MasterControl.g_MasterControl.m_raceManage.GetIndexfromCharacterID(0), stageStart, stageEnd).ToString();
+		m_arrayNwText[2].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_raceManage.GetTotalPointByIndex_Period(MasterControl.g_MasterControl.m_raceManage.GetIndexfromCharacterID(MasterControl.UserCharacterID), stageStart, stageEnd).ToString();
 		int[] bestIndices = new int[3];
 		float[] bestTimes = new float[3];
 		int bestStart = MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 * 4;
