@@ -121,13 +121,13 @@ public class GUI_EditPlayer : GUI_Base
             MasterControl.g_MasterControl.m_arrayCharacterParam[0].m_fTuning = 1f-m_fTuning_RightLimit;
         }
 
-        m_arrayControl[5].m_rectDraggableArea.x = fLeft - m_arrayControl[5].guiTexture.pixelInset.width * 0.5f;
-        m_arrayControl[5].m_rectDraggableArea.width = fRight - fLeft;
+        m_arrayControl[Button_Tuning].m_rectDraggableArea.x = fLeft - m_arrayControl[Button_Tuning].guiTexture.pixelInset.width * 0.5f;
+        m_arrayControl[Button_Tuning].m_rectDraggableArea.width = fRight - fLeft;
 
         fNextPos = (m_drawBar_Tuning.GetLimitRight(0) - m_drawBar_Tuning.GetLimitLeft(0)) * MasterControl.g_MasterControl.m_arrayCharacterParam[0].m_fTuning;
         fNextPos += m_drawBar_Tuning.GetLimitLeft(0);
 
-        m_arrayControl[5].SetPosition(fNextPos - m_arrayControl[5].guiTexture.pixelInset.width * 0.5f, fY);
+        m_arrayControl[Button_Tuning].SetPosition(fNextPos - m_arrayControl[Button_Tuning].guiTexture.pixelInset.width * 0.5f, fY);
         m_drawBar_Tuning.SetPositionAndSelectMark(0, MasterControl.g_MasterControl.m_arrayCharacterParam[0].m_fTuning);
 
         m_drawBar_Tuning.Show(true);
@@ -252,13 +252,13 @@ public class GUI_EditPlayer : GUI_Base
         float fTunning = 0;
 
         iSelectMarkType = 0;
-        if (m_arrayControl[5].IsPress())
+        if (m_arrayControl[Button_Tuning].IsPress())
         {
             iSelectMarkType = 1;
         }
 
-        m_arrayControl[5].GetPosition(ref fX, ref fY);
-        fTunning = (fX - m_arrayControl[5].m_rectDraggableArea.x) / m_arrayControl[5].m_rectDraggableArea.width;
+        m_arrayControl[Button_Tuning].GetPosition(ref fX, ref fY);
+        fTunning = (fX - m_arrayControl[Button_Tuning].m_rectDraggableArea.x) / m_arrayControl[Button_Tuning].m_rectDraggableArea.width;
 
         fTunning = (1f - m_fTuning_RightLimit - m_fTuning_LeftLimit) * fTunning + m_fTuning_LeftLimit;
 

@@ -15,9 +15,9 @@ public class GUI_Helps : GUI_Base
 
 	public override void FinishOpenEffect()
     {
-        for (int i = 1; i <= 3; i++)
+        for (int i = BTN_Operation; i <= BTN_Rival; i++)
         {
-            if (i == 1)
+            if (i == BTN_Operation)
             {
                 m_arrayControl[i].SetState(false, true);
                 m_currentDisp.guiTexture.texture = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_Operation, false);
@@ -33,23 +33,23 @@ public class GUI_Helps : GUI_Base
 
     private void CheckButtons()
     {
-        for (int i = 1; i <= 3; i++)
+        for (int i = BTN_Operation; i <= BTN_Rival; i++)
         {
             if (m_arrayControl[i].IsClick())
             {
                 switch (i)
                 {
-                    case 2: 
+                    case BTN_League: 
                         m_currentDisp.guiTexture.texture = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_League, false);
                         m_currentDisp.m_texNormal = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_League, false);
                         m_currentDisp.m_texPress = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_League, true);
                         break;
-                    case 1:
+                    case BTN_Operation:
                         m_currentDisp.guiTexture.texture = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_Operation, false);
                         m_currentDisp.m_texNormal = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_Operation, false);
                         m_currentDisp.m_texPress = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_Operation, true);
                         break;
-                    case 3:
+                    case BTN_Rival:
                         m_currentDisp.guiTexture.texture = ObjectManage.g_ObjectManage.LoadHelp(ObjectManage.Helps.help_Rival, false);
                         Application.OpenURL("http://www.game-help.example/Splashx_Helps.htm");
                         break;
@@ -57,7 +57,7 @@ public class GUI_Helps : GUI_Base
                         break;
                 }
 
-                for (int j = 1; j <= 3; j++)
+                for (int j = BTN_Operation; j <= BTN_Rival; j++)
                 {
                     if (i == j)
                     {

@@ -32,7 +32,7 @@ public class GUI_OptionInRace : GUI_Base
 		this.m_bEnable = true;
 		this.m_colorNormal = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		this.m_colorDisable = new Color(0f, 0f, 0f, 0f);
-		this.m_arrayControl[0].SetState(false, false);
+		this.m_arrayControl[Buttonl_Pause].SetState(false, false);
 		this.DoGUI();
 		return;
 	}
@@ -46,41 +46,41 @@ public class GUI_OptionInRace : GUI_Base
 
 	private void SetOptionData()
 	{
-		this.m_arrayControl[4].SetPosition(OptionSetting.g_BGM * this.m_arrayControl[4].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[4].m_rectDraggableArea.y);
+		this.m_arrayControl[Index_Control_BGM].SetPosition(OptionSetting.g_BGM * this.m_arrayControl[Index_Control_BGM].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[Index_Control_BGM].m_rectDraggableArea.y);
 		this.m_drawBar_BGM.m_fPercent = OptionSetting.g_BGM;
-		this.m_arrayControl[5].SetPosition(OptionSetting.g_Sound * this.m_arrayControl[5].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[5].m_rectDraggableArea.y);
+		this.m_arrayControl[Index_Control_Sound].SetPosition(OptionSetting.g_Sound * this.m_arrayControl[Index_Control_Sound].m_rectDraggableArea.width - 12f * BaseControl.ScreenSizeRate_W(), this.m_arrayControl[Index_Control_Sound].m_rectDraggableArea.y);
 		this.m_drawBar_Sound.m_fPercent = OptionSetting.g_Sound;
 		if (OptionSetting.g_Control == 1)
 		{
-			this.m_arrayControl[2].SetState(false, true);
-			this.m_arrayControl[3].SetState(false, false);
+			this.m_arrayControl[Index_Control_Pad].SetState(false, true);
+			this.m_arrayControl[Index_Control_Tilt].SetState(false, false);
 		}
 		else
 		{
-			this.m_arrayControl[2].SetState(false, false);
-			this.m_arrayControl[3].SetState(false, true);
+			this.m_arrayControl[Index_Control_Pad].SetState(false, false);
+			this.m_arrayControl[Index_Control_Tilt].SetState(false, true);
 		}
 		if (OptionSetting.g_HUD == 1)
 		{
-			this.m_arrayControl[6].SetState(false, false);
-			this.m_arrayControl[7].SetState(false,true);
+			this.m_arrayControl[Index_Control_HUD_OFF].SetState(false, false);
+			this.m_arrayControl[Index_Control_HUD_ON].SetState(false,true);
 		}
 		else
 		{
-			this.m_arrayControl[6].SetState(false, true);
-			this.m_arrayControl[7].SetState(false, false);
+			this.m_arrayControl[Index_Control_HUD_OFF].SetState(false, true);
+			this.m_arrayControl[Index_Control_HUD_ON].SetState(false, false);
 		}
 	}
 
 	public void Disable_Exit()
 	{
-		this.m_arrayControl[1].Enable(false);
+		this.m_arrayControl[Buttonl_Exit].Enable(false);
 		return;
 	}
 
 	public void Enable_Exit()
 	{
-		this.m_arrayControl[1].Enable(true);
+		this.m_arrayControl[Buttonl_Exit].Enable(true);
 		return;
 	}
 
@@ -91,8 +91,8 @@ public class GUI_OptionInRace : GUI_Base
 		bool bChange;
 		Rect rect;
 		bChange = false;
-		rect = this.m_arrayControl[4].guiTexture.pixelInset;
-		fPercent = (rect.x - this.m_arrayControl[4].m_rectDraggableArea.x) / this.m_arrayControl[4].m_rectDraggableArea.width;
+		rect = this.m_arrayControl[Index_Control_BGM].guiTexture.pixelInset;
+		fPercent = (rect.x - this.m_arrayControl[Index_Control_BGM].m_rectDraggableArea.x) / this.m_arrayControl[Index_Control_BGM].m_rectDraggableArea.width;
 		if (fPercent < 0.02f)
 		{
 			fPercent = 0f;
@@ -102,7 +102,7 @@ public class GUI_OptionInRace : GUI_Base
 			fPercent = 1f;
 		}
 		iSelectMarkType = 0;
-		if (this.m_arrayControl[4].IsPress())
+		if (this.m_arrayControl[Index_Control_BGM].IsPress())
 		{
 			iSelectMarkType = 1;
 		}
@@ -112,7 +112,7 @@ public class GUI_OptionInRace : GUI_Base
 		}
 		OptionSetting.g_BGM = fPercent;
 		this.m_drawBar_BGM.SetPositionAndSelectMark(iSelectMarkType, fPercent);
-		fPercent = (this.m_arrayControl[5].guiTexture.pixelInset.x - this.m_arrayControl[5].m_rectDraggableArea.x) / this.m_arrayControl[5].m_rectDraggableArea.width;
+		fPercent = (this.m_arrayControl[Index_Control_Sound].guiTexture.pixelInset.x - this.m_arrayControl[Index_Control_Sound].m_rectDraggableArea.x) / this.m_arrayControl[Index_Control_Sound].m_rectDraggableArea.width;
 		iSelectMarkType = 0;
 		if (fPercent < 0.02f)
 		{
@@ -122,7 +122,7 @@ public class GUI_OptionInRace : GUI_Base
 		{
 			fPercent = 1f;
 		}
-		if (this.m_arrayControl[5].IsPress())
+		if (this.m_arrayControl[Index_Control_Sound].IsPress())
 		{
 			iSelectMarkType = 1;
 		}
@@ -175,65 +175,65 @@ public class GUI_OptionInRace : GUI_Base
 
 	private void DoCheck_Pads()
 	{
-		if (this.m_arrayControl[2].IsPress())
+		if (this.m_arrayControl[Index_Control_Pad].IsPress())
 		{
-			this.m_arrayControl[3].SetState(false, false);
+			this.m_arrayControl[Index_Control_Tilt].SetState(false, false);
 			OptionSetting.g_Control = 1;
 			MasterControl.g_MasterControl.CheckControlforAndroid();
 		}
-		else if (this.m_arrayControl[3].IsPress())
+		else if (this.m_arrayControl[Index_Control_Tilt].IsPress())
 		{
-			this.m_arrayControl[2].SetState(false, false);
+			this.m_arrayControl[Index_Control_Pad].SetState(false, false);
 			OptionSetting.g_Control = 0;
 			MasterControl.g_MasterControl.CheckControlforAndroid();
 		}
-		if (this.m_arrayControl[6].IsPress())
+		if (this.m_arrayControl[Index_Control_HUD_OFF].IsPress())
 		{
-			this.m_arrayControl[7].SetState(false, false);
+			this.m_arrayControl[Index_Control_HUD_ON].SetState(false, false);
 			OptionSetting.g_HUD = 0;
 		}
 		else
 		{
-			 if (this.m_arrayControl[7].IsPress())
+			 if (this.m_arrayControl[Index_Control_HUD_ON].IsPress())
 			 {
 
-				 this.m_arrayControl[6].SetState(false, false);
+				 this.m_arrayControl[Index_Control_HUD_OFF].SetState(false, false);
 
 				OptionSetting.g_HUD = 1;
 
 			 }
 		}
-		if (!this.m_arrayControl[2].m_bCurrentState && !this.m_arrayControl[3].m_bCurrentState)
+		if (!this.m_arrayControl[Index_Control_Pad].m_bCurrentState && !this.m_arrayControl[Index_Control_Tilt].m_bCurrentState)
 		{
 			if (OptionSetting.g_Control == 1)
 			{
 
-				this.m_arrayControl[2].SetState(false, true);
-				this.m_arrayControl[3].SetState(false, false);
+				this.m_arrayControl[Index_Control_Pad].SetState(false, true);
+				this.m_arrayControl[Index_Control_Tilt].SetState(false, false);
 
 			}
 			else
 			{
-				this.m_arrayControl[2].SetState(false, false);
-				this.m_arrayControl[3].SetState(false, true);
+				this.m_arrayControl[Index_Control_Pad].SetState(false, false);
+				this.m_arrayControl[Index_Control_Tilt].SetState(false, true);
 			}
 
 			
 		}
-		if (!this.m_arrayControl[6].m_bCurrentState && !this.m_arrayControl[7].m_bCurrentState)
+		if (!this.m_arrayControl[Index_Control_HUD_OFF].m_bCurrentState && !this.m_arrayControl[Index_Control_HUD_ON].m_bCurrentState)
 		{
 			if (OptionSetting.g_HUD == 1)
 			{
 
-				this.m_arrayControl[6].SetState(false, false);
-				this.m_arrayControl[7].SetState(false, true);
+				this.m_arrayControl[Index_Control_HUD_OFF].SetState(false, false);
+				this.m_arrayControl[Index_Control_HUD_ON].SetState(false, true);
 
 			}
 			else
 			{
 
-				this.m_arrayControl[6].SetState(false, true);
-				this.m_arrayControl[7].SetState(false, false);
+				this.m_arrayControl[Index_Control_HUD_OFF].SetState(false, true);
+				this.m_arrayControl[Index_Control_HUD_ON].SetState(false, false);
 
 			}
 		}
@@ -242,7 +242,7 @@ public class GUI_OptionInRace : GUI_Base
 
 	public bool IsPause()
 	{
-		return this.m_arrayControl[0].m_bCurrentState;
+		return this.m_arrayControl[Buttonl_Pause].m_bCurrentState;
 	}
 
 	public override void DoGUI()
@@ -251,8 +251,8 @@ public class GUI_OptionInRace : GUI_Base
 		{
 			return;
 		}
-		BaseControl.Pause(this.m_arrayControl[0].m_bCurrentState);
-		if (this.m_arrayControl[0].m_bCurrentState)
+		BaseControl.Pause(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		if (this.m_arrayControl[Buttonl_Pause].m_bCurrentState)
 		{
 			MasterControl.g_MasterControl.ShowControls(false);
 		}
@@ -260,16 +260,16 @@ public class GUI_OptionInRace : GUI_Base
 		{
 			MasterControl.g_MasterControl.ShowControls(true);
 		}
-		this.m_arrayControl[2].Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_arrayControl[3].Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_arrayControl[4].Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_arrayControl[5].Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_arrayControl[1].Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_arrayControl[6].Show(this.m_arrayControl[0].m_bCurrentState);
-        this.m_arrayControl[7].Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_drawBar_BGM.Show(this.m_arrayControl[0].m_bCurrentState);
-		this.m_drawBar_Sound.Show(this.m_arrayControl[0].m_bCurrentState);
-		if (!this.m_arrayControl[0].m_bCurrentState)
+		this.m_arrayControl[Index_Control_Pad].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_arrayControl[Index_Control_Tilt].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_arrayControl[Index_Control_BGM].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_arrayControl[Index_Control_Sound].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_arrayControl[Buttonl_Exit].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_arrayControl[Index_Control_HUD_OFF].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+        this.m_arrayControl[Index_Control_HUD_ON].Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_drawBar_BGM.Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		this.m_drawBar_Sound.Show(this.m_arrayControl[Buttonl_Pause].m_bCurrentState);
+		if (!this.m_arrayControl[Buttonl_Pause].m_bCurrentState)
 		{
 			if (this.m_arrayGUITexture[0].color != this.m_colorDisable)
 			{

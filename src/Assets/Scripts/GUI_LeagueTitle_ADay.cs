@@ -138,10 +138,10 @@ public class GUI_LeagueTitle_ADay : GUI_Base
 
 			_iOffset = _iLoopCount;
 
-			if ( 6 <= _iLoopCount ) {
+			if ( View_Day_Data <= _iLoopCount ) {
 				_iOffset -= 5;
 
-				if ( _iLoopCount == 6 ) {
+				if ( _iLoopCount == View_Day_Data ) {
 					_iTextType = 3;
 				}else {
 					_iTextType = 2;

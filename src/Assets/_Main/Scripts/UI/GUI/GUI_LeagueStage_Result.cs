@@ -67,7 +67,7 @@ public class GUI_LeagueStage_Result : GUI_Base
 		fTimer = 10f;
 		m_totalLineRacers.Show(bShow: true);
 		m_totalLineRacers.UpdateView(0);
-		m_arrayGUITexture[1].texture = MasterControl.g_MasterControl.m_arrayStageTexture[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4];
+		m_arrayGUITexture[MapStart].texture = MasterControl.g_MasterControl.m_arrayStageTexture[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4];
 		NWTextData textData = new NWTextData();
 		for (int i = 0; i < m_arrayNwText.Length; i++)
 		{
@@ -97,25 +97,25 @@ public class GUI_LeagueStage_Result : GUI_Base
 			m_arrayNwName[2].m_arrayNWText[4].SetData(ref textData);
 			m_arrayNwName[2].m_arrayNWText[5].SetData(ref textData);
 		}
-		m_arrayNwName[0].SetRealOffsetXY(m_arrayText_Rect[4].x, m_arrayText_Rect[4].y);
-		m_arrayNwName[1].SetRealOffsetXY(m_arrayText_Rect[5].x, m_arrayText_Rect[5].y);
-		m_arrayNwName[2].SetRealOffsetXY(m_arrayText_Rect[6].x, m_arrayText_Rect[6].y);
-		m_arrayNwText[0].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_arrayStageName[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4];
+		m_arrayNwName[0].SetRealOffsetXY(m_arrayText_Rect[View_BestLap_Data1].x, m_arrayText_Rect[View_BestLap_Data1].y);
+		m_arrayNwName[1].SetRealOffsetXY(m_arrayText_Rect[View_BestLap_Data2].x, m_arrayText_Rect[View_BestLap_Data2].y);
+		m_arrayNwName[2].SetRealOffsetXY(m_arrayText_Rect[View_BestLap_Data3].x, m_arrayText_Rect[View_BestLap_Data3].y);
+		m_arrayNwText[View_MapName].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_arrayStageName[MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4];
 		int stageStart = MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 * 4;
 		int stageEnd = stageStart + 3;
-		m_arrayNwText[1].m_nwTextData.m_strText = "Point";
-		m_arrayNwText[2].m_fCurrentOffsetX += m_arrayText_Rect[1].width * 0.3f * 10f + 10f;
-		m_arrayNwText[2].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_raceManage.GetTotalPointByIndex_Period(MasterControl.g_MasterControl.m_raceManage.GetIndexfromCharacterID(MasterControl.UserCharacterID), stageStart, stageEnd).ToString();
+		m_arrayNwText[View_Point].m_nwTextData.m_strText = "Point";
+		m_arrayNwText[View_Point_Data].m_fCurrentOffsetX += m_arrayText_Rect[View_Point].width * 0.3f * 10f + 10f;
+		m_arrayNwText[View_Point_Data].m_nwTextData.m_strText = MasterControl.g_MasterControl.m_raceManage.GetTotalPointByIndex_Period(MasterControl.g_MasterControl.m_raceManage.GetIndexfromCharacterID(MasterControl.UserCharacterID), stageStart, stageEnd).ToString();
 		int[] bestIndices = new int[3];
 		float[] bestTimes = new float[3];
 		int bestStart = MasterControl.g_MasterControl.m_raceManage.m_iCurrentLeagueStage / 4 * 4;
 		MasterControl.g_MasterControl.m_raceManage.GetBestLap_Period(bestStart, bestStart + 3, ref bestIndices, ref bestTimes);
-		m_arrayNwText[3].m_nwTextData.m_strText = "Best Laps";
-		m_arrayNwText[4].m_fCurrentOffsetX += m_arrayText_Rect[3].width * 0.3f * 10f + 10f;
+		m_arrayNwText[View_BestLap].m_nwTextData.m_strText = "Best Laps";
+		m_arrayNwText[View_BestLap_Data1].m_fCurrentOffsetX += m_arrayText_Rect[View_BestLap].width * 0.3f * 10f + 10f;
 		if (!(bestTimes[0] < 0.5f) && !(bestTimes[0] > 900f))
 		{
 			m_arrayNwName[0].SetDataArray(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[bestIndices[0]]].m_arrayName);
-			m_arrayNwText[4].m_nwTextData.m_strText = BaseControl.GetTimeText(bestTimes[0]) + "s";
+			m_arrayNwText[View_BestLap_Data1].m_nwTextData.m_strText = BaseControl.GetTimeText(bestTimes[0]) + "s";
 		}
 		else
 		{
@@ -125,13 +125,13 @@ public class GUI_LeagueStage_Result : GUI_Base
 			m_arrayNwName[0].m_arrayNWText[3].m_nwTextData.m_strText = "-";
 			m_arrayNwName[0].m_arrayNWText[4].m_nwTextData.m_strText = "-";
 			m_arrayNwName[0].m_arrayNWText[5].m_nwTextData.m_strText = "-";
-			m_arrayNwText[4].m_nwTextData.m_strText = "---";
+			m_arrayNwText[View_BestLap_Data1].m_nwTextData.m_strText = "---";
 		}
-		m_arrayNwText[5].m_fCurrentOffsetX += m_arrayText_Rect[3].width * 0.3f * 10f + 10f;
+		m_arrayNwText[View_BestLap_Data2].m_fCurrentOffsetX += m_arrayText_Rect[View_BestLap].width * 0.3f * 10f + 10f;
 		if (!(bestTimes[1] < 0.5f) && !(bestTimes[1] > 900f))
 		{
 			m_arrayNwName[1].SetDataArray(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[bestIndices[1]]].m_arrayName);
-			m_arrayNwText[5].m_nwTextData.m_strText = BaseControl.GetTimeText(bestTimes[1]) + "s";
+			m_arrayNwText[View_BestLap_Data2].m_nwTextData.m_strText = BaseControl.GetTimeText(bestTimes[1]) + "s";
 		}
 		else
 		{
@@ -141,13 +141,13 @@ public class GUI_LeagueStage_Result : GUI_Base
 			m_arrayNwName[1].m_arrayNWText[3].m_nwTextData.m_strText = "-";
 			m_arrayNwName[1].m_arrayNWText[4].m_nwTextData.m_strText = "-";
 			m_arrayNwName[1].m_arrayNWText[5].m_nwTextData.m_strText = "-";
-			m_arrayNwText[5].m_nwTextData.m_strText = "---";
+			m_arrayNwText[View_BestLap_Data2].m_nwTextData.m_strText = "---";
 		}
-		m_arrayNwText[6].m_fCurrentOffsetX += m_arrayText_Rect[3].width * 0.3f * 10f + 10f;
+		m_arrayNwText[View_BestLap_Data3].m_fCurrentOffsetX += m_arrayText_Rect[View_BestLap].width * 0.3f * 10f + 10f;
 		if (!(bestTimes[2] < 0.5f) && !(bestTimes[2] > 900f))
 		{
 			m_arrayNwName[2].SetDataArray(ref MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.g_MasterControl.m_raceManage.m_arrayLeagueCharacterID[bestIndices[2]]].m_arrayName);
-			m_arrayNwText[6].m_nwTextData.m_strText = BaseControl.GetTimeText(bestTimes[2]) + "s";
+			m_arrayNwText[View_BestLap_Data3].m_nwTextData.m_strText = BaseControl.GetTimeText(bestTimes[2]) + "s";
 		}
 		else
 		{
@@ -157,7 +157,7 @@ public class GUI_LeagueStage_Result : GUI_Base
 			m_arrayNwName[2].m_arrayNWText[3].m_nwTextData.m_strText = "-";
 			m_arrayNwName[2].m_arrayNWText[4].m_nwTextData.m_strText = "-";
 			m_arrayNwName[2].m_arrayNWText[5].m_nwTextData.m_strText = "-";
-			m_arrayNwText[6].m_nwTextData.m_strText = "---";
+			m_arrayNwText[View_BestLap_Data3].m_nwTextData.m_strText = "---";
 		}
 		m_arrayNwName[0].BackUpColor();
 		m_arrayNwName[1].BackUpColor();
