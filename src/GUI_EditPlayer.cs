@@ -359,7 +359,7 @@ public class GUI_EditPlayer : GUI_Base
         int iWork = 0;
 
         m_iShowTexture = m_iShowTexture + iNext;
-        if ( 28 <= m_iShowTexture )
+        if ( ObjectManage.BoatTextureCount <= m_iShowTexture )
         {
             m_iShowTexture = 0;
         }
@@ -367,7 +367,7 @@ public class GUI_EditPlayer : GUI_Base
         iWork = m_iShowTexture;
         for (int i = 0; i < m_arrayTextureSelect.Length; ++i)
         {
-            if (i + iWork < 28)
+            if (i + iWork < ObjectManage.BoatTextureCount)
             {
                 m_arrayTextureSelect[i].Show(true);
                 m_arrayTextureSelect[i].SetIDAndTexture(i + iWork);

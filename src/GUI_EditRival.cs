@@ -358,7 +358,7 @@ public class GUI_EditRival : GUI_Base {
 	void UpdateTextureIndex(int iNext) {
 		m_iShowTexture += iNext;
 
-		if(28 <= m_iShowTexture) {
+		if(ObjectManage.BoatTextureCount <= m_iShowTexture) {
 			m_iShowTexture = 0;
 		}
 
@@ -366,7 +366,7 @@ public class GUI_EditRival : GUI_Base {
 		int iBase = m_iShowTexture;
 
 		for(a = 0;a < m_arrayTextureSelect.Length;a++) {
-			if(a + iBase < 28) {
+			if(a + iBase < ObjectManage.BoatTextureCount) {
 				m_arrayTextureSelect[a].Show(true);
 				m_arrayTextureSelect[a].SetIDAndTexture(a + iBase);
 				if(m_iLastSelectedTextureID == a + iBase){
