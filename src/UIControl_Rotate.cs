@@ -289,7 +289,7 @@ public class UIControl_Rotate : DestroyerIt
 
         //计算一个角度
         m_fAngle = Mathf.Atan2(gameObject.transform.position.x * BaseControl.ScreenWidth + guiTexture.pixelInset.x - m_vecCenter.x,
-            gameObject.transform.position.y * BaseControl.ScreenHeight + guiTexture.pixelInset.y - m_vecCenter.y) * 57.29578f;
+            gameObject.transform.position.y * BaseControl.ScreenHeight + guiTexture.pixelInset.y - m_vecCenter.y) * Mathf.Rad2Deg;
     }
     /// <summary>
     /// 计算一个角度 返回这个角度后面的坐标
