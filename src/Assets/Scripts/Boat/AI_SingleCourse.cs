@@ -47,7 +47,7 @@ public class AI_Control
 	private int fromAIDatas_iLastTargetCheckPoint;
 	private float fromAIDatas_fTargetPosition;
 	private float fLastTime;
-	private float fLockTime;
+	private float fReverseTime;
 
 	public AI_Control()
 	{
@@ -140,8 +140,8 @@ public class AI_Control
 
 	private Vector3 GetRotatedForwardAndVector(float fAngle)
 	{
-		float single = this.m_boatControl.m_currentBody.velocity.magnitude / 150f;
-		Vector3 vector3 = BaseControl.Roate_AxisY(fAngle, -(this.m_boatControl.GetSurfeceFoward() + single * this.m_boatControl.m_currentBody.velocity.normalized) / (1f + single) * this.m_fSearchDistance * 0.5f);
+		float fSpeedRate = this.m_boatControl.m_currentBody.velocity.magnitude / 150f;
+		Vector3 vector3 = BaseControl.Roate_AxisY(fAngle, -(this.m_boatControl.GetSurfeceFoward() + fSpeedRate * this.m_boatControl.m_currentBody.velocity.normalized) / (1f + fSpeedRate) * this.m_fSearchDistance * 0.5f);
 		return vector3;
 	}
 
@@ -174,8 +174,8 @@ public class AI_Control
 			this.fTotalCrash += (float)iCrashCount;
 			this.fTotalLap += 1f;
 			this.fLapTimeAve += fTime;
-			int strength = this.m_boatControl.m_characterParam.LevelUpCheck();
-			if (strength > 0)
+			int iLevelUpCount = this.m_boatControl.m_characterParam.LevelUpCheck();
+			if (iLevelUpCount > 0)
 			{
 				this.UpdateAIParams();
 			}
@@ -218,16 +218,16 @@ public class AI_Control
 		{
 			return false;
 		}
-		int int32 = 0;
-		float single = 0f;
-		this.m_boatControl.m_characterParam.GetCheckPointData(iBestLapIndex, this.m_boatControl.m_iLastPassCheckPoint, ref int32, ref single);
-		this.vecWorkB = MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[int32].GetPointDataPosition(single);
-		if (int32 == this.fromAIDatas_iLastTargetCheckPoint && this.fromAIDatas_fTargetPosition == single)
+		int iTargetCheckPoint = 0;
+		float fTargetPosition = 0f;
+		this.m_boatControl.m_characterParam.GetCheckPointData(iBestLapIndex, this.m_boatControl.m_iLastPassCheckPoint, ref iTargetCheckPoint, ref fTargetPosition);
+		this.vecWorkB = MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[iTargetCheckPoint].GetPointDataPosition(fTargetPosition);
+		if (iTargetCheckPoint == this.fromAIDatas_iLastTargetCheckPoint && this.fromAIDatas_fTargetPosition == fTargetPosition)
 		{
 			return false;
 		}
-		this.fromAIDatas_iLastTargetCheckPoint = int32;
-		this.fromAIDatas_fTargetPosition = single;
+		this.fromAIDatas_iLastTargetCheckPoint = iTargetCheckPoint;
+		this.fromAIDatas_fTargetPosition = fTargetPosition;
 		if (this.m_evaluateCourse[iEvaluateTarget].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.vecWorkB, this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis) == EvaluateCourse.EvaluateState.Complete)
 		{
 			return true;
@@ -237,7 +237,7 @@ public class AI_Control
 
 	private void FindTargetInformationforCheckPoint(float fSearchArea, float fIntervalBase, float fIntervalLevel)
 	{
-		float fCourseAnalysis = fIntervalBase + (1f - this.m_boatControl.m_characterParam.m_fCourseAnalysis) * fIntervalLevel;
+		float fAngleInterval = fIntervalBase + (1f - this.m_boatControl.m_characterParam.m_fCourseAnalysis) * fIntervalLevel;
 		if (this.m_boatControl.m_currentBody.velocity.magnitude == 0f)
 		{
 			this.vecWorkA = this.m_boatControl.m_currentBody.transform.forward;
@@ -258,33 +258,33 @@ public class AI_Control
 				this.SwapCheckTargetInformation(EvaluateCourse.EvaluateState.Complete);
 			}
 		}
-		float single1 = 0f;
+		float fAngle = 0f;
 		float fSaftyControl = 1.05f;
-		while (single1 < fSearchArea)
+		while (fAngle < fSearchArea)
 		{
-			fCourseAnalysis *= 1.15f;
-			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(single1, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
+			fAngleInterval *= 1.15f;
+			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(fAngle, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
 			this.m_evaluateCourse[this.m_iEvaluateSubIndex].m_fEvaluatePoint *= fSaftyControl;
 			this.SwapCheckTargetInformation(evaluateState);
-			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(-single1, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
+			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(-fAngle, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
 			this.m_evaluateCourse[this.m_iEvaluateSubIndex].m_fEvaluatePoint *= fSaftyControl;
 			this.SwapCheckTargetInformation(evaluateState);
 			fSaftyControl *= 0.955f;
-			single1 += fCourseAnalysis;
+			fAngle += fAngleInterval;
 		}
-		int iLastPassCheckPoint = this.m_boatControl.m_iLastPassCheckPoint;
-		MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref iLastPassCheckPoint);
-		int num = iLastPassCheckPoint;
-		MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref num);
-		int single2 = MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[iLastPassCheckPoint].SearchCourseFromPosition(this.m_boatControl.m_currentBody.transform.position);
-		int num1 = MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[num].SearchCourseFromPosition(this.m_boatControl.m_currentBody.transform.position);
-		this.m_fCheckPointThrottlePoint = this.m_boatControl.m_characterParam.m_arrayStageParam[MasterControl.g_MasterControl.m_checkPointManage.m_iStageNo].GetDistancePoint(this.m_boatControl.m_characterParam.m_fType_Force, Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_vecSelectPosition), this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_iLastPassCourse, iLastPassCheckPoint, single2, num, num1);
+		int iNextCheckPoint = this.m_boatControl.m_iLastPassCheckPoint;
+		MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref iNextCheckPoint);
+		int iNextNextCheckPoint = iNextCheckPoint;
+		MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref iNextNextCheckPoint);
+		int iNextCourse = MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[iNextCheckPoint].SearchCourseFromPosition(this.m_boatControl.m_currentBody.transform.position);
+		int iNextNextCourse = MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[iNextNextCheckPoint].SearchCourseFromPosition(this.m_boatControl.m_currentBody.transform.position);
+		this.m_fCheckPointThrottlePoint = this.m_boatControl.m_characterParam.m_arrayStageParam[MasterControl.g_MasterControl.m_checkPointManage.m_iStageNo].GetDistancePoint(this.m_boatControl.m_characterParam.m_fType_Force, Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_vecSelectPosition), this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_iLastPassCourse, iNextCheckPoint, iNextCourse, iNextNextCheckPoint, iNextNextCourse);
 	}
 
 	private void FindTargetInformation(float fSearchArea, float fIntervalBase, float fIntervalLevel)
 	{
-		float single = 0f;
-		float fCourseAnalysis = fIntervalBase + (1f - this.m_boatControl.m_characterParam.m_fCourseAnalysis) * fIntervalLevel;
+		float fAngle = 0f;
+		float fAngleInterval = fIntervalBase + (1f - this.m_boatControl.m_characterParam.m_fCourseAnalysis) * fIntervalLevel;
 		if (this.m_boatControl.m_currentBody.velocity.magnitude == 0f)
 		{
 			this.vecWorkA = this.m_boatControl.m_currentBody.transform.forward;
@@ -296,14 +296,14 @@ public class AI_Control
 		this.vecWorkA.Normalize();
 		this.vecWorkA *= this.m_fSearchDistance;
 		EvaluateCourse.EvaluateState evaluateState = this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + this.vecWorkA, this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
-		while (single < fSearchArea)
+		while (fAngle < fSearchArea)
 		{
-			fCourseAnalysis *= 1.15f;
-			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(single, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
+			fAngleInterval *= 1.15f;
+			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(fAngle, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
 			this.SwapCheckTargetInformation(evaluateState);
-			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(-single, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
+			evaluateState = this.m_evaluateCourse[this.m_iEvaluateSubIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + BaseControl.Roate_AxisY(-fAngle, this.vecWorkA), this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
 			this.SwapCheckTargetInformation(evaluateState);
-			single += fCourseAnalysis;
+			fAngle += fAngleInterval;
 		}
 	}
 
@@ -313,72 +313,72 @@ public class AI_Control
 		{
 			return;
 		}
-		float single = 25f;
+		float fSearchArea = 25f;
 		float fSearchAngleInterval = this.m_fSearchAngleInterval;
-		float single1 = 10f;
+		float fIntervalLevel = 10f;
 		switch (searchType)
 		{
 			case AI_Control.FindNextPointType.Normal:
 			{
-				single = 40f - this.m_fSpeedPoint * 8f;
+				fSearchArea = 40f - this.m_fSpeedPoint * 8f;
 				fSearchAngleInterval = this.m_fSearchAngleInterval;
-				single1 = 8.5f;
+				fIntervalLevel = 8.5f;
 				if (this.m_iLastCheckPointCount > 1)
 				{
-					single += (float)this.m_iLastCheckPointCount * 5.5f;
-					single1 = single1 + single1 - (float)this.m_iLastCheckPointCount * 0.25f;
+					fSearchArea += (float)this.m_iLastCheckPointCount * 5.5f;
+					fIntervalLevel = fIntervalLevel + fIntervalLevel - (float)this.m_iLastCheckPointCount * 0.25f;
 				}
-				if (single > 120f)
+				if (fSearchArea > 120f)
 				{
-					single = 120f;
+					fSearchArea = 120f;
 				}
-				if (single1 < 3f)
+				if (fIntervalLevel < 3f)
 				{
-					single1 = 3f;
+					fIntervalLevel = 3f;
 				}
-				this.FindTargetInformationforCheckPoint(single, fSearchAngleInterval, single1);
+				this.FindTargetInformationforCheckPoint(fSearchArea, fSearchAngleInterval, fIntervalLevel);
 				break;
 			}
 			case AI_Control.FindNextPointType.Crash:
 			{
-				single = 100f;
+				fSearchArea = 100f;
 				fSearchAngleInterval = this.m_fSearchAngleInterval * 1.5f;
-				single1 = 22.5f;
+				fIntervalLevel = 22.5f;
 				if (this.m_iLastCheckPointCount > 1)
 				{
-					single += (float)this.m_iLastCheckPointCount * 5.5f;
-					single1 = single1 + single1 - (float)this.m_iLastCheckPointCount * 1.25f;
+					fSearchArea += (float)this.m_iLastCheckPointCount * 5.5f;
+					fIntervalLevel = fIntervalLevel + fIntervalLevel - (float)this.m_iLastCheckPointCount * 1.25f;
 				}
-				if (single > 120f)
+				if (fSearchArea > 120f)
 				{
-					single = 120f;
+					fSearchArea = 120f;
 				}
-				if (single1 < 7f)
+				if (fIntervalLevel < 7f)
 				{
-					single1 = 7f;
+					fIntervalLevel = 7f;
 				}
-				this.FindTargetInformation(single, fSearchAngleInterval, single1);
+				this.FindTargetInformation(fSearchArea, fSearchAngleInterval, fIntervalLevel);
 				break;
 			}
 			case AI_Control.FindNextPointType.CheckPoint:
 			{
-				single = 55f - this.m_fSpeedPoint * 8f;
+				fSearchArea = 55f - this.m_fSpeedPoint * 8f;
 				fSearchAngleInterval = this.m_fSearchAngleInterval * 1.2f;
-				single1 = 13f;
+				fIntervalLevel = 13f;
 				if (this.m_iLastCheckPointCount > 1)
 				{
-					single += (float)this.m_iLastCheckPointCount * 5.5f;
-					single1 = single1 + single1 - (float)this.m_iLastCheckPointCount * 0.25f;
+					fSearchArea += (float)this.m_iLastCheckPointCount * 5.5f;
+					fIntervalLevel = fIntervalLevel + fIntervalLevel - (float)this.m_iLastCheckPointCount * 0.25f;
 				}
-				if (single > 120f)
+				if (fSearchArea > 120f)
 				{
-					single = 120f;
+					fSearchArea = 120f;
 				}
-				if (single1 < 3f)
+				if (fIntervalLevel < 3f)
 				{
-					single1 = 3f;
+					fIntervalLevel = 3f;
 				}
-				this.FindTargetInformationforCheckPoint(single, fSearchAngleInterval, single1);
+				this.FindTargetInformationforCheckPoint(fSearchArea, fSearchAngleInterval, fIntervalLevel);
 				break;
 			}
 		}
@@ -396,21 +396,21 @@ public class AI_Control
 
 	public void CalucBrakingPoint(Vector3 vecBaseVelocity)
 	{
-		float single = this.m_boatControl.Stabilized_Regist(this.m_fControlTiming);
-		float single1 = 100f / vecBaseVelocity.magnitude;
-		float single2 = this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.001f);
-		if (single2 <= 1f)
+		float fStabilizedTime = this.m_boatControl.Stabilized_Regist(this.m_fControlTiming);
+		float fForwardRate = 100f / vecBaseVelocity.magnitude;
+		float fVelocityAcceleration = this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.001f);
+		if (fVelocityAcceleration <= 1f)
 		{
-			single2 = 1f;
+			fVelocityAcceleration = 1f;
 		}
-		if (single1 > 1f)
+		if (fForwardRate > 1f)
 		{
-			single1 = 1f;
+			fForwardRate = 1f;
 		}
-		this.vecWorkA = vecBaseVelocity.normalized + this.m_boatControl.m_currentBody.transform.forward * single1;
+		this.vecWorkA = vecBaseVelocity.normalized + this.m_boatControl.m_currentBody.transform.forward * fForwardRate;
 		this.vecWorkA.Normalize();
-		this.vecWorkA = this.vecWorkA * vecBaseVelocity.magnitude * single2;
-		this.m_vecBrakingPoint = this.m_boatControl.m_currentBody.transform.position + this.vecWorkA * single;
+		this.vecWorkA = this.vecWorkA * vecBaseVelocity.magnitude * fVelocityAcceleration;
+		this.m_vecBrakingPoint = this.m_boatControl.m_currentBody.transform.position + this.vecWorkA * fStabilizedTime;
 	}
 
 	private void DoCheckCourse(AI_Control.FindNextPointType searchType)
@@ -437,20 +437,20 @@ public class AI_Control
 		}
 		float diffAngle = BaseControl.GetDiffAngle(this.GetMargedFoward(), this.m_vecNextTargetPosition - this.m_boatControl.m_currentBody.transform.position);
 		this.m_fNowControl_LR = 0f;
-		float single = 0f;
-		float single1 = 0f;
-		float zeroY = 0f;
-		float single2 = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_vecBrakingPoint);
-		float fBrakingVisible = single2;
-		fBrakingVisible = BaseControl.CastRayforHitEarth(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.m_vecBrakingPoint - this.m_boatControl.m_currentBody.transform.position), single2);
-		zeroY = BaseControl.GetVisibleDistance(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.GetMargedFoward()), 1000f, this.m_boatControl.m_characterParam.GetSaftyWidth() + 5f, ref single, ref single1);
-		if (zeroY < 0f)
+		float fLeft = 0f;
+		float fRight = 0f;
+		float fFrontDistance = 0f;
+		float fBrakingDistance = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_vecBrakingPoint);
+		float fBrakingVisible = fBrakingDistance;
+		fBrakingVisible = BaseControl.CastRayforHitEarth(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.m_vecBrakingPoint - this.m_boatControl.m_currentBody.transform.position), fBrakingDistance);
+		fFrontDistance = BaseControl.GetVisibleDistance(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.GetMargedFoward()), 1000f, this.m_boatControl.m_characterParam.GetSaftyWidth() + 5f, ref fLeft, ref fRight);
+		if (fFrontDistance < 0f)
 		{
-			zeroY = 1000f;
+			fFrontDistance = 1000f;
 		}
-		if (zeroY < single2 * this.m_boatControl.m_characterParam.GetSaftyControl())
+		if (fFrontDistance < fBrakingDistance * this.m_boatControl.m_characterParam.GetSaftyControl())
 		{
-			if (single1 < single)
+			if (fRight < fLeft)
 			{
 				this.m_fNowControl_LR = -1f;
 			}
@@ -472,7 +472,7 @@ public class AI_Control
 			}
 			this.m_bCautation = false;
 		}
-		this.EvaluateThrottlePoint(zeroY, fBrakingVisible, single2);
+		this.EvaluateThrottlePoint(fFrontDistance, fBrakingVisible, fBrakingDistance);
 		this.m_fLastControl_LR = this.m_fNowControl_LR;
 		this.m_fLastControl_Throttle = this.m_fNowControl_Throttle;
 		this.m_fLastControl_Boost = this.m_fNowControl_Boost;
@@ -491,20 +491,20 @@ public class AI_Control
 
 	private float NearestBoat()
 	{
-		float single = 10000f;
-		float single1 = 1000f;
+		float fNearest = 10000f;
+		float fDistance = 1000f;
 		for (int i = 0; i < (int)MasterControl.g_MasterControl.m_arrayBoatController.Length; i++)
 		{
 			if (i != this.m_boatControl.m_iBoatID)
 			{
-				single1 = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, MasterControl.g_MasterControl.m_arrayBoatController[i].m_currentBody.transform.position);
-				if (single1 < single)
+				fDistance = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, MasterControl.g_MasterControl.m_arrayBoatController[i].m_currentBody.transform.position);
+				if (fDistance < fNearest)
 				{
-					single = single1;
+					fNearest = fDistance;
 				}
 			}
 		}
-		return single / 0.0714f;
+		return fNearest / 0.0714f;
 	}
 
 	private void EvaluateThrottlePoint(float fFrontDistance, float fBrakingPointVisibleDistance, float fBrakingPointDistance)
@@ -514,11 +514,11 @@ public class AI_Control
 			this.SetThrottleAndBoost(1f, 1f);
 			return;
 		}
-		float single = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_vecSelectPosition);
-		float single1 = this.NearestBoat();
-		if (single1 < this.m_boatControl.m_characterParam.m_fType_Force * 50f)
+		float fSelectDistance = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_vecSelectPosition);
+		float fNearestBoat = this.NearestBoat();
+		if (fNearestBoat < this.m_boatControl.m_characterParam.m_fType_Force * 50f)
 		{
-			this.m_fCheckPointThrottlePoint += single * (single1 * 0.075f * this.m_boatControl.m_characterParam.m_fType_Force);
+			this.m_fCheckPointThrottlePoint += fSelectDistance * (fNearestBoat * 0.075f * this.m_boatControl.m_characterParam.m_fType_Force);
 		}
 		if (fFrontDistance * this.m_fCheckPointThrottlePoint > fBrakingPointDistance * this.m_boatControl.m_characterParam.GetSaftyBoostRange() - this.m_boatControl.m_characterParam.GetSaftyBoostRange() * 0.2f * this.m_boatControl.m_characterParam.GetSaftyControl() && fFrontDistance * this.m_fCheckPointThrottlePoint > 90f * this.m_boatControl.m_characterParam.GetSaftyControl())
 		{
@@ -594,9 +594,9 @@ public class AI_Control
 	{
 		this.m_fTimer_Recheck += Time.deltaTime;
 		this.CalucBaseParam();
-		if (this.fLockTime > 0f)
+		if (this.fReverseTime > 0f)
 		{
-			this.fLockTime -= Time.deltaTime;
+			this.fReverseTime -= Time.deltaTime;
 			if (this.m_fTimer_Recheck > this.m_fReCheckCourseTiming)
 			{
 				this.DoCheckCourse(AI_Control.FindNextPointType.Normal);
@@ -629,12 +629,12 @@ public class AI_Control
 			}
 			if (this.m_fLockTime > 5f)
 			{
-				this.fLockTime = 3f;
+				this.fReverseTime = 3f;
 				this.m_fNowControl_Throttle = -1f;
 				this.m_boatControl.m_currentBody.transform.position -= BaseControl.GetMulVector3(this.m_boatControl.m_currentBody.transform.forward, 5f, 0f, 5f);
-				float single = BaseControl.CastRayforHitEarth(this.m_boatControl.m_currentBody.transform.position, BaseControl.Roate_AxisY(30f, this.m_boatControl.m_currentBody.transform.forward), 500f);
-				float single1 = BaseControl.CastRayforHitEarth(this.m_boatControl.m_currentBody.transform.position, BaseControl.Roate_AxisY(-30f, this.m_boatControl.m_currentBody.transform.forward), 500f);
-				if (single1 > single)
+				float fLeftDistance = BaseControl.CastRayforHitEarth(this.m_boatControl.m_currentBody.transform.position, BaseControl.Roate_AxisY(30f, this.m_boatControl.m_currentBody.transform.forward), 500f);
+				float fRightDistance = BaseControl.CastRayforHitEarth(this.m_boatControl.m_currentBody.transform.position, BaseControl.Roate_AxisY(-30f, this.m_boatControl.m_currentBody.transform.forward), 500f);
+				if (fRightDistance > fLeftDistance)
 				{
 					this.m_fNowControl_LR = -1f;
 				}
