@@ -29,7 +29,7 @@ public class CameraControl : DestroyerIt
 	
 	public Vector3[]			m_arrayVecCameraOffset;
 
-	protected Vector3[]			m_vecA;
+	protected Vector3[]			m_arrayLastForward;
 	protected int				m_iIndex;
 	public static int			IndexofPosition;
 	
@@ -44,7 +44,7 @@ public class CameraControl : DestroyerIt
 		m_cameraObject = null;
 		
 		m_arrayVecCameraOffset = null;
-		m_vecA = null;
+		m_arrayLastForward = null;
 		
 		RemoveIt();
 	}
@@ -79,12 +79,12 @@ public class CameraControl : DestroyerIt
 		
 		IndexofPosition = 20;
 		
-		m_vecA = new Vector3[ IndexofPosition ];
+		m_arrayLastForward = new Vector3[ IndexofPosition ];
 		for( int i=0; i<IndexofPosition; ++i )
 		{
-			m_vecA[ i ] = new Vector3();
-			if( m_bcTarget != null ) m_vecA[ i ] = m_bcTarget.m_currentBody.transform.forward;
-			else m_vecA[ i ] = BaseControl.Axis_Z;
+			m_arrayLastForward[ i ] = new Vector3();
+			if( m_bcTarget != null ) m_arrayLastForward[ i ] = m_bcTarget.m_currentBody.transform.forward;
+			else m_arrayLastForward[ i ] = BaseControl.Axis_Z;
 		}
 		
 		m_iIndex = 0;
@@ -124,7 +124,7 @@ public class CameraControl : DestroyerIt
 	{
 		float fAngle;
 		
-		fAngle = Mathf.Atan2( m_vecA[ iIndex ].x, m_vecA[ iIndex ].z );
+		fAngle = Mathf.Atan2( m_arrayLastForward[ iIndex ].x, m_arrayLastForward[ iIndex ].z );
 		
 		fAngle *= -57.29578f;
 		
@@ -137,7 +137,7 @@ public class CameraControl : DestroyerIt
 	
 		for( int i=0; i<IndexofPosition; ++i )
 		{
-			fY += m_vecA[ i ].y;
+			fY += m_arrayLastForward[ i ].y;
 		}
 		
 		fY /= IndexofPosition;
@@ -156,7 +156,7 @@ public class CameraControl : DestroyerIt
 	
 	public void ViewMode_TP_Back()
 	{
-		m_vecA[ m_iIndex ] = m_bcTarget.m_currentBody.transform.forward;
+		m_arrayLastForward[ m_iIndex ] = m_bcTarget.m_currentBody.transform.forward;
 		
 		m_vecDiff = m_goCamera.transform.position;
 		m_vecDiff -= m_bcTarget.m_currentBody.transform.position;
@@ -218,7 +218,7 @@ public class CameraControl : DestroyerIt
 	{
 		float _fRate = m_curvePosition.Evaluate( m_fAnimationTime / m_fAnimationTimeLimit );
 		
-		m_vecA[ m_iIndex ] = m_bcTarget.m_currentBody.transform.forward;
+		m_arrayLastForward[ m_iIndex ] = m_bcTarget.m_currentBody.transform.forward;
 		
 		m_vecDiff = m_goCamera.transform.position;
 		m_vecDiff -= m_bcTarget.m_currentBody.transform.position;
@@ -302,11 +302,11 @@ public class CameraControl : DestroyerIt
 		{		
 			if( Layer_Type.IsRayTarget( m_rayHitData.collider.gameObject.layer ) == true )
 			{
-				BoatController _barctiontrolTemp = m_rayHitData.collider.gameObject.GetComponent<BoatController>();
+				BoatController boatController = m_rayHitData.collider.gameObject.GetComponent<BoatController>();
 				
-				if( null != _barctiontrolTemp )
+				if( null != boatController )
 				{
-					if( _barctiontrolTemp.m_iBoatID == m_iAttachedCharacterID )
+					if( boatController.m_iBoatID == m_iAttachedCharacterID )
 					{
 						return true;
 					}

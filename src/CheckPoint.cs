@@ -279,9 +279,9 @@ public class CheckPoint : DestroyerIt
 				break;
 			}
 			//指定の範囲内に地面表現されているかを確認する。
-			bool bResultHHH = CheckH( vecStart , vecEnd , ref vecCrossPoint );
+			bool bCheckH = CheckH( vecStart , vecEnd , ref vecCrossPoint );
 			//着弾していなければ、
-			if( bResultHHH == false )
+			if( bCheckH == false )
 			{
 				//めり込むポイントから官僚するポイントまでのベクトルを追加
 				AddVector( vecStart , vecCrossPoint );
@@ -732,14 +732,14 @@ public class CheckPointManage : DestroyerIt
 					vecWorkA = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position );
 					vecWorkB = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position );
 					//矢印を交差させて表示
-					float fDistance34 = Vector3.Distance( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position , m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position );
+					float fDistanceAB = Vector3.Distance( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position , m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position );
 					if( vecWorkA.x < vecWorkB.x )
 					{
 						//左に曲げる印
 						vecWorkA = m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position - m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position;
 						vecWorkA.Normalize();
 						vecWorkB.Set( 0.0f ,  50.0f ,0.0f );
-						for( float fPoint = 0 ; fPoint < fDistance34 ; fPoint += 250.0f )
+						for( float fPoint = 0 ; fPoint < fDistanceAB ; fPoint += 250.0f )
 						{
 							ObjectManage.g_ObjectManage.CreateLeftTurn( m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position + vecWorkA * fPoint + vecWorkB);
 						}
@@ -750,7 +750,7 @@ public class CheckPointManage : DestroyerIt
 						vecWorkA = m_arrayChekPoint[ iIndexA ].m_goCourse_Out.transform.position - m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position;
 						vecWorkA.Normalize();
 						vecWorkB.Set( 0.0f ,  50.0f ,0.0f );
-						for( float fPoint = 0 ; fPoint < fDistance34 ; fPoint += 250.0f )
+						for( float fPoint = 0 ; fPoint < fDistanceAB ; fPoint += 250.0f )
 						{
 							ObjectManage.g_ObjectManage.CreateLeftTurn( m_arrayChekPoint[ iIndexB ].m_goCourse_Out.transform.position + vecWorkA * fPoint + vecWorkB);
 						}
@@ -779,14 +779,14 @@ public class CheckPointManage : DestroyerIt
 					vecWorkA = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position );
 					vecWorkB = CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position );
 					//矢印を交差させて表示
-					float fDistance34 = Vector3.Distance( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position , m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position );
+					float fDistanceAB = Vector3.Distance( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position , m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position );
 					if( vecWorkA.x < vecWorkB.x )
 					{
 						//左に曲げる印
 						vecWorkA = m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position - m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position;
 						vecWorkA.Normalize();
 						vecWorkB.Set( 0.0f ,  50.0f ,0.0f );
-						for( float fPoint = 0 ; fPoint < fDistance34 ; fPoint += 250.0f )
+						for( float fPoint = 0 ; fPoint < fDistanceAB ; fPoint += 250.0f )
 						{
 							ObjectManage.g_ObjectManage.CreateRightTurn( m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position + vecWorkA * fPoint + vecWorkB );
 						}
@@ -797,7 +797,7 @@ public class CheckPointManage : DestroyerIt
 						vecWorkA = m_arrayChekPoint[ iIndexA ].m_goCourse_In.transform.position - m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position;
 						vecWorkA.Normalize();
 						vecWorkB.Set( 0.0f ,  50.0f ,0.0f );
-						for( float fPoint = 0 ; fPoint < fDistance34 ; fPoint += 250.0f )
+						for( float fPoint = 0 ; fPoint < fDistanceAB ; fPoint += 250.0f )
 						{
 							ObjectManage.g_ObjectManage.CreateRightTurn( m_arrayChekPoint[ iIndexB ].m_goCourse_In.transform.position + vecWorkA * fPoint + vecWorkB );
 						}

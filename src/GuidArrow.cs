@@ -162,12 +162,12 @@ public class GuidArrow : MonoBehaviour
 
         m_fTimer = 0f;
         float fAngle;
-        int iDeadLine = 0;
+        int iMaxPass = 0;
         Vector3 vecMaxCrossPoint = new Vector3(0, 0, 1);
         Vector3 vecDirection = new Vector3(0, 0, 1);
         Vector3 vecCrossPoint = new Vector3(0, 0, 1);
 
-        int iTemp = 0;
+        int iPass = 0;
         float fTempAngle = 0f;
         float fSaveAngle = 0f;
         float fDirectionAngle = 0f;
@@ -175,30 +175,30 @@ public class GuidArrow : MonoBehaviour
         for (fAngle = 0; fAngle < 360; fAngle += 10f)
         {
 
-            iTemp = CheckCrossPoint_Inner(m_iLastCheckPoint, m_vecTargetPoint, BaseControl.Roate_AxisY(fAngle, vecDirection), 5, ref vecCrossPoint);
+            iPass = CheckCrossPoint_Inner(m_iLastCheckPoint, m_vecTargetPoint, BaseControl.Roate_AxisY(fAngle, vecDirection), 5, ref vecCrossPoint);
 
-            if (iTemp > iDeadLine)
+            if (iPass > iMaxPass)
             {
-                iDeadLine = iTemp;
+                iMaxPass = iPass;
                 vecMaxCrossPoint = vecCrossPoint;
                 fSaveAngle = fAngle;
                 fDirectionAngle = BaseControl.GetDiffAngle(m_vecTargetDirection, BaseControl.Roate_AxisY(fAngle, vecDirection));
             }
-            else if (iTemp == iDeadLine)
+            else if (iPass == iMaxPass)
             {
                 fTempAngle = BaseControl.GetDiffAngle(m_vecTargetDirection, BaseControl.Roate_AxisY(fAngle, vecDirection));
 
                 if (fDirectionAngle > fTempAngle)
                 {
                     fDirectionAngle = fTempAngle;
-                    iDeadLine = iTemp;
+                    iMaxPass = iPass;
                     vecMaxCrossPoint = vecCrossPoint;
                     fSaveAngle = fAngle;
                 }
             }
         }
 
-        m_iPassCheckPointCount = iDeadLine;
+        m_iPassCheckPointCount = iMaxPass;
 
         int iNextCheckPoint = m_iLastCheckPoint;
         MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref iNextCheckPoint);
@@ -210,10 +210,10 @@ public class GuidArrow : MonoBehaviour
 
     public float GetVisibleDistance(Vector3 vecCenter, Vector3 vecDirection, float fDistance, float fWidth)
     {
-        float fOutAngle = 0;
-        float fDiffAngle = 0;
+        float fLeft = 0;
+        float fRight = 0;
 
-        return BaseControl.GetVisibleDistance(vecCenter, vecDirection, fDistance, fWidth, ref fOutAngle, ref fDiffAngle);
+        return BaseControl.GetVisibleDistance(vecCenter, vecDirection, fDistance, fWidth, ref fLeft, ref fRight);
     }
 
     private int CheckCrossPoint_Inner(int iLastCheckPoint, Vector3 vecBasePoint, Vector3 vecDirection, float fCheckWidth, ref Vector3 vecCrossPoint)

@@ -28,7 +28,7 @@ public class PositionSet : DestroyerIt
 	int FindPosition()
 	{
 		int i;
-		int iLap;
+		int iCheckPoint;
 		for(i=0;i<MasterControl.g_MasterControl.m_arrayBoatController.Length;i++)
 		{
 			if(MasterControl.g_MasterControl.m_arrayBoatController[i]==null)
@@ -36,10 +36,10 @@ public class PositionSet : DestroyerIt
 				m_arrayPositionPoint[i]=0.0f;
 				continue;
 			}
-			iLap	= MasterControl.g_MasterControl.m_arrayLastCheckPoint[i];
-			m_arrayPositionPoint[i]	= MasterControl.g_MasterControl.m_arrayLastLap[i] * 100 + iLap;
-			MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref iLap);
-			m_arrayPositionPoint[i]	+= (10000.0f - MasterControl.g_MasterControl.m_checkPointManage.GetDistance(iLap, MasterControl.g_MasterControl.m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
+			iCheckPoint	= MasterControl.g_MasterControl.m_arrayLastCheckPoint[i];
+			m_arrayPositionPoint[i]	= MasterControl.g_MasterControl.m_arrayLastLap[i] * 100 + iCheckPoint;
+			MasterControl.g_MasterControl.m_checkPointManage.NextIndex(ref iCheckPoint);
+			m_arrayPositionPoint[i]	+= (10000.0f - MasterControl.g_MasterControl.m_checkPointManage.GetDistance(iCheckPoint, MasterControl.g_MasterControl.m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
 		}
 
 		int iPosition		=0;		

@@ -872,9 +872,9 @@ public class StageParam
 
 			//	経験値を平均タイムから抽出する
 			fAveragedExp = GetExpExtendfromAverageTime(fTime);
-			float fULEx = 8.0f - (float)iCrash;
-			if( fULEx < 0.0f ) fULEx = 1.0f;
-			fExp += fULEx*fAveragedExp;
+			float fExpRate = 8.0f - (float)iCrash;
+			if( fExpRate < 0.0f ) fExpRate = 1.0f;
+			fExp += fExpRate*fAveragedExp;
 
 			if( iRank > 5 )
 				m_iFailCount_Best ++;

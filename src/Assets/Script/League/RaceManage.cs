@@ -403,16 +403,16 @@ public class RaceManage
                 return i;
         }
 
-        string iiC = string.Empty;
+        string strList = string.Empty;
         for (int i = 0; i < m_arrayLeagueCharacterID.Length; i++)
         {
             {
-                iiC = iiC + m_arrayLeagueCharacterID[i].ToString() + ",";
+                strList = strList + m_arrayLeagueCharacterID[i].ToString() + ",";
             }
         }
 
 
-        Debug.Log("Failed " + iCharacterID.ToString() + "::" + iiC);
+        Debug.Log("Failed " + iCharacterID.ToString() + "::" + strList);
         return -1;
     }
 

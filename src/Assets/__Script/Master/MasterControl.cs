@@ -785,7 +785,7 @@ public class MasterControl : MonoBehaviour
 		int a = 0;
 		int iBase_HUD = 0;
 
-		bool reset = BaseControl.bPause;
+		bool bLastPause = BaseControl.bPause;
 		BaseControl.Pause(true);
 
 		for(a=0;a<m_arrayFaceButton.Length;a++)
@@ -806,7 +806,7 @@ public class MasterControl : MonoBehaviour
 			}
 		}
 
-		if(!reset)
+		if(!bLastPause)
 		{
 			BaseControl.Pause(false);
 		}
@@ -937,7 +937,7 @@ public class MasterControl : MonoBehaviour
 	public int FindPosition_League(int iTarget)
 	{
 		int i = 0;
-		int iLastLap;
+		int iCheckPoint;
 		for(i=0;i<m_arrayBoatController.Length;i++)
 		{
 			if(m_arrayBoatController[i] == null)
@@ -950,11 +950,11 @@ public class MasterControl : MonoBehaviour
 			}
 			else
 			{
-				iLastLap = (int)m_arrayLastCheckPoint[i];
-				arrayPositionPoint[i] = ((int)m_arrayLastLap[i] * 100) + iLastLap;
+				iCheckPoint = (int)m_arrayLastCheckPoint[i];
+				arrayPositionPoint[i] = ((int)m_arrayLastLap[i] * 100) + iCheckPoint;
 
-				m_checkPointManage.NextIndex(ref iLastLap);
-				arrayPositionPoint[i] += ((10000) - m_checkPointManage.GetDistance(iLastLap, m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
+				m_checkPointManage.NextIndex(ref iCheckPoint);
+				arrayPositionPoint[i] += ((10000) - m_checkPointManage.GetDistance(iCheckPoint, m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
 			}
         }
 		
@@ -1052,7 +1052,7 @@ public class MasterControl : MonoBehaviour
 
 	bool CheckTargetExp(int iBoatID)
 	{
-		bool reset = BaseControl.bPause;
+		bool bLastPause = BaseControl.bPause;
 		
 		
 		m_arrayBoatController[iBoatID].m_characterParam.WriteData("CharacterA" + m_arrayCharacterParam[m_arrayBoatController[iBoatID].m_iCharacterID].m_iFaceTextureID.ToString());
@@ -1274,12 +1274,12 @@ public class MasterControl : MonoBehaviour
 				
 				if(IsAllFinish())
 				{
-					bool reset = BaseControl.bPause;
+					bool bLastPause = BaseControl.bPause;
 					BaseControl.Pause(true);
 
 					g_MasterControl.ChangeRunMode(MasterControl.RunMode.Mode_Race_League_RaceResult);
 
-					BaseControl.Pause(reset);
+					BaseControl.Pause(bLastPause);
 				}
 			}
 		}
