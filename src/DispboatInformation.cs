@@ -52,15 +52,15 @@ public class DispboatInformation : DestroyerIt
 		
 
 		int iCount = 0;
-		float fSize = m_rectArea.width / (float)m_iCount;
-		float fBase = 1.0f / (float)m_iCount;
+		float fSize = m_rectArea.width / m_iCount;
+		float fBase = 1.0f / m_iCount;
 		float fWork;
 
 		for(iCount = 0; iCount < m_iCount; iCount++)
 		{
-			fWork = BoatInformation.g_boatInformation.GetEvaluateRegistReal(m_iTarget, fBase * (float)iCount);
+			fWork = BoatInformation.g_boatInformation.GetEvaluateRegistReal(m_iTarget, fBase * iCount);
 			
-			rectWork.x = m_fBasePosition_X + fSize * (float)iCount;
+			rectWork.x = m_fBasePosition_X + fSize * iCount;
 			rectWork.y = m_fBasePosition_Y + m_rectArea.height;
 			rectWork.width = fSize;
 			rectWork.height = -fWork * m_rectArea.height;

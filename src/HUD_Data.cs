@@ -346,15 +346,15 @@ public class HUD_Data : DestroyerIt
 	{
 		// 自分と相手の距離
 		m_fDispDistance = Vector3.Distance
-					(((MonoBehaviour)MasterControl.g_MasterControl.m_arrayBoatController[m_iThis]).gameObject.transform.position,
-					((MonoBehaviour)MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget]).gameObject.transform.position);
+					(MasterControl.g_MasterControl.m_arrayBoatController[m_iThis].gameObject.transform.position,
+					MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget].gameObject.transform.position);
 
 		// カメラと相手の距離
 		m_fDistance = Vector3.Distance
-					(((MonoBehaviour)CameraControl.g_CameraControl).gameObject.transform.position,
-					((MonoBehaviour)MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget]).gameObject.transform.position);
+					(CameraControl.g_CameraControl.gameObject.transform.position,
+					MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget].gameObject.transform.position);
 		
-		m_vecWork = BaseControl.ScreenToInPoint(CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint(BaseControl.GetMulVector3(((Component)MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget].m_currentBody).gameObject.transform.position, 1.0f, 0.0f, 1.0f)));
+		m_vecWork = BaseControl.ScreenToInPoint(CameraControl.g_CameraControl.m_cameraObject.WorldToScreenPoint(BaseControl.GetMulVector3(MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget].m_currentBody.gameObject.transform.position, 1.0f, 0.0f, 1.0f)));
 
 		if(m_vecWork.x < 0.0f || m_vecWork.x > 1.0f || m_vecWork.y < 0.0f || m_vecWork.y > 1.0f || m_vecWork.z < 0.0f)
 		{
@@ -365,7 +365,7 @@ public class HUD_Data : DestroyerIt
 			this.gameObject.transform.position = m_vecWork;
 			m_bEnable = true;
 
-			if(BaseControl.CastRayforIsVisible(((Component)MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget].m_currentBody).gameObject.transform.position, ((Component)CameraControl.g_CameraControl.m_cameraObject).gameObject.transform.position) == false)
+			if(BaseControl.CastRayforIsVisible(MasterControl.g_MasterControl.m_arrayBoatController[m_iTarget].m_currentBody.gameObject.transform.position, CameraControl.g_CameraControl.m_cameraObject.gameObject.transform.position) == false)
 			{
 				m_bVisible = true;
 			}

@@ -89,7 +89,7 @@ public class GUI_Tuning : GUI_Base
         textData.SetColor_B(0.1f, 0.1f, 0.1f, 1f);
         m_nwTextStageName.SetData(ref textData);
         m_nwTextStageName.m_fCurrentOffsetX = BaseControl.ScreenX(m_nwTextStageName.transform.position.x);
-        m_nwTextStageName.m_fCurrentOffsetY = (float)Screen.height - BaseControl.ScreenY(m_nwTextStageName.transform.position.y);
+        m_nwTextStageName.m_fCurrentOffsetY = Screen.height - BaseControl.ScreenY(m_nwTextStageName.transform.position.y);
     }
 
     public override void DoGUI()

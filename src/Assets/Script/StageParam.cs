@@ -872,7 +872,7 @@ public class StageParam
 
 			//	経験値を平均タイムから抽出する
 			fAveragedExp = GetExpExtendfromAverageTime(fTime);
-			float fExpRate = 8.0f - (float)iCrash;
+			float fExpRate = 8.0f - iCrash;
 			if( fExpRate < 0.0f ) fExpRate = 1.0f;
 			fExp += fExpRate*fAveragedExp;
 

@@ -107,7 +107,7 @@ public class FPS_Check : MonoBehaviour
 			}
 		}
 
-		m_fLastFpsAve = fTotal / (float)m_arrayLastFps.Length;
+		m_fLastFpsAve = fTotal / m_arrayLastFps.Length;
         m_fLowestRate = fLow;
 
 		CheckTuning();

@@ -158,20 +158,20 @@ public class AI_Control
 		this.m_boatControl.m_characterParam.SetLastCheckPointData(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_iLastPassCourse, this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_iCheckPointNo, MasterControl.g_MasterControl.m_checkPointManage.m_arrayChekPoint[iCheckPoint].GetPointData(this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_vecSelectPosition), Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_vecNextTargetPosition));
 		if (iCheckPoint == 0 && fTime > 5f)
 		{
-			this.CrashBack[this.iCrashIndex] = (float)iCrashCount;
+			this.CrashBack[this.iCrashIndex] = iCrashCount;
 			this.iCrashIndex++;
-			if (this.iCrashIndex >= (int)this.CrashBack.Length)
+			if (this.iCrashIndex >= this.CrashBack.Length)
 			{
 				this.iCrashIndex = 0;
 			}
 			this.timeBack[this.itimeBackIndex] = fTime;
 			this.itimeBackIndex++;
-			if (this.itimeBackIndex >= (int)this.timeBack.Length)
+			if (this.itimeBackIndex >= this.timeBack.Length)
 			{
 				this.itimeBackIndex = 0;
 			}
 			this.m_boatControl.m_characterParam.EvaluateLaps(fTime, iCrashCount);
-			this.fTotalCrash += (float)iCrashCount;
+			this.fTotalCrash += iCrashCount;
 			this.fTotalLap += 1f;
 			this.fLapTimeAve += fTime;
 			int iLevelUpCount = this.m_boatControl.m_characterParam.LevelUpCheck();
@@ -251,7 +251,7 @@ public class AI_Control
 		EvaluateCourse.EvaluateState evaluateState = this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].Evaluate(this.m_boatControl.m_iLastPassCheckPoint, this.m_boatControl.m_currentBody.transform.position, this.m_boatControl.m_currentBody.velocity, this.m_boatControl.m_currentBody.transform.position + this.vecWorkA, this.m_boatControl.m_currentBody.velocity.magnitude / (this.m_fLastVelocity + 0.0001f), this.m_boatControl.m_characterParam.GetSaftyWidth(), this.m_boatControl.m_characterParam.m_fType_Force, this.m_boatControl.m_characterParam.m_fCourseAnalysis);
 		float fEvaluatePoint = this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_fEvaluatePoint;
 		this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_fEvaluatePoint = fEvaluatePoint * 1.05f;
-		for (int i = 0; i < (int)this.m_boatControl.m_characterParam.m_arrayStageParam[MasterControl.g_MasterControl.m_checkPointManage.m_iStageNo].m_arrayCheckPointData.Length; i++)
+		for (int i = 0; i < this.m_boatControl.m_characterParam.m_arrayStageParam[MasterControl.g_MasterControl.m_checkPointManage.m_iStageNo].m_arrayCheckPointData.Length; i++)
 		{
 			if (this.SearchCurrentEvaluateDatafromAIDatas(i, this.m_iEvaluateSubIndex))
 			{
@@ -325,8 +325,8 @@ public class AI_Control
 				fIntervalLevel = 8.5f;
 				if (this.m_iLastCheckPointCount > 1)
 				{
-					fSearchArea += (float)this.m_iLastCheckPointCount * 5.5f;
-					fIntervalLevel = fIntervalLevel + fIntervalLevel - (float)this.m_iLastCheckPointCount * 0.25f;
+					fSearchArea += this.m_iLastCheckPointCount * 5.5f;
+					fIntervalLevel = fIntervalLevel + fIntervalLevel - this.m_iLastCheckPointCount * 0.25f;
 				}
 				if (fSearchArea > 120f)
 				{
@@ -346,8 +346,8 @@ public class AI_Control
 				fIntervalLevel = 22.5f;
 				if (this.m_iLastCheckPointCount > 1)
 				{
-					fSearchArea += (float)this.m_iLastCheckPointCount * 5.5f;
-					fIntervalLevel = fIntervalLevel + fIntervalLevel - (float)this.m_iLastCheckPointCount * 1.25f;
+					fSearchArea += this.m_iLastCheckPointCount * 5.5f;
+					fIntervalLevel = fIntervalLevel + fIntervalLevel - this.m_iLastCheckPointCount * 1.25f;
 				}
 				if (fSearchArea > 120f)
 				{
@@ -367,8 +367,8 @@ public class AI_Control
 				fIntervalLevel = 13f;
 				if (this.m_iLastCheckPointCount > 1)
 				{
-					fSearchArea += (float)this.m_iLastCheckPointCount * 5.5f;
-					fIntervalLevel = fIntervalLevel + fIntervalLevel - (float)this.m_iLastCheckPointCount * 0.25f;
+					fSearchArea += this.m_iLastCheckPointCount * 5.5f;
+					fIntervalLevel = fIntervalLevel + fIntervalLevel - this.m_iLastCheckPointCount * 0.25f;
 				}
 				if (fSearchArea > 120f)
 				{
@@ -493,7 +493,7 @@ public class AI_Control
 	{
 		float fNearest = 10000f;
 		float fDistance = 1000f;
-		for (int i = 0; i < (int)MasterControl.g_MasterControl.m_arrayBoatController.Length; i++)
+		for (int i = 0; i < MasterControl.g_MasterControl.m_arrayBoatController.Length; i++)
 		{
 			if (i != this.m_boatControl.m_iBoatID)
 			{

@@ -475,7 +475,7 @@ public class MasterControl : MonoBehaviour
 			fileio.WriteCreate();
 			fileio.WriteOpen();
 			fileio.Write(text.text);
-			DestroyObject((UnityEngine.Object)text);
+			DestroyObject(text);
 			text = null;
 			fileio.WriteClose();
 			
@@ -512,7 +512,7 @@ public class MasterControl : MonoBehaviour
 			fileio.WriteCreate();
 			fileio.WriteOpen();
 			fileio.Write(text.text);
-			DestroyObject((UnityEngine.Object)text);
+			DestroyObject(text);
 			text = null;
 			fileio.WriteClose();
 
@@ -750,7 +750,7 @@ public class MasterControl : MonoBehaviour
                 m_arrayFaceButton[a] = null;
             }
 
-			m_arrayFaceButton[a] = ObjectManage.g_ObjectManage.CreateFaceButton(new Vector3(((float)(0.08f * (float)a + 0.01f)), 0.05f ,0f));
+			m_arrayFaceButton[a] = ObjectManage.g_ObjectManage.CreateFaceButton(new Vector3(0.08f * a + 0.01f, 0.05f ,0f));
 			m_arrayFaceButton[a].SetFaceIDAndBoat(a, m_arrayCharacterParam[m_arrayBoatController[a].m_iCharacterID].m_iFaceTextureID);
 		}
 		m_arrayFaceButton[0].SetState(false, true);
@@ -944,14 +944,14 @@ public class MasterControl : MonoBehaviour
 			{
 				arrayPositionPoint[i] = 0;
 			}
-			else if((int)m_raceMode == (int)RaceMode.Mode_League && m_arrayFinish[i] >= 0)
+			else if(m_raceMode == RaceMode.Mode_League && m_arrayFinish[i] >= 0)
 			{
 				arrayPositionPoint[i] = ((6-m_arrayFinish[i]) * 200000);
 			}
 			else
 			{
-				iCheckPoint = (int)m_arrayLastCheckPoint[i];
-				arrayPositionPoint[i] = ((int)m_arrayLastLap[i] * 100) + iCheckPoint;
+				iCheckPoint = m_arrayLastCheckPoint[i];
+				arrayPositionPoint[i] = (m_arrayLastLap[i] * 100) + iCheckPoint;
 
 				m_checkPointManage.NextIndex(ref iCheckPoint);
 				arrayPositionPoint[i] += ((10000) - m_checkPointManage.GetDistance(iCheckPoint, m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
@@ -1303,41 +1303,41 @@ public class MasterControl : MonoBehaviour
 
     public bool IsShowRacerPanels()
     {
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Title) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Help) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Help) return false;
         
         
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Title) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_NewGame) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_RaceTitle) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_RaceADayTitle) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_SelectTuning) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_Race) return true;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_RaceResult) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_StageResult) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_LeagueResult) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_ResultTotal) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_NewGame) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_RaceTitle) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_RaceADayTitle) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_SelectTuning) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_Race) return true;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_RaceResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_StageResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_LeagueResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_ResultTotal) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Single_SelectMember) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Single_SelectTuning) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Single_Race) return true;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Single_SelectMember) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Single_SelectTuning) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Single_Race) return true;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Tuning) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_TraningResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Tuning) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_TraningResult) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_Title) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_OtherGames) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_RemoveAd) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_Character) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_Course) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_OtherGames) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_RemoveAd) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_Character) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_Course) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Option) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Option) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_Title) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_PlayerInformation) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_Rival) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_Rival_SelectBlock) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_PlayerInformation) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_Rival) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_Rival_SelectBlock) return false;
 
         return false;
     }
