@@ -151,7 +151,7 @@ public class BoatInformation : DestroyerIt
 	/// </summary>
 	public Vector3 GetMotorPower(int iType, Vector3 vecFoward)
 	{
-		return vecFoward = vecFoward * m_arrayType_Power[iType];
+		return vecFoward * m_arrayType_Power[iType];
 	}
 
 	/// <summary>

@@ -66,14 +66,12 @@ public class AI_Control
 
 	public float GetTimeInterval_Control()
 	{
-		float controlTiming = this.m_fControlTiming;
-		return controlTiming;
+		return this.m_fControlTiming;
 	}
 
 	public float GetTimeInterval_Analysis()
 	{
-		float reCheckCourseTiming = this.m_fReCheckCourseTiming;
-		return reCheckCourseTiming;
+		return this.m_fReCheckCourseTiming;
 	}
 
 	public void StartBoatTiming()
@@ -134,15 +132,13 @@ public class AI_Control
 
 	private Vector3 GetRotatedForward(float fAngle)
 	{
-		Vector3 vector3 = BaseControl.Roate_AxisY(fAngle, -this.m_boatControl.GetSurfeceFoward() * this.m_fSearchDistance);
-		return vector3;
+		return BaseControl.Roate_AxisY(fAngle, -this.m_boatControl.GetSurfeceFoward() * this.m_fSearchDistance);
 	}
 
 	private Vector3 GetRotatedForwardAndVector(float fAngle)
 	{
 		float fSpeedRate = this.m_boatControl.m_currentBody.velocity.magnitude / 150f;
-		Vector3 vector3 = BaseControl.Roate_AxisY(fAngle, -(this.m_boatControl.GetSurfeceFoward() + fSpeedRate * this.m_boatControl.m_currentBody.velocity.normalized) / (1f + fSpeedRate) * this.m_fSearchDistance * 0.5f);
-		return vector3;
+		return BaseControl.Roate_AxisY(fAngle, -(this.m_boatControl.GetSurfeceFoward() + fSpeedRate * this.m_boatControl.m_currentBody.velocity.normalized) / (1f + fSpeedRate) * this.m_fSearchDistance * 0.5f);
 	}
 
 	public void PassChekPoint(int iCheckPoint, int iCrashCount, float fTime)
@@ -421,8 +417,7 @@ public class AI_Control
 
 	private Vector3 GetMargedFoward()
 	{
-		Vector3 vector3 = this.m_boatControl.m_currentBody.transform.forward + this.m_boatControl.m_currentBody.velocity.normalized * (this.m_boatControl.m_currentBody.velocity.magnitude / this.m_boatControl.m_characterParam.GetMaregedParam());
-		return vector3;
+		return this.m_boatControl.m_currentBody.transform.forward + this.m_boatControl.m_currentBody.velocity.normalized * (this.m_boatControl.m_currentBody.velocity.magnitude / this.m_boatControl.m_characterParam.GetMaregedParam());
 	}
 
 	private void DoBoatControl()
@@ -441,8 +436,7 @@ public class AI_Control
 		float fRight = 0f;
 		float fFrontDistance = 0f;
 		float fBrakingDistance = Vector3.Distance(this.m_boatControl.m_currentBody.transform.position, this.m_vecBrakingPoint);
-		float fBrakingVisible = fBrakingDistance;
-		fBrakingVisible = BaseControl.CastRayforHitEarth(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.m_vecBrakingPoint - this.m_boatControl.m_currentBody.transform.position), fBrakingDistance);
+		float fBrakingVisible = BaseControl.CastRayforHitEarth(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.m_vecBrakingPoint - this.m_boatControl.m_currentBody.transform.position), fBrakingDistance);
 		fFrontDistance = BaseControl.GetVisibleDistance(BaseControl.GetZeroY(this.m_boatControl.m_currentBody.transform.position - this.m_boatControl.m_currentBody.transform.forward * 5f), BaseControl.GetZeroY(this.GetMargedFoward()), 1000f, this.m_boatControl.m_characterParam.GetSaftyWidth() + 5f, ref fLeft, ref fRight);
 		if (fFrontDistance < 0f)
 		{

@@ -175,10 +175,8 @@ public class EvaluateCourse {
 		Stack_Course[1] = Stack_Course[0];
 		Stack_Course[0] = iCourse;
 
-		ref	Vector3	vec0 = ref Stack_Position[2];
-		vec0 = Stack_Position[1];
-		ref	Vector3	vec1 = ref Stack_Position[1];
-		vec1 = Stack_Position[0];
+		Stack_Position[2] = Stack_Position[1];
+		Stack_Position[1] = Stack_Position[0];
 		Stack_Position[0] = vecPosition;
 	}
 
