@@ -36,7 +36,7 @@ public class LeagueStageResult
 
 	public void SetResultPointAndTime(int iCurrentStage, int iIndex, float fTime, int iPoint)
 	{
-        if(iCurrentStage % 4 == 3)
+        if(iCurrentStage % 4 == RaceManage.League_Final)
         {
             if(m_iCurrentRace == 0)
             {
@@ -114,7 +114,7 @@ public class LeagueStageResult
 
 	public void FromText( string strData )
 	{
-        Init_League(15);
+        Init_League(MasterControl.LeagueRacerCount);
 		string[] newSlice = strData.Split(new char[]{','});
         int currentIndex = 0;
         m_iCurrentRace = int.Parse(newSlice[currentIndex]); currentIndex++;

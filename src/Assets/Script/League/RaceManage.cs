@@ -178,7 +178,7 @@ public class RaceManage
         fileIO.OpenRead();
 
         m_arrayStageResult = new LeagueStageResult[MasterControl.g_MasterControl.m_arrayStageName.Length * 4];
-        m_arrayLeagueCharacterID = new int[15];
+        m_arrayLeagueCharacterID = new int[MasterControl.LeagueRacerCount];
         m_arrayTraingCharacterID = new int[5];
 
         m_iEnableBoat = new int[5];
@@ -285,12 +285,12 @@ public class RaceManage
         m_bFinishRace = false;
 
         m_arrayStageResult = new LeagueStageResult[MasterControl.g_MasterControl.m_arrayStageName.Length * 4]; 
-        m_arrayLeagueCharacterID = new int[15];
+        m_arrayLeagueCharacterID = new int[MasterControl.LeagueRacerCount];
 
         for (int i = 0; i < m_arrayStageResult.Length; i++)
         {
             m_arrayStageResult[i] = new LeagueStageResult();
-            m_arrayStageResult[i].Init_League(15);
+            m_arrayStageResult[i].Init_League(MasterControl.LeagueRacerCount);
         }
 
         // 경기 초기화
@@ -330,11 +330,11 @@ public class RaceManage
     {
         int iCount = 0;
 
-        if (MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_iFaceTextureID >= 0)
+        if (MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_iFaceTextureID >= 0)
             iCount++;
-        if (MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_iFaceTextureID >= 0)
+        if (MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_iFaceTextureID >= 0)
             iCount++;
-        if (MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_iFaceTextureID >= 0)
+        if (MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_iFaceTextureID >= 0)
             iCount++;
 
         return iCount;
@@ -362,35 +362,35 @@ public class RaceManage
         }
 
 
-        if (MasterControl.g_MasterControl.m_arrayCharacterParam[19].m_iFaceTextureID >= 0)
+        if (MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_2].m_iFaceTextureID >= 0)
         {
-            if (m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] == 0)
+            if (m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] == MasterControl.UserCharacterID)
             {
                 iNumber++;
             }
 
-            m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] = 19;
+            m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] = MasterControl.RivalCharcterID_2;
             iNumber++;
             
         }
-        if (MasterControl.g_MasterControl.m_arrayCharacterParam[18].m_iFaceTextureID >= 0)
+        if (MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_1].m_iFaceTextureID >= 0)
         {
-            if (m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] == 0)
+            if (m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] == MasterControl.UserCharacterID)
             {
                 iNumber++;
             }
 
-            m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] = 18;
+            m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] = MasterControl.RivalCharcterID_1;
             iNumber++;
         }
-        if (MasterControl.g_MasterControl.m_arrayCharacterParam[17].m_iFaceTextureID >= 0)
+        if (MasterControl.g_MasterControl.m_arrayCharacterParam[MasterControl.RivalCharcterID_0].m_iFaceTextureID >= 0)
         {
-            if (m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] == 0)
+            if (m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] == MasterControl.UserCharacterID)
             {
                 iNumber++;
             }
 
-            m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] = 17;
+            m_arrayLeagueCharacterID[m_arrayLeagueCharacterID.Length - iNumber] = MasterControl.RivalCharcterID_0;
             iNumber++;
         }
     }
@@ -654,7 +654,7 @@ public class RaceManage
     {
         for (int iLoop = 0; iLoop < 5; iLoop++)
         {
-            if (m_iCurrentLeagueStage == iLoop * 4 + 3)
+            if (m_iCurrentLeagueStage == iLoop * 4 + League_Final)
                 return true;
         }
         return false;
@@ -664,10 +664,10 @@ public class RaceManage
     {
         switch ( m_iCurrentLeagueStage % 4    )
         {
-            case 0 : break;
-            case 1 : break;
-            case 2: break;
-            case 3: return true;
+            case League_Day1 : break;
+            case League_Day2 : break;
+            case League_Day3: break;
+            case League_Final: return true;
         }
 
         return false;

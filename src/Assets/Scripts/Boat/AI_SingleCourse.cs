@@ -528,7 +528,7 @@ public class AI_Control
 			{
 				this.SetThrottleAndBoost(1f, 1f);
 			}
-			if (MasterControl.g_MasterControl.m_raceMode == 0 && MasterControl.g_MasterControl.m_arrayLastLap[this.m_boatControl.m_iBoatID] == 2 && this.m_boatControl.m_iLastPassCheckPoint > this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_iCheckPointNo && fFrontDistance > MasterControl.g_MasterControl.m_checkPointManage.GetDistance(0, this.m_boatControl.m_currentBody.transform.position))
+			if (MasterControl.g_MasterControl.m_raceMode == MasterControl.RaceMode.Mode_League && MasterControl.g_MasterControl.m_arrayLastLap[this.m_boatControl.m_iBoatID] == 2 && this.m_boatControl.m_iLastPassCheckPoint > this.m_evaluateCourse[this.m_iEvaluateCurrentIndex].m_iCheckPointNo && fFrontDistance > MasterControl.g_MasterControl.m_checkPointManage.GetDistance(0, this.m_boatControl.m_currentBody.transform.position))
 			{
 				this.m_fSkills_LastCharge += Time.deltaTime;
 				if (this.m_fSkills_LastCharge > 1f - this.m_boatControl.m_characterParam.m_fControl)

@@ -831,7 +831,7 @@ public class MasterControl : MonoBehaviour
 			iTargetID = m_raceManage.m_arrayTraingCharacterID[i];
 			
 			bool bSE = false;
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{
 				bSE = true;
 			}
@@ -841,7 +841,7 @@ public class MasterControl : MonoBehaviour
 			m_arrayBoatController[i].m_audioClip.time = 0.11f * i;
 			m_arrayBoatController[i].m_audioClip.volume = OptionSetting.g_Sound;
 					
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{	// is user player
 				m_arrayBoatController[i].m_bPlayer = true;
 				InputControllerData.g_InputControl.m_boatController = m_arrayBoatController[i];
@@ -995,7 +995,7 @@ public class MasterControl : MonoBehaviour
 			iTargetID = m_raceManage.m_arrayLeagueCharacterID[arrayTarget[i]];
 			
 			bool bSE = false;
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{
 				bSE = true;
 			}
@@ -1005,7 +1005,7 @@ public class MasterControl : MonoBehaviour
 			m_arrayBoatController[i].m_audioClip.time = 0.11f * i;
 			m_arrayBoatController[i].m_audioClip.volume = OptionSetting.g_Sound;
 			
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{	// is user player
 				m_arrayBoatController[i].m_bPlayer = true;
 				InputControllerData.g_InputControl.m_boatController = m_arrayBoatController[i];
@@ -1607,7 +1607,7 @@ public class MasterControl : MonoBehaviour
 			
 			for(i=0;i<m_raceManage.m_arrayTraingCharacterID.Length;i++)
 			{
-				if(m_raceManage.m_arrayTraingCharacterID[i] == 0)
+				if(m_raceManage.m_arrayTraingCharacterID[i] == UserCharacterID)
 				{
 					bFound = true;
 					break;
@@ -1936,7 +1936,7 @@ public class MasterControl : MonoBehaviour
 			{
 				fRankData3 = 50f;
 			}
-			if(iTemp == 0)
+			if(iTemp == UserCharacterID)
 			{
 				fRankData1 = 50f;
 				fRankData2 = 50f;
@@ -2082,7 +2082,7 @@ public class MasterControl : MonoBehaviour
 
 			m_arrayBoatController[m_gui_League_RaceResult.m_arrayRankingbyIndex[i]].m_characterParam.SetLeagueResult_InRace(m_raceManage.m_iCurrentLeagueStage / 4, i, 1);
 
-			if(m_arrayBoatController[m_gui_League_RaceResult.m_arrayRankingbyIndex[i]].m_iCharacterID == 0)
+			if(m_arrayBoatController[m_gui_League_RaceResult.m_arrayRankingbyIndex[i]].m_iCharacterID == UserCharacterID)
 			{
 				iUserRank = i;
 			}
