@@ -475,7 +475,7 @@ public class MasterControl : MonoBehaviour
 			fileio.WriteCreate();
 			fileio.WriteOpen();
 			fileio.Write(text.text);
-			DestroyObject((UnityEngine.Object)text);
+			DestroyObject(text);
 			text = null;
 			fileio.WriteClose();
 			
@@ -512,7 +512,7 @@ public class MasterControl : MonoBehaviour
 			fileio.WriteCreate();
 			fileio.WriteOpen();
 			fileio.Write(text.text);
-			DestroyObject((UnityEngine.Object)text);
+			DestroyObject(text);
 			text = null;
 			fileio.WriteClose();
 
@@ -750,7 +750,7 @@ public class MasterControl : MonoBehaviour
                 m_arrayFaceButton[a] = null;
             }
 
-			m_arrayFaceButton[a] = ObjectManage.g_ObjectManage.CreateFaceButton(new Vector3(((float)(0.08f * (float)a + 0.01f)), 0.05f ,0f));
+			m_arrayFaceButton[a] = ObjectManage.g_ObjectManage.CreateFaceButton(new Vector3(0.08f * a + 0.01f, 0.05f ,0f));
 			m_arrayFaceButton[a].SetFaceIDAndBoat(a, m_arrayCharacterParam[m_arrayBoatController[a].m_iCharacterID].m_iFaceTextureID);
 		}
 		m_arrayFaceButton[0].SetState(false, true);
@@ -785,7 +785,7 @@ public class MasterControl : MonoBehaviour
 		int a = 0;
 		int iBase_HUD = 0;
 
-		bool reset = BaseControl.bPause;
+		bool bLastPause = BaseControl.bPause;
 		BaseControl.Pause(true);
 
 		for(a=0;a<m_arrayFaceButton.Length;a++)
@@ -806,7 +806,7 @@ public class MasterControl : MonoBehaviour
 			}
 		}
 
-		if(!reset)
+		if(!bLastPause)
 		{
 			BaseControl.Pause(false);
 		}
@@ -831,7 +831,7 @@ public class MasterControl : MonoBehaviour
 			iTargetID = m_raceManage.m_arrayTraingCharacterID[i];
 			
 			bool bSE = false;
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{
 				bSE = true;
 			}
@@ -841,7 +841,7 @@ public class MasterControl : MonoBehaviour
 			m_arrayBoatController[i].m_audioClip.time = 0.11f * i;
 			m_arrayBoatController[i].m_audioClip.volume = OptionSetting.g_Sound;
 					
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{	// is user player
 				m_arrayBoatController[i].m_bPlayer = true;
 				InputControllerData.g_InputControl.m_boatController = m_arrayBoatController[i];
@@ -937,24 +937,24 @@ public class MasterControl : MonoBehaviour
 	public int FindPosition_League(int iTarget)
 	{
 		int i = 0;
-		int iLastLap;
+		int iCheckPoint;
 		for(i=0;i<m_arrayBoatController.Length;i++)
 		{
 			if(m_arrayBoatController[i] == null)
 			{
 				arrayPositionPoint[i] = 0;
 			}
-			else if((int)m_raceMode == (int)RaceMode.Mode_League && m_arrayFinish[i] >= 0)
+			else if(m_raceMode == RaceMode.Mode_League && m_arrayFinish[i] >= 0)
 			{
 				arrayPositionPoint[i] = ((6-m_arrayFinish[i]) * 200000);
 			}
 			else
 			{
-				iLastLap = (int)m_arrayLastCheckPoint[i];
-				arrayPositionPoint[i] = ((int)m_arrayLastLap[i] * 100) + iLastLap;
+				iCheckPoint = m_arrayLastCheckPoint[i];
+				arrayPositionPoint[i] = (m_arrayLastLap[i] * 100) + iCheckPoint;
 
-				m_checkPointManage.NextIndex(ref iLastLap);
-				arrayPositionPoint[i] += ((10000) - m_checkPointManage.GetDistance(iLastLap, m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
+				m_checkPointManage.NextIndex(ref iCheckPoint);
+				arrayPositionPoint[i] += ((10000) - m_checkPointManage.GetDistance(iCheckPoint, m_arrayBoatController[i].m_currentBody.transform.position)) * 0.000001f;
 			}
         }
 		
@@ -995,7 +995,7 @@ public class MasterControl : MonoBehaviour
 			iTargetID = m_raceManage.m_arrayLeagueCharacterID[arrayTarget[i]];
 			
 			bool bSE = false;
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{
 				bSE = true;
 			}
@@ -1005,7 +1005,7 @@ public class MasterControl : MonoBehaviour
 			m_arrayBoatController[i].m_audioClip.time = 0.11f * i;
 			m_arrayBoatController[i].m_audioClip.volume = OptionSetting.g_Sound;
 			
-			if(iTargetID == 0)
+			if(iTargetID == UserCharacterID)
 			{	// is user player
 				m_arrayBoatController[i].m_bPlayer = true;
 				InputControllerData.g_InputControl.m_boatController = m_arrayBoatController[i];
@@ -1052,7 +1052,7 @@ public class MasterControl : MonoBehaviour
 
 	bool CheckTargetExp(int iBoatID)
 	{
-		bool reset = BaseControl.bPause;
+		bool bLastPause = BaseControl.bPause;
 		
 		
 		m_arrayBoatController[iBoatID].m_characterParam.WriteData("CharacterA" + m_arrayCharacterParam[m_arrayBoatController[iBoatID].m_iCharacterID].m_iFaceTextureID.ToString());
@@ -1274,12 +1274,12 @@ public class MasterControl : MonoBehaviour
 				
 				if(IsAllFinish())
 				{
-					bool reset = BaseControl.bPause;
+					bool bLastPause = BaseControl.bPause;
 					BaseControl.Pause(true);
 
 					g_MasterControl.ChangeRunMode(MasterControl.RunMode.Mode_Race_League_RaceResult);
 
-					BaseControl.Pause(reset);
+					BaseControl.Pause(bLastPause);
 				}
 			}
 		}
@@ -1303,41 +1303,41 @@ public class MasterControl : MonoBehaviour
 
     public bool IsShowRacerPanels()
     {
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Title) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Help) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Help) return false;
         
         
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Title) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_NewGame) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_RaceTitle) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_RaceADayTitle) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_SelectTuning) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_Race) return true;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_RaceResult) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_StageResult) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_LeagueResult) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_League_ResultTotal) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_NewGame) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_RaceTitle) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_RaceADayTitle) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_SelectTuning) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_Race) return true;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_RaceResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_StageResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_LeagueResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_League_ResultTotal) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Single_SelectMember) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Single_SelectTuning) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Single_Race) return true;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Single_SelectMember) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Single_SelectTuning) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Single_Race) return true;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Race_Tuning) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_TraningResult) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Race_Tuning) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_TraningResult) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_Title) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_OtherGames) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_RemoveAd) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_Character) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Information_Course) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_OtherGames) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_RemoveAd) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_Character) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Information_Course) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Option) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Option) return false;
 
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_Title) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_PlayerInformation) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_Rival) return false;
-        if ((int)m_runMode == (int)MasterControl.RunMode.Mode_Edit_Rival_SelectBlock) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_Title) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_PlayerInformation) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_Rival) return false;
+        if (m_runMode == MasterControl.RunMode.Mode_Edit_Rival_SelectBlock) return false;
 
         return false;
     }
@@ -1607,7 +1607,7 @@ public class MasterControl : MonoBehaviour
 			
 			for(i=0;i<m_raceManage.m_arrayTraingCharacterID.Length;i++)
 			{
-				if(m_raceManage.m_arrayTraingCharacterID[i] == 0)
+				if(m_raceManage.m_arrayTraingCharacterID[i] == UserCharacterID)
 				{
 					bFound = true;
 					break;
@@ -1936,7 +1936,7 @@ public class MasterControl : MonoBehaviour
 			{
 				fRankData3 = 50f;
 			}
-			if(iTemp == 0)
+			if(iTemp == UserCharacterID)
 			{
 				fRankData1 = 50f;
 				fRankData2 = 50f;
@@ -2082,7 +2082,7 @@ public class MasterControl : MonoBehaviour
 
 			m_arrayBoatController[m_gui_League_RaceResult.m_arrayRankingbyIndex[i]].m_characterParam.SetLeagueResult_InRace(m_raceManage.m_iCurrentLeagueStage / 4, i, 1);
 
-			if(m_arrayBoatController[m_gui_League_RaceResult.m_arrayRankingbyIndex[i]].m_iCharacterID == 0)
+			if(m_arrayBoatController[m_gui_League_RaceResult.m_arrayRankingbyIndex[i]].m_iCharacterID == UserCharacterID)
 			{
 				iUserRank = i;
 			}
