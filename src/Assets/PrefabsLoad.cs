@@ -382,7 +382,7 @@ public class CharacterParam
 
         while (bLevelUpFlag)
         {
-            bLevelUpFlag = LevelUp();
+            bLevelUpFlag = CanLevelUp();
 
             if (bLevelUpFlag == false)
             {
@@ -422,7 +422,7 @@ public class CharacterParam
         m_iLevel++;
     }
 
-    bool LevelUp()
+    bool CanLevelUp()
     {
 
         int iExp = 0;
