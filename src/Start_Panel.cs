@@ -23,7 +23,7 @@ public class Start_Panel : DestroyerIt
         m_bEnable = true;
         m_colorBase = new Color(0.5f, 0.5f, 0.5f, 1f);
         m_rectBase = guiTexture.pixelInset;
-        SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.CountDown, new Vector3(0.5f, 0.5f, 0));
+        SoundManage.CallButtonSound(SoundManage.GUISound.CountDown, new Vector3(0.5f, 0.5f, 0));
     }
 
     public void StartRace ()
@@ -66,7 +66,7 @@ public class Start_Panel : DestroyerIt
                 MasterControl.g_MasterControl.StartRace();
               
                 guiTexture.texture = m_arrayTexture[m_iCurrentMode - 1];
-                SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.CountDownGo, new Vector3(0.5f, 0.5f, 0));
+                SoundManage.CallButtonSound(SoundManage.GUISound.CountDownGo, new Vector3(0.5f, 0.5f, 0));
             }
             //Finish Panel Work
             else if(m_iCurrentMode == 4)
@@ -76,7 +76,7 @@ public class Start_Panel : DestroyerIt
             //Change Image
             else
             {
-                SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.CountDown, new Vector3(0.5f, 0.5f, 0));
+                SoundManage.CallButtonSound(SoundManage.GUISound.CountDown, new Vector3(0.5f, 0.5f, 0));
                 guiTexture.texture = m_arrayTexture[m_iCurrentMode - 1];
             }
 

@@ -339,11 +339,11 @@ public class UIControl : DestroyerIt
         {
             if (this.m_bDoubleState)
             {
-                SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.ButtonShort, base.gameObject.transform.position);
+                SoundManage.CallButtonSound(SoundManage.GUISound.ButtonShort, base.gameObject.transform.position);
             }
             else
             {
-                SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.ButtonLong, base.gameObject.transform.position);
+                SoundManage.CallButtonSound(SoundManage.GUISound.ButtonLong, base.gameObject.transform.position);
             }
         }
     }

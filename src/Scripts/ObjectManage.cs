@@ -159,7 +159,7 @@ public class ObjectManage : MonoBehaviour
     }
     public void CallStage(int iStage)
     {
-        SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.StageCaller,new Vector3(0, 0, 0));
+        SoundManage.CallButtonSound(SoundManage.GUISound.StageCaller,new Vector3(0, 0, 0));
         GameObject CallGo = Instantiate(Resources.Load("Stage/pre_stage_Caller", typeof(GameObject)), new Vector3(0.5f, 0.5f, 1), Quaternion.identity) as GameObject;
         titleCaller tc = CallGo.GetComponent<titleCaller>();
         tc.SetTexture(iStage);

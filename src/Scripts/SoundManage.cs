@@ -46,7 +46,7 @@ public class SoundManage : DestroyerIt
 	}
 
 	//ＧＵＩの効果音を呼び出す際に使用するコードです。
-	public static void CallButtonSound_OffsetX( GUISound guiSound, Vector3 vecPosition )
+	public static void CallButtonSound( GUISound guiSound, Vector3 vecPosition )
 	{
 		if( OptionSetting.g_Sound == 0.0f )
 		{

@@ -244,7 +244,7 @@ public class DispLapTime : DestroyerIt
 
         if (m_bCallSound == false && m_fDispTime <= m_fSoundTime)
         {
-            SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.TimeCall, new Vector3(m_fNowX, m_fNowY, 0));
+            SoundManage.CallButtonSound(SoundManage.GUISound.TimeCall, new Vector3(m_fNowX, m_fNowY, 0));
             m_bCallSound = true;
         }
 

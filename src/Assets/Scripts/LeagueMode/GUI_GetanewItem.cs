@@ -50,7 +50,7 @@ public class GUIGetanewItem : GUI_Base
     //演出終了後
     public override void FinishOpenEffect()
     {
-        SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.ItemGet, new Vector3(0.5f, 0.5f, 0.5f));
+        SoundManage.CallButtonSound(SoundManage.GUISound.ItemGet, new Vector3(0.5f, 0.5f, 0.5f));
         m_arrayControl[0].Show(true);
         SetItemID(m_attachItem);
     }

@@ -1227,7 +1227,7 @@ public class MasterControl : MonoBehaviour
 				Finish(iBoatID);
 				m_arrayFinishTime[iBoatID] = fTotalTime;
 
-				SoundManage.CallButtonSound_OffsetX(SoundManage.GUISound.Finish, new Vector3(0.5f,0.5f,0));
+				SoundManage.CallButtonSound(SoundManage.GUISound.Finish, new Vector3(0.5f,0.5f,0));
 
 
 				m_arrayBoatController[iBoatID].m_characterParam.SetFinishTime(float.Parse(BaseControl.GetTimeText(fTotalTime), System.Globalization.CultureInfo.InvariantCulture));
