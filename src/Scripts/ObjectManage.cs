@@ -226,8 +226,7 @@ public class ObjectManage : MonoBehaviour
 	public GUI_EditPlayer CreateGUI_EditPlayer ()
 	{
 		GameObject generateObj = Instantiate(Resources.Load(GUIPath + "__GUI_Edit_Player", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-		GUI_EditPlayer ep = generateObj.GetComponent<GUI_EditPlayer>();
-		return ep;
+		return generateObj.GetComponent<GUI_EditPlayer>();
 	}
     public GUI_EditRival CreateGUI_EditRival()
     {
@@ -315,7 +314,7 @@ public class ObjectManage : MonoBehaviour
     public GUI_LeagueResultTotal CreateGUI_LeagueResultTotal()
     {
         GameObject generateObj = Instantiate(Resources.Load(GUIPath + "__GUI_LeagueResult_Total", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-        return generateObj.GetComponent<GUI_LeagueResultTotal>(); ;
+        return generateObj.GetComponent<GUI_LeagueResultTotal>();
     }
 
 
@@ -414,14 +413,12 @@ public class ObjectManage : MonoBehaviour
     }
     public GameObject CreateInputText(Vector3 vecPosition)
     {
-        GameObject GetGo = Instantiate(m_preTextInput, vecPosition, Quaternion.identity) as GameObject;
-        return GetGo;
+        return Instantiate(m_preTextInput, vecPosition, Quaternion.identity) as GameObject;
     }
     public GameObject CreateDipslayLapTime(Vector3 vecPosition, Vector3 vecDirection)
     {
         vecDirection.Normalize();
-        GameObject GetGo = Instantiate(m_preDipslayLapTime, vecPosition, Quaternion.LookRotation(vecDirection,Vector3.up)) as GameObject;
-        return GetGo;
+        return Instantiate(m_preDipslayLapTime, vecPosition, Quaternion.LookRotation(vecDirection,Vector3.up)) as GameObject;
     }
 
     public UIControl_FaceButton CreateFaceButton(Vector3 vecPosition)
