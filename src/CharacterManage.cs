@@ -632,39 +632,39 @@ public class CharacterManage
 	{
 		if(Random.Range(0,100)>80)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(0,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Hi,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(0,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Hi,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Hi,0)];
 		}
 	}
 	void	SetColor_WB_Contrast(int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>80)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Hi,0)];
 		}
 	}
 	void	SetColor_WB_Dark(int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>80)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,0)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
 		}
 	}
 
@@ -712,117 +712,117 @@ public class CharacterManage
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
 		}
 	}
 	void	SetColor_W_Middle(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,0)];
 		}
 	}
 	void	SetColor_W_Dark(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
 		}
 	}
 	void	SetColor_G_Light(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
 		}
 	}
 	void	SetColor_G_Middle(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,0)];
 		}
 	}
 	void	SetColor_G_Dark(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(1,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Mid,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
 		}
 	}
 	void	SetColor_B_Light(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
 		}
 	}
 	void	SetColor_B_Middle(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,0)];
 		}
 	}
 	void	SetColor_B_Dark(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>20)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(2,1)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[ColorSelect_WB(Light_Low,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
 		}
 	}
 
@@ -841,7 +841,7 @@ public class CharacterManage
 	}
 	void	SetColor_C_SameS_Light(int	iFaceID,int	iCharacterID	)
 	{
-		int	iBaseColor=GetBaseColor(iFaceID,0,0);
+		int	iBaseColor=GetBaseColor(iFaceID,Light_Hi,0);
 		if(Random.Range(0,100)>20)
 		{
 			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[iBaseColor];
@@ -856,7 +856,7 @@ public class CharacterManage
 
 	void	SetColor_C_SameS_Middle(int	iFaceID,int	iCharacterID	)
 	{
-		int	iBaseColor=GetBaseColor(iFaceID,1,1);
+		int	iBaseColor=GetBaseColor(iFaceID,Light_Mid,1);
 		if(Random.Range(0,100)>20)
 		{
 			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[iBaseColor];
@@ -873,65 +873,65 @@ public class CharacterManage
 	{
 		if(Random.Range(0,100)>30)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,1)];
 		}
 	}
 	void	SetColor_C_LightToDark_Clow_Light(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>30)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 	}
 	void	SetColor_C_LightToDark_Clow_Dark(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>30)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 	}
 	void	SetColor_C_PaleToDeep_Middle(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>30)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,0,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Hi,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 	}
 	void	SetColor_C_PaleToDeep_Dark(int	iFaceID,int	iCharacterID	)
 	{
 		if(Random.Range(0,100)>30)
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 		else
 		{
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,2,0)];
-			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,1,1)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorUpper	=	m_arrayColors[GetBaseColor(iFaceID,Light_Low,0)];
+			MasterControl.g_MasterControl.m_arrayCharacterParam[iCharacterID].m_colorLower	=	m_arrayColors[GetBaseColor(iFaceID,Light_Mid,1)];
 		}
 	}
 
@@ -995,14 +995,14 @@ public class CharacterManage
 
 		switch(iLight)
 		{
-		case	0:
+		case	Light_Hi:
 			if(Random.Range(0,100)>60){iGap++;}
 			return	77-(iDiff+iGap)	;
-		case	1:
+		case	Light_Mid:
 			if(iRandom<20){iGap++;}else
 			if(iRandom>60){iGap--;}
 			return	75+(iDiff+iGap)	;
-		case	2:
+		case	Light_Low:
 			if(Random.Range(0,100)>70){iGap++;}
 			return	72+(iDiff+iGap)	;
 		}
@@ -1016,14 +1016,14 @@ public class CharacterManage
 
 		switch(iLight)
 		{
-		case	0:
+		case	Light_Hi:
 			if(Random.Range(0,100)>80){iGap++;}
 			return	(iBaseColor + (iDiff+iGap)*18);
-		case	1:
+		case	Light_Mid:
 			if(iRandom<20){iGap++;}else
 			if(iRandom>60){iGap--;}
 			return	(iBaseColor + 36 + (iDiff+iGap)*18);
-		case	2:
+		case	Light_Low:
 			if(Random.Range(0,100)>70){iGap++;}
 			return	(iBaseColor + 54 - (iDiff+iGap)*18);
 		}
