@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-//issue 4: edit the player and the rivals, through the Edit menu
+//edit the player and the rivals, through the Edit menu
 public class EditTests
 {
 	//the glyphs drawn this frame (upper layer), in drawing order

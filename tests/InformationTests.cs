@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-//issue 5: character details and course ranking, through the Information menu
+//character details and course ranking, through the Information menu
 public class InformationTests
 {
 	static T Open<T>(Player player, string strButton, string strPrefab) where T : Component

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//issue 8: the league: new or continue, race days, results, stage and league totals, newcomers
+//the league: new or continue, race days, results, stage and league totals, newcomers
 public class LeagueTests
 {
 	static RaceManage Race

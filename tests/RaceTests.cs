@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-//issue 7: the training race (boats, gates, laps, HUD, pause, spectating) and its result
+//the training race (boats, gates, laps, HUD, pause, spectating) and its result
 public class RaceTests
 {
 	static MasterControl Master
@@ -119,7 +119,7 @@ public class RaceTests
 			//each CPU boat's gates go forward (a cut corner may skip up to two)
 			int[] arrayLast = new int[5];
 			int[] arrayPassed = new int[5];
-			//issue 17: a CPU boat's count of rechecks that kept the same target goes back to 0 when it picks a new one (1: counted, 2: reset)
+			//a CPU boat's count of rechecks that kept the same target goes back to 0 when it picks a new one (1: counted, 2: reset)
 			FieldInfo fieldRepeat = typeof(AI_Control).GetField("m_iLastCheckPointCount", BindingFlags.NonPublic | BindingFlags.Instance);
 			int[] arrayRepeat = new int[5];
 			Func<bool> lap = () =>
@@ -255,7 +255,7 @@ public class RaceTests
 		Assert.Equal(5, arrayPlace.Where(s => s != "").Distinct().Count());
 	}
 
-	//issue 12: a level-up at a lap's end re-inits the AI; its fallback target stays the last point it selected
+	//a level-up at a lap's end re-inits the AI; its fallback target stays the last point it selected
 	[Fact]
 	public void CpuBoatWhoseLevelRisesMidRaceKeepsItsLastTargetAndPassesTheGatesInOrder()
 	{

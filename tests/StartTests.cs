@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-//issue 3: the start, the title menu, options and help
+//the start, the title menu, options and help
 public class StartTests
 {
 	//every save file with its contents and write time
