@@ -1,8 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//Prefab makers of the information screens: character details and course ranking
-//(plainest working form of the missing prefabs).
+//Prefab makers of the information screens: character details and course ranking.
 //</summary>
 public static class InformationPrefabs
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//Prefab makers of the league screens (plainest working form of the missing prefabs):
+//Prefab makers of the league screens:
 //new/continue, stage caller, league title, a-day title, race result, stage result,
 //league total and newcomers. Texts are NWText rows (x, y from the top, glyph width, height).
 //</summary>

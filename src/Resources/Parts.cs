@@ -1,8 +1,8 @@
 using UnityEngine;
 
 //<summary>
-//Shared helpers of the prefab makers (src/Resources): the plainest working
-//form of the game's prefabs, rebuilt in code because the engine assets are missing.
+//Shared helpers of the prefab makers (src/Resources): the game's prefabs,
+//rebuilt in code because the engine assets are missing.
 //Rectangles are in the game's 800-px reference units, origin bottom-left.
 //</summary>
 public static class Parts

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//Prefab makers of the race (plainest working form of the missing prefabs): the race boats,
+//Prefab makers of the race: the race boats,
 //the HUD, lap time, booster gauge, face button, last-lap label and turn mark (ObjectManage's
 //inspector prefabs), the countdown, the goal label, the pause overlay (with the speed meter),
 //the training result and the new-item screen.

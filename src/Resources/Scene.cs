@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//The game's scene, rebuilt in its plainest working form (the Unity scene asset is missing):
+//The game's scene, rebuilt in code (the Unity scene asset is missing):
 //the singletons read through g_*, the objects MasterControl's inspector fields point at,
 //then Stage/_Stage1 as the title background. The start loads it before the first frame.
 //</summary>
@@ -11,7 +11,7 @@ public static class Scene
 
 	public static void Build()
 	{
-		//Character/CharacterA1..51: made by the game's own code (DESIGN.md)
+		//Character/CharacterA1..51: made by the game's own code
 		for (int i = 1; i <= 51; i++)
 		{
 			int iFaceID = i;

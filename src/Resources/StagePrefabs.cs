@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//Prefab makers of the four stages (plainest working form of the missing prefabs):
+//Prefab makers of the four stages:
 //a closed course of gates on open water over a flat lake bed, placed relative to
 //the stage root (instantiated at (5000,-0.4,5000)).
 //</summary>

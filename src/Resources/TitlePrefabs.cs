@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//Prefab makers of the title and its menus (plainest working form of the missing prefabs).
+//Prefab makers of the title and its menus.
 //</summary>
 public static class TitlePrefabs
 {
