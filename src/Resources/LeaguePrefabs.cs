@@ -118,7 +118,7 @@ public static class LeaguePrefabs
 		racers.m_arrayTotalLineData = arrayLine;
 		racers.m_btnSlider = slider;
 		racers.m_labelSliderArea = area;
-		racers.m_iDispLine_Limit = 15 - arrayLine.Length;
+		racers.m_iDispLine_Limit = MasterControl.LeagueRacerCount - arrayLine.Length;
 		gui.m_totalLineRacers = racers;
 		return gui.gameObject;
 	}
@@ -236,7 +236,7 @@ public static class LeaguePrefabs
 		racers.m_arrayTotalLineData = arrayLine;
 		racers.m_btnSlider = slider;
 		racers.m_labelSliderArea = area;
-		racers.m_iDispLine_Limit = 15 - arrayLine.Length;
+		racers.m_iDispLine_Limit = MasterControl.LeagueRacerCount - arrayLine.Length;
 		return racers;
 	}
 }

@@ -15,7 +15,7 @@ public static class SelectMemberPrefabs
 		GUI_SelectMember gui = Parts.Gui<GUI_SelectMember>("__GUI_SelectMember");
 		Parts.Control(gui, "Button_OK", new Rect(620f, 30f, 160f, 56f), true);
 		Parts.Control(gui, "Button_Back", new Rect(440f, 30f, 160f, 56f), true);
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < Scene.StageCount; i++)
 		{
 			Parts.Control(gui, "Button_Stage" + (i + 1).ToString(), new Rect(20f + i * 95f, 30f, 90f, 56f), false).m_bDoubleState = true;
 		}

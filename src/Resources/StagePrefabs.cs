@@ -41,9 +41,9 @@ public static class StagePrefabs
 		water.material = Resources.Load("Stage/mat_Water_Stage" + iStage.ToString(), typeof(Material)) as Material;
 		water.material.SetTexture("_Reflection", Parts.Tex("Stage/Reflection_Stage" + iStage.ToString()));
 
-		//lake bed below the water (layer 8 = earth), centred on the course
+		//lake bed below the water (earth layer), centred on the course
 		GameObject goTerrain = Parts.Node(go, "Terrain");
-		goTerrain.layer = 8;
+		goTerrain.layer = Layer_Type.Layer_Earth;
 		goTerrain.transform.position = new Vector3(-LakeSize / 2f, -50f, -LakeSize / 2f);
 		manage.m_terrain = goTerrain.AddComponent<Terrain>();
 		manage.m_terrain.terrainData = new TerrainData();
