@@ -281,8 +281,7 @@ public  class  Splash_LR : DestroyerIt
 		float		fLen2;			// 計算用
 		float		fLen1;			// 計算用
 		
-		Vector3		vecPos		=	refTarget[ 1 ].transform.position;
-		fLen2	=	Mathf.Abs( vecPos.y );
+		fLen2	=	Mathf.Abs( refTarget[ 1 ].transform.position.y );
 		fLen1	=	Mathf.Abs( refTarget[ 0 ].transform.position.y );
 		return	( refTarget[ 0 ].transform.position * fLen2 + refTarget[ 1 ].transform.position * fLen1 ) / ( fLen2 + fLen1 );
 
