@@ -60,7 +60,7 @@ public static class StagePrefabs
 		{
 			float fAngle = 2f * Mathf.PI * i / iCount;
 			float fPower = 2f / s_arrayShape[iNo];
-			Vector3 vecPoint = new Vector3(s_arrayHalfX[iNo] * Sign(Mathf.Cos(fAngle), fPower), 0f, s_arrayHalfZ[iNo] * Sign(Mathf.Sin(fAngle), fPower));
+			Vector3 vecPoint = new Vector3(s_arrayHalfX[iNo] * SignedPow(Mathf.Cos(fAngle), fPower), 0f, s_arrayHalfZ[iNo] * SignedPow(Mathf.Sin(fAngle), fPower));
 			Vector3 vecOut = vecPoint.normalized * GateHalfWidth;
 			GameObject goGate = Parts.Node(go, "CheckPoint" + i.ToString());
 			CheckPoint checkPoint = goGate.AddComponent<CheckPoint>();
@@ -84,7 +84,7 @@ public static class StagePrefabs
 	}
 
 	//signed |f|^fPower (superellipse point)
-	static float Sign(float f, float fPower)
+	static float SignedPow(float f, float fPower)
 	{
 		return Mathf.Sign(f) * Mathf.Pow(Mathf.Abs(f), fPower);
 	}
