@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //<summary>
-//Prefab makers of the four stages (plainest working form of the missing prefabs):
+//Prefab makers of the four stages:
 //a closed course of gates on open water over a flat lake bed, placed relative to
 //the stage root (instantiated at (5000,-0.4,5000)).
 //</summary>
@@ -41,9 +41,9 @@ public static class StagePrefabs
 		water.material = Resources.Load("Stage/mat_Water_Stage" + iStage.ToString(), typeof(Material)) as Material;
 		water.material.SetTexture("_Reflection", Parts.Tex("Stage/Reflection_Stage" + iStage.ToString()));
 
-		//lake bed below the water (layer 8 = earth), centred on the course
+		//lake bed below the water (earth layer), centred on the course
 		GameObject goTerrain = Parts.Node(go, "Terrain");
-		goTerrain.layer = 8;
+		goTerrain.layer = Layer_Type.Layer_Earth;
 		goTerrain.transform.position = new Vector3(-LakeSize / 2f, -50f, -LakeSize / 2f);
 		manage.m_terrain = goTerrain.AddComponent<Terrain>();
 		manage.m_terrain.terrainData = new TerrainData();
@@ -60,7 +60,7 @@ public static class StagePrefabs
 		{
 			float fAngle = 2f * Mathf.PI * i / iCount;
 			float fPower = 2f / s_arrayShape[iNo];
-			Vector3 vecPoint = new Vector3(s_arrayHalfX[iNo] * Sign(Mathf.Cos(fAngle), fPower), 0f, s_arrayHalfZ[iNo] * Sign(Mathf.Sin(fAngle), fPower));
+			Vector3 vecPoint = new Vector3(s_arrayHalfX[iNo] * SignedPow(Mathf.Cos(fAngle), fPower), 0f, s_arrayHalfZ[iNo] * SignedPow(Mathf.Sin(fAngle), fPower));
 			Vector3 vecOut = vecPoint.normalized * GateHalfWidth;
 			GameObject goGate = Parts.Node(go, "CheckPoint" + i.ToString());
 			CheckPoint checkPoint = goGate.AddComponent<CheckPoint>();
@@ -84,7 +84,7 @@ public static class StagePrefabs
 	}
 
 	//signed |f|^fPower (superellipse point)
-	static float Sign(float f, float fPower)
+	static float SignedPow(float f, float fPower)
 	{
 		return Mathf.Sign(f) * Mathf.Pow(Mathf.Abs(f), fPower);
 	}
