@@ -240,6 +240,37 @@ public class LeagueTests
 	}
 
 	[Fact]
+	public void LevelBoatsLeftOnTheRaceResultTakeDistinctPlacesTheLowerIndexAheadAndAllFiveAreScored()
+	{
+		Player player = DayTitle(PlayerInRace);
+		LeagueStageResult day = Day;
+		player.Open("Button_Watch");
+		MasterControl master = MasterControl.g_MasterControl;
+		for (int i = 0; i < 12000 && master.m_arrayFinish.Max() < 0; i++)
+		{
+			player.Wait(1);
+		}
+		//once a boat is home the race can be left from the pause; two boats still racing are
+		//held level there: same lap, gate and spot (not boat 0, which the result's unset slots hold)
+		player.Tap("Buttonl_Pause", 5);
+		int[] arrayLevel = Enumerable.Range(1, 4).Where(i => master.m_arrayFinish[i] < 0).Take(2).ToArray();
+		foreach (BoatController boat in master.m_arrayBoatController)
+		{
+			boat.LockFreeze();
+		}
+		master.m_arrayLastLap[arrayLevel[1]] = master.m_arrayLastLap[arrayLevel[0]];
+		master.m_arrayLastCheckPoint[arrayLevel[1]] = master.m_arrayLastCheckPoint[arrayLevel[0]];
+		master.m_arrayBoatController[arrayLevel[1]].m_currentBody.transform.position = master.m_arrayBoatController[arrayLevel[0]].m_currentBody.transform.position;
+		player.Open("Buttonl_Exit");
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceResult, player.RunMode);
+		int[] arrayIndex = master.m_arrayBoatController.Select(b => Race.GetIndexfromCharacterID(b.m_iCharacterID)).ToArray();
+		player.Open("OK");
+
+		Assert.Equal(new int[] { 1, 2, 3, 4, 5 }, arrayIndex.Select(i => day.m_arrayResultPoint[i]).OrderBy(p => p));
+		Assert.Equal(day.m_arrayResultPoint[arrayIndex[arrayLevel[1]]] + 1, day.m_arrayResultPoint[arrayIndex[arrayLevel[0]]]);
+	}
+
+	[Fact]
 	public void PlayGoesThroughTuningIntoARaceWithThePlayersBoatAndWinningItOnLap3GivesTheSecondTrainingCourse()
 	{
 		Player player = DayTitle(() => !PlayerInRace());

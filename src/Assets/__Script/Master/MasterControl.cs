@@ -966,7 +966,8 @@ public class MasterControl : MonoBehaviour
 			{
 				continue;
 			}
-			if(arrayPositionPoint[i] > arrayPositionPoint[iTarget])
+			//level boats: the lower index ahead
+			if(arrayPositionPoint[i] > arrayPositionPoint[iTarget] || (arrayPositionPoint[i] == arrayPositionPoint[iTarget] && i < iTarget))
 			{
 				iPlace++;
 			}
