@@ -240,6 +240,26 @@ public class LeagueTests
 	}
 
 	[Fact]
+	public void LeavingTheResultBeforeTheGoalBannerEndsKeepsTheDayTitleAndTheLeagueGoesOn()
+	{
+		Player player = DayTitle(PlayerInRace);
+		LeagueStageResult day = Day;
+		player.Open("Button_Watch");
+		//the watched boat home: its "Goal" banner is up for 3 s; the race left from the pause
+		for (int i = 0; i < 12000 && Engine.Find("pre_Goal_Fisnish(Clone)") == null; i++)
+		{
+			player.Wait(1);
+		}
+		player.Tap("Buttonl_Pause", 5);
+		player.Open("Buttonl_Exit", "OK");
+		player.Wait(120);
+
+		Assert.Equal(MasterControl.RunMode.Mode_Race_League_RaceADayTitle, player.RunMode);
+		player.Open("Button_Next");
+		Assert.Equal(30, day.m_arrayResultPoint.Sum());
+	}
+
+	[Fact]
 	public void LevelBoatsLeftOnTheRaceResultTakeDistinctPlacesTheLowerIndexAheadAndAllFiveAreScored()
 	{
 		Player player = DayTitle(PlayerInRace);

@@ -52,7 +52,7 @@ public class showFinish : DestroyerIt
     //終了時処理
     void EndFinish()
     {
-        if (MasterControl.g_MasterControl.m_runMode != MasterControl.RunMode.Mode_Race_League_RaceResult)
+        if (MasterControl.g_MasterControl.m_runMode == MasterControl.RunMode.Mode_Race_League_Race)
         {
             bool bPause = BaseControl.bPause;
             BaseControl.Pause(true);
